@@ -1,0 +1,4 @@
+public abstract class BaseTask<TArg, TResult>
+{
+    public abstract TResult Execute(TArg obj);
+}

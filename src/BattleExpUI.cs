@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour-less component.
+/// </summary>
+public class BattleExpUI : MonoBehaviour 
+{
+	
+}

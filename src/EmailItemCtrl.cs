@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EmailItemCtrl : MonoBehaviour
+{
+    public GameObject emailViewer;
+
+    public void ViewEmail()
+    {
+        emailViewer.SetActive(true);
+    }
+}

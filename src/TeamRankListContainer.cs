@@ -1,0 +1,69 @@
+using DragonBones;
+using Server;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TeamRankListContainer : MonoBehaviour
+{
+    public TeamRankItem myTeamRankItem;
+    public GameObject teamitem;
+    public ScrollRect scrollRect;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Adds one row per result each call and never clears old rows.
+    /// </summary>
+    public void UpdateRankList(onGameOver results)
+    {
+        // 按照rank排序
+        List<PRO_GameResult> l = new List<PRO_GameResult>();
+        foreach (PRO_GameResult r in results.Results.Values)
+        {
+            l.Add(r);
+        }
+
+        l.Sort(new CompareGameResult());
+
+        for (int i = 0; i < l.Count; i++)
+        {
+            PRO_GameResult result = l[i];
+            Debug.Log(result);
+            // Assumes every result id has a player; a null from GetPlayer throws on the next
+            // lines.
+            BattlePlayer uinfo = GameManager.inst.GetPlayer(result.Id);
+            GameObject go = Instantiate(teamitem) as GameObject;
+            go.transform.SetParent(scrollRect.content);
+            go.transform.localScale = Vector3.one;
+            go.GetComponent<TeamRankItem>().UpdateTeamInfo(uinfo, result);
+            if (uinfo.isMe)
+            {
+                // The pinned row for the local player also gets the medal sprite and never shows
+                // the "me" marker.
+                myTeamRankItem.UpdateTeamInfo(uinfo, result, false);
+            }
+        }
+    }
+}
+
+/// <summary>
+/// Ascending by Rank. Rank is unsigned, so the difference wraps and the cast to int recovers the
+/// sign for gaps below 2^31.
+/// </summary>
+public class CompareGameResult : IComparer<PRO_GameResult>
+{
+    public int Compare(PRO_GameResult x, PRO_GameResult y)
+    {
+        return (int)(x.Rank - y.Rank);
+    }
+}
