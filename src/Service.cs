@@ -176,21 +176,20 @@ public class Service
                                 //代表出错  
                                 switch ((ERROR_CODE)msgData.param1.errcode)
                                 {
-                                    case ERROR_CODE.GameOver:
-                                    case ERROR_CODE.NoArenaRoom:
+                                    case ERROR_CODE.GAME_OVER:
+                                    case ERROR_CODE.NO_ARENA_ROOM:
                                         ReMatch();
                                         break;
-                                    case ERROR_CODE.ErrorToken:
+                                    case ERROR_CODE.ERROR_TOKEN:
                                         NetWorkErrorReLogin();
                                         break;
-                                    case ERROR_CODE.IllegalControl:
-                                    case ERROR_CODE.TheQuickControlNotEnd:
-                                    case ERROR_CODE.ControlInCcd:
-                                    case ERROR_CODE.NoSkill:
-                                    case ERROR_CODE.MatchError:
-                                    case ERROR_CODE.GameError:
+                                    case ERROR_CODE.ILLEGAL_CONTROL:
+                                    case ERROR_CODE.THE_QUICK_CONTROL_NOT_END:
+                                    case ERROR_CODE.CONTROL_IN_CCD:
+                                    case ERROR_CODE.NO_SKILL:
+                                    case ERROR_CODE.MATCH_ERROR:
                                         break;
-                                    case ERROR_CODE.NoShareCount:
+                                    case ERROR_CODE.NO_SHARE_COUNT:
                                         // 这个错误码的机制被设为，当前无剩余补偿分享次数
                                         // 并不需要弹出提示
                                         break;

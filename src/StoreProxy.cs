@@ -147,7 +147,7 @@ public class StoreProxy
     /// <param name="onFailure"></param>
     public void QuickBuy(uint configId, uint buyType, UnityAction onSuccess, UnityAction onFailure)
     {
-        quickBuy buy = new quickBuy
+        Client.Game.Handler.quickBuy buy = new Client.Game.Handler.quickBuy
         {
             ConfigId = configId,
             BuyType = buyType

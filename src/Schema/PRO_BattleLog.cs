@@ -3,7 +3,6 @@ using pbr = global::Google.Protobuf.Reflection;
 
 #region Designer generated code
 
-namespace Schema {
   public sealed partial class PRO_BattleLog : pb::IMessage<PRO_BattleLog> {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public PRO_BattleLog() {
@@ -30,7 +29,7 @@ namespace Schema {
     public static pbr::MessageDescriptor Descriptor {
       // Index 4 is this message's position in the shared descriptor and has to match the schema's
       // message order.
-      get { return global::Schema.SharedReflection.Descriptor.MessageTypes[4]; }
+      get { return global::SharedReflection.Descriptor.MessageTypes[4]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -319,6 +318,5 @@ namespace Schema {
     private static readonly pb::MessageParser<PRO_BattleLog> _parser = new pb::MessageParser<PRO_BattleLog>(() => new PRO_BattleLog());
   }
 
-}
 
 #endregion Designer generated code

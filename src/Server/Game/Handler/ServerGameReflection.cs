@@ -36,7 +36,7 @@ namespace Server.Game.Handler {
       // message order in the encoded data, and each name array that message's field order, or
       // reflection binds the wrong members.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::Server.Game.Handler.SharedReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::SharedReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::Server.Game.Handler.match), global::Server.Game.Handler.match.Parser, new[]{ "LeftTime" }, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Server.Game.Handler.queryItem), global::Server.Game.Handler.queryItem.Parser, new[]{ "Item" }, null, null, null),
