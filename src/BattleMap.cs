@@ -44,7 +44,7 @@ public class BattleMap : MonoBehaviour
 		string key = "map/" + mapId + "/" + mapId;
 		GameObject map;
 		SimpleObjectPool.Instance.TryGetObject (key,out map);
-		GameData.inst.settings = map.GetComponent<GameSettings>();
+		GameData.inst.settings = map.GetComponent<cyrator.GameSettings>();
 		CustomLogger.LogInfo(GameData.inst.settings.settings.sceneSize);
 		Transform sceneTransform = map.transform.Find("Scene");
 		// Reparenting removes the child from Scene, so index 0 always holds the next child and the

@@ -28,7 +28,7 @@ public class BattleTeamRankCompare : IComparer<BattlePlayer>
 
         //累计击杀次数(degree)：累计击杀次数越多的玩家排名越靠前
 
-        float deltaD = a.userInfo.Update.Kills - b.userInfo.Update.Kills;
+        float deltaD = (float)a.userInfo.Update.Kills - b.userInfo.Update.Kills;
         if (deltaD < 0)
         {
             return 1;
@@ -39,7 +39,7 @@ public class BattleTeamRankCompare : IComparer<BattlePlayer>
         }
 
         //累计死亡次数(death)：累计死亡次数越少的玩家排名越靠前
-        float deltaDeath = a.userInfo.Update.Deads - b.userInfo.Update.Deads;
+        float deltaDeath = (float)a.userInfo.Update.Deads - b.userInfo.Update.Deads;
         if (deltaDeath < 0)
         {
             return -1;
@@ -49,7 +49,7 @@ public class BattleTeamRankCompare : IComparer<BattlePlayer>
             return 1;
         }
 
-        float deltaF = a.changeFrame - b.changeFrame;
+        float deltaF = (float)a.changeFrame - b.changeFrame;
         if (deltaF < 0)
         {
             return 1;

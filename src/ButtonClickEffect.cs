@@ -31,7 +31,7 @@ public class ButtonClickEffect : EventTrigger
 
         base.OnPointerDown(eventData);
 
-        SoundController.inst.PlayAudio("ButtonClick");
+        SoundController.inst.PlayAudio("ButtonClick", gameObject);
     }
 
     public override void OnPointerUp(PointerEventData eventData)

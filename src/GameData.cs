@@ -18,7 +18,7 @@ public class GameData
     public bool isGameOver;
     public Vector2 sceneSize = new Vector2(57.6f, 21.6f);
     public Vector2 cameraSize = new Vector2();
-    public GameSettings settings;
+    public cyrator.GameSettings settings;
     public Dictionary<uint, BattlePlayer> teamMaxPlayers;
     private uint teamMax = 3;
     private System.Collections.Queue teams;

@@ -13,7 +13,7 @@ using Assets.Script.battle.common;
 /// A battle participant built from server PRO_UserInfo. Masked updates change its state, visuals
 /// and UI.
 /// </summary>
-public class GamePlayer : GameItem, IComparable<BattlePlayer>
+public class BattlePlayer : GameItem, IComparable<BattlePlayer>
 {
     bool isFirst = true;
     public string userName = string.Empty;
@@ -996,6 +996,14 @@ public class GamePlayer : GameItem, IComparable<BattlePlayer>
         }
     }
 
+    /// <summary>
+    /// Stops at once every sound playing on the player's objects (game over).
+    /// </summary>
+    public void StopAllAudio()
+    {
+        SoundController.inst.StopAudio(renderItem, true);
+        SoundController.inst.StopAudio(player, true);
+    }
 
     public int CompareTo(BattlePlayer other)
     {

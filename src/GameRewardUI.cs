@@ -4,6 +4,7 @@ using Server;
 using System.Collections.Generic;
 using DragonBones;
 using TDM;
+using Transform = UnityEngine.Transform;
 /// <summary>
 /// End-of-match reward panel: it hides the battle HUD, lists reward items, then plays a medal
 /// animation.

@@ -1,10 +1,8 @@
-using Network;
 using System;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -19,6 +17,7 @@ public class IpData
 
 public class LoginUI : MonoBehaviour
 {
+    public string serverListUrl = "http://203.0.113.10/gravity.xml";
     public string ip;
     public int port;
     public string serverName;
@@ -87,7 +86,7 @@ public class LoginUI : MonoBehaviour
             wc.Encoding = Encoding.UTF8;
             try
             {
-                string gravityXml = wc.DownloadString("http://203.0.113.10/gravity.xml");
+                string gravityXml = wc.DownloadString(serverListUrl);
                 if (string.IsNullOrEmpty(gravityXml))
                 {
                     HideLoginUI();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
 
-public class Number : MonoBehaviour {
+public class BitmapNumber : MonoBehaviour {
     public List<Sprite> nums = new List<Sprite>();
     public List<GameObject> curNums = new List<GameObject>();
 	// Use this for initialization

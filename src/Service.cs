@@ -466,7 +466,7 @@ public class Service
 
             if (GameData.inst.isMatch)
             {
-                BattleProxy.inst.Match(delegate (Message result){
+                BattleProxy.inst.Match(delegate (Message matchMsg){
                     CustomLogger.LogInfo("重新匹配成功");
                      });
             }

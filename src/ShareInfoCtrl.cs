@@ -137,9 +137,9 @@ public class ShareInfoCtrl : MonoBehaviour {
         weiboContent.SetShareType(2);
 
         // 微信
-        content.SetShareContentCustomize(PlatformType.Wechat, wechatContent);
-        content.SetShareContentCustomize(PlatformType.WechatMoments, wechatContent);
-        content.SetShareContentCustomize(PlatformType.Wechat, wechatContent);
+        content.SetShareContentCustomize(PlatformType.WeChat, wechatContent);
+        content.SetShareContentCustomize(PlatformType.WeChatMoments, wechatContent);
+        content.SetShareContentCustomize(PlatformType.WeChat, wechatContent);
         //微博分享
         content.SetShareContentCustomize(PlatformType.SinaWeibo, weiboContent);
         

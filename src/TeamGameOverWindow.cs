@@ -60,7 +60,7 @@ public class TeamGameOverWindow : BaseWindow
     IEnumerator LoadMatch()
     {
         AsyncOperation ao = SceneManager.LoadSceneAsync(Global.SCENE_MATCH);
-        while (ao.isDone)
+        while (!ao.isDone)
         {
             Close();
             yield return null;

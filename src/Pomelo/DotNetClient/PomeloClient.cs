@@ -260,7 +260,7 @@ namespace Pomelo.DotNetClient
                     }
                     DateTime now = DateTime.Now;
                     TimeSpan tspan = now - lastOnFrame;
-                    float deltaTime = tspan.Milliseconds;
+                    float deltaTime = (float)tspan.TotalMilliseconds;
                     lastTenRecTime.AddLast(deltaTime);
                     // For example, 13 of the last 30 gaps above 350 ms exceeds 12 and triggers
                     // disconnect. This frame is still dispatched afterwards.
@@ -327,5 +327,5 @@ namespace Pomelo.DotNetClient
 		}
     }
     //网络情况：连接中，连接超时，连接成功，有无网络，断开连接，连接错误
-    public enum NetWorkState {CONNECTING, TIMEOUT, CONNECTED, NONE, DISCONNECTED, ERROR, RECONNECTING, RECONNECTED };
+    public enum NetWorkState {CONNECTING, TIMEOUT, CONNECTED, NONE, DISCONNECTED, ERROR, RECONNECTING, RECONNECTED, CLOSED, CONNECT_ERROR };
 }

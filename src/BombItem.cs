@@ -1,0 +1,6 @@
+/// <summary>
+/// Bomb (RandomItemID.BOMB).
+/// </summary>
+public class BombItem : SceneItem
+{
+}

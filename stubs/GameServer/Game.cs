@@ -1,0 +1,783 @@
+// Stand-in for the game's server: users, lobby routes, matchmaking, rooms, frames and the typed commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Google.Protobuf;
+using CGate = Client.Gate.Handler;
+using CConn = Client.Connector.Handler;
+using CGame = Client.Game.Handler;
+using CArea = Client.Area.Handler;
+using SGate = Server.Gate.Handler;
+using SConn = Server.Connector.Handler;
+using SGame = Server.Game.Handler;
+using SArea = Server.Area.Handler;
+using Push = Server;
+
+namespace GameServer
+{
+    public class User
+    {
+        public uint Uid, HeadId = 1, ShareCount;
+        public string DeviceId, Token, Name;
+        public DateTime ShareDay;
+        public readonly Dictionary<uint, uint> Items = new Dictionary<uint, uint>();
+        public readonly Dictionary<uint, uint> Avatars = new Dictionary<uint, uint>();
+        public readonly PRO_BattleLog Log = new PRO_BattleLog();
+        public readonly PRO_KillLog KillLog = new PRO_KillLog();
+        public Conn Conn;
+        public Room Room;
+    }
+
+    public class Player
+    {
+        public User User;
+        public PRO_UserInfo Info;
+        public uint Dirty; // PRO_UserUpdate mask bits changed since the last frame
+        public bool Entered, FirstBlood;
+    }
+
+    public class Room
+    {
+        public string Key;
+        public uint Index, EndTime;
+        public bool Over, Skip, FirstBlood;
+        public readonly List<Player> Players = new List<Player>();
+        public readonly List<uint> Foods = new List<uint>();
+        public readonly List<PRO_Physics> Items = new List<PRO_Physics>();
+        public readonly List<PRO_Physics> Changed = new List<PRO_Physics>();
+        public readonly List<Push.PRO_Kill> Kills = new List<Push.PRO_Kill>();
+        public readonly List<uint> Spawned = new List<uint>();
+        public readonly Dictionary<uint, uint> Respawn = new Dictionary<uint, uint>(); // star cell -> frame index
+    }
+
+    public partial class Server
+    {
+        const uint Gold = 1020001, Diamond = 1010001;
+        const uint ErrorToken = 1001, NotEnoughMoney = 2001, NoSuchItem = 2002, NoArenaRoom = 3004, NoSkill = 4005,
+            RepeatedName = 5001, NoShareCount = 9001, NoSuchUser = 9002;
+        // PRO_UserUpdate mask bits: 1 << (field number - 2)
+        const uint MPos = 1, MVel = 2, MScore = 16, MBall = 32, MKills = 64, MDeads = 128, MState = 256, MControl = 512,
+            MKillInOnce = 2048, MMaxKill = 4096, MExp = 32768, MLevel = 65536, MLevelPoint = 131072;
+        const uint MAll = MPos | MVel | MScore | MBall | MKills | MDeads | MState | MControl | MKillInOnce | MMaxKill | MExp | MLevel | MLevelPoint;
+        const uint Dead = 1 << 1; // UserState.Dead as a state bit
+        const float Width = 57.6f, Height = 21.6f, Speed = 0.5f;
+
+        readonly float matchWait;
+        readonly int matchSeconds;
+        readonly Dictionary<string, User> byDevice = new Dictionary<string, User>();
+        readonly Dictionary<uint, User> byUid = new Dictionary<uint, User>();
+        readonly List<KeyValuePair<User, uint>> waiting = new List<KeyValuePair<User, uint>>(); // user, room type
+        readonly Dictionary<User, DateTime> due = new Dictionary<User, DateTime>();
+        readonly List<Room> rooms = new List<Room>();
+        readonly List<XmlElement> rows = new List<XmlElement>();
+        uint nextUid = 10001, nextRoom, nextItem = 1001, defaultAvatar, shareReward = 10, shareLimit = 5;
+
+        /// <summary>Folder holding items.xml and settings_ghrelease.xml (default: src/Assets/Resources found upward).</summary>
+        public string DataDir;
+
+        public int Users { get { lock (this) return byUid.Count; } }
+
+        static uint Now { get { return (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds; } }
+
+        static uint Attr(XmlElement e, string name)
+        {
+            uint v;
+            uint.TryParse(e.GetAttribute(name), out v);
+            return v;
+        }
+
+        void LoadData()
+        {
+            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); DataDir == null && d != null; d = d.Parent)
+                if (Directory.Exists(Path.Combine(d.FullName, "src/Assets/Resources")))
+                    DataDir = Path.Combine(d.FullName, "src/Assets/Resources");
+            string file = Path.Combine(DataDir ?? ".", "items.xml");
+            if (File.Exists(file))
+            {
+                var doc = new XmlDocument();
+                doc.Load(file);
+                foreach (XmlElement e in doc.SelectNodes("//*[@id]"))
+                {
+                    rows.Add(e);
+                    if (defaultAvatar == 0 && Attr(e, "avatarId") > 0)
+                        defaultAvatar = Attr(e, "id");
+                }
+            }
+            file = Path.Combine(DataDir ?? ".", "settings_ghrelease.xml");
+            if (File.Exists(file))
+            {
+                var doc = new XmlDocument();
+                doc.Load(file);
+                foreach (XmlElement e in doc.SelectNodes("/settings/globalSetting/*"))
+                {
+                    if (e.GetAttribute("ID") == "shareReward") shareReward = Attr(e, "param");
+                    if (e.GetAttribute("ID") == "shareRewardLimit") shareLimit = Attr(e, "param");
+                }
+            }
+            Console.WriteLine("data " + (DataDir ?? "(none)") + ": " + rows.Count + " items, avatar item " + defaultAvatar);
+        }
+
+        XmlElement Row(uint id)
+        {
+            return rows.FirstOrDefault(e => Attr(e, "id") == id);
+        }
+
+        // "configId^num" entries, several separated by ';' or ','.
+        static List<Cost> Costs(string s)
+        {
+            var list = new List<Cost>();
+            foreach (string part in s.Split(new[] { ';', ',', '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] f = part.Split('^');
+                uint id, num;
+                if (f.Length == 2 && uint.TryParse(f[0], out id) && uint.TryParse(f[1], out num))
+                    list.Add(new Cost { ConfigId = id, Num = num });
+            }
+            return list;
+        }
+
+        static PRO_Vector2D V(float x, float y)
+        {
+            return new PRO_Vector2D { X = x, Y = y };
+        }
+
+        // ---------- connections ----------
+
+        void Closed(Conn c)
+        {
+            if (c.User != null && c.User.Conn == c)
+            {
+                c.User.Conn = null;
+                waiting.RemoveAll(w => w.Key == c.User);
+            }
+        }
+
+        void UpdateItems(User u, params uint[] ids)
+        {
+            var push = new Push.onUpdateItem();
+            foreach (uint id in ids)
+            {
+                uint n;
+                u.Items.TryGetValue(id, out n);
+                push.Item[id] = n;
+            }
+            Push(u, "onUpdateItem", push);
+        }
+
+        // ---------- routes ----------
+
+        IMessage Handle(Conn c, string route, byte[] body, out uint err)
+        {
+            err = 0;
+            User u = c.User;
+            if (route != "area.handler.control")
+                Console.WriteLine("req " + route + " uid=" + (u == null ? 0 : u.Uid));
+            switch (route)
+            {
+                case "gate.handler.queryEntry":
+                    {
+                        var req = CGate.queryEntry.Parser.ParseFrom(body);
+                        if (!byDevice.TryGetValue(req.DeviceId, out u))
+                        {
+                            u = new User { Uid = nextUid++, DeviceId = req.DeviceId, Token = Guid.NewGuid().ToString("N") };
+                            u.Name = "player" + u.Uid;
+                            u.Items[Gold] = 1000;
+                            u.Items[Diamond] = 100;
+                            if (defaultAvatar != 0)
+                            {
+                                u.Items[defaultAvatar] = 1;
+                                u.Avatars[1] = defaultAvatar;
+                            }
+                            byDevice[u.DeviceId] = u;
+                            byUid[u.Uid] = u;
+                        }
+                        return new SGate.queryEntry { Host = "127.0.0.1", Port = (uint)PomeloPort, Uid = u.Uid, Token = u.Token };
+                    }
+                case "connector.handler.login":
+                    {
+                        var req = CConn.login.Parser.ParseFrom(body);
+                        if (!byUid.TryGetValue(req.Uid, out u) || u.Token != req.Token)
+                        {
+                            err = ErrorToken;
+                            return null;
+                        }
+                        c.User = u;
+                        u.Conn = c;
+                        var self = new PRO_LoginUser { Uid = u.Uid, UserName = u.Name, HeadId = u.HeadId, KillLog = u.KillLog, BattleLog = u.Log };
+                        self.Avatars.Add(u.Avatars);
+                        self.Item.Add(u.Items);
+                        return new SConn.login { Self = self };
+                    }
+                case "connector.handler.reconnect":
+                    {
+                        var req = CConn.reconnect.Parser.ParseFrom(body);
+                        if (!byUid.TryGetValue(req.Uid, out u) || u.Token != req.Token)
+                        {
+                            err = ErrorToken;
+                            return null;
+                        }
+                        c.User = u;
+                        u.Conn = c;
+                        // 0 Inroom: still in a running battle (the client resyncs); 1 Ingame otherwise.
+                        return new SConn.reconnect { State = u.Room != null && !u.Room.Over ? 0u : 1u };
+                    }
+                case "connector.handler.syncTime":
+                    return new SConn.syncTime { Time = Now };
+            }
+            if (u == null)
+            {
+                err = NoSuchUser;
+                return null;
+            }
+            if (route.StartsWith("game."))
+                return Lobby(u, route, body, out err);
+            if (route.StartsWith("area."))
+                return Area(u, route, body, out err);
+            return null;
+        }
+
+        IMessage Lobby(User u, string route, byte[] body, out uint err)
+        {
+            err = 0;
+            switch (route)
+            {
+                case "game.handler.getUserLog":
+                    {
+                        var req = CGame.getUserLog.Parser.ParseFrom(body);
+                        User who;
+                        if (req.Uid == 0 || !byUid.TryGetValue(req.Uid, out who))
+                            who = u;
+                        return new SGame.getUserLog { Uid = who.Uid, UserName = who.Name, BattleLog = who.Log };
+                    }
+                case "game.handler.rename":
+                    {
+                        string name = CGame.rename.Parser.ParseFrom(body).Name;
+                        if (byUid.Values.Any(o => o != u && o.Name == name))
+                            err = RepeatedName;
+                        else
+                            u.Name = name;
+                        return null;
+                    }
+                case "game.handler.changeHeadIcon":
+                    u.HeadId = CGame.changeHeadIcon.Parser.ParseFrom(body).Id;
+                    return null;
+                case "game.handler.queryShareInfo":
+                    ShareToday(u);
+                    return new SGame.queryShareInfo
+                    {
+                        RemainTime = (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds,
+                        RemainCount = shareLimit > u.ShareCount ? shareLimit - u.ShareCount : 0
+                    };
+                case "game.handler.onShareSuccess":
+                    ShareToday(u);
+                    if (u.ShareCount >= shareLimit)
+                        err = NoShareCount;
+                    else
+                    {
+                        u.ShareCount++;
+                        Add(u, Gold, shareReward);
+                        UpdateItems(u, Gold);
+                    }
+                    return null;
+                case "game.handler.queryItem":
+                    {
+                        var reply = new SGame.queryItem();
+                        foreach (XmlElement e in Shop())
+                        {
+                            var item = new ShopItem();
+                            item.Item.Add(new ItemNum { ConfigId = Attr(e, "id"), Num = 1 });
+                            item.Cost1.Add(Costs(e.GetAttribute("cost1")));
+                            item.Cost2.Add(Costs(e.GetAttribute("cost2")));
+                            reply.Item.Add(item);
+                        }
+                        return reply;
+                    }
+                case "game.handler.quickBuy":
+                    {
+                        var req = CGame.quickBuy.Parser.ParseFrom(body);
+                        err = Buy(u, Row(req.ConfigId), req.BuyType);
+                        return null;
+                    }
+                case "game.handler.buyItem":
+                    {
+                        var req = CGame.buyItem.Parser.ParseFrom(body);
+                        List<XmlElement> shop = Shop();
+                        err = Buy(u, req.ItemIndex < shop.Count ? shop[(int)req.ItemIndex] : Row(req.ItemIndex), req.BuyType);
+                        return null;
+                    }
+                case "game.handler.dressUpItem":
+                    {
+                        uint id = CGame.dressUpItem.Parser.ParseFrom(body).ConfigId;
+                        XmlElement row = Row(id);
+                        if (row == null || Attr(row, "avatarId") == 0)
+                            err = NoSuchItem;
+                        else if (!u.Items.ContainsKey(id))
+                            err = Buy(u, row, 1);
+                        if (err == 0)
+                            u.Avatars[1] = id;
+                        return null;
+                    }
+                case "game.handler.match":
+                    {
+                        uint type = CGame.match.Parser.ParseFrom(body).RoomType;
+                        Leave(u);
+                        waiting.RemoveAll(w => w.Key == u);
+                        waiting.Add(new KeyValuePair<User, uint>(u, type));
+                        due[u] = DateTime.UtcNow.AddSeconds(matchWait);
+                        return new SGame.match { LeftTime = (uint)matchWait };
+                    }
+                case "game.handler.cancelMatch":
+                    if (waiting.RemoveAll(w => w.Key == u) > 0)
+                        Push(u, route, null);
+                    return null;
+                case "game.handler.enter":
+                    {
+                        Player p = Find(u);
+                        if (p == null)
+                        {
+                            err = 500;
+                            return null;
+                        }
+                        p.Entered = true;
+                        Push(u, "onStart", new Push.onStart { All = Snapshot(u.Room) });
+                        return null;
+                    }
+            }
+            return null;
+        }
+
+        IMessage Area(User u, string route, byte[] body, out uint err)
+        {
+            err = 0;
+            Player p = Find(u);
+            if (p == null)
+            {
+                if (route != "area.handler.control")
+                    err = NoArenaRoom;
+                return null;
+            }
+            PRO_UserUpdate up = p.Info.Update;
+            switch (route)
+            {
+                case "area.handler.control":
+                    up.Control = CArea.control.Parser.ParseFrom(body).Control;
+                    Move(p, 0);
+                    p.Dirty |= MControl | MVel;
+                    return null;
+                case "area.handler.queryAll":
+                    return new SArea.queryAll { All = Snapshot(u.Room) };
+                case "area.handler.quitRoom":
+                    Leave(u);
+                    return null;
+                case "area.handler.relive":
+                    if ((up.State & Dead) != 0)
+                    {
+                        up.State = 0;
+                        up.BallNum = 3;
+                        up.Pos = Born(p.Info.Team, u.Room.Players.IndexOf(p));
+                        p.Dirty |= MState | MBall | MPos;
+                    }
+                    return null;
+                case "area.handler.selectSkill":
+                    {
+                        int i = (int)CArea.selectSkill.Parser.ParseFrom(body).Index;
+                        uint used = (up.LevelPoint & 7) + (up.LevelPoint >> 3 & 7) + (up.LevelPoint >> 6 & 7);
+                        if (i > 2 || (up.LevelPoint >> 3 * i & 7) >= 3 || up.Level - 1 <= used)
+                            err = NoSkill;
+                        else
+                        {
+                            up.LevelPoint += 1u << 3 * i;
+                            p.Dirty |= MLevelPoint;
+                        }
+                        return null;
+                    }
+                case "area.handler.command":
+                    {
+                        var push = new Push.onUpdateCommand { Command = CArea.command.Parser.ParseFrom(body).Command };
+                        foreach (Player o in u.Room.Players)
+                            if (o.Info.Team == p.Info.Team)
+                                Push(o.User, "onUpdateCommand", push);
+                        return null;
+                    }
+            }
+            return null;
+        }
+
+        void ShareToday(User u)
+        {
+            if (u.ShareDay != DateTime.Today)
+            {
+                u.ShareDay = DateTime.Today;
+                u.ShareCount = 0;
+            }
+        }
+
+        void Add(User u, uint id, uint n)
+        {
+            uint have;
+            u.Items.TryGetValue(id, out have);
+            u.Items[id] = have + n;
+        }
+
+        List<XmlElement> Shop()
+        {
+            return rows.Where(e => Attr(e, "buyable") > 0).ToList();
+        }
+
+        // Pays cost1 (buy type 1, gold) or cost2 (2, diamond) of the row, adds the item, pushes the changed counts.
+        uint Buy(User u, XmlElement row, uint buyType)
+        {
+            if (row == null || Attr(row, "buyable") == 0)
+                return NoSuchItem;
+            List<Cost> costs = Costs(row.GetAttribute(buyType == 2 ? "cost2" : "cost1"));
+            if (costs.Count == 0)
+                return NoSuchItem;
+            foreach (Cost cost in costs)
+            {
+                uint have;
+                u.Items.TryGetValue(cost.ConfigId, out have);
+                if (have < cost.Num)
+                    return NotEnoughMoney;
+            }
+            foreach (Cost cost in costs)
+                u.Items[cost.ConfigId] -= cost.Num;
+            uint id = Attr(row, "id");
+            Add(u, id, 1);
+            UpdateItems(u, costs.Select(cost => cost.ConfigId).Concat(new[] { id }).Distinct().ToArray());
+            return 0;
+        }
+
+        // ---------- rooms ----------
+
+        Player Find(User u)
+        {
+            return u.Room == null ? null : u.Room.Players.FirstOrDefault(p => p.User == u);
+        }
+
+        // Player i of a room: team i % 3 + 1, spread out by team.
+        static PRO_Vector2D Born(uint team, int i)
+        {
+            return V((team - 2f) * Width / 3 + i / 3 * 2f, 0);
+        }
+
+        void Leave(User u)
+        {
+            Player p = Find(u);
+            if (p == null)
+                return;
+            Room r = u.Room;
+            r.Players.Remove(p);
+            u.Room = null;
+            foreach (Player o in r.Players)
+                Push(o.User, "onLeave", new Push.onLeave { Uid = u.Uid });
+            if (r.Players.Count == 0)
+                rooms.Remove(r);
+        }
+
+        void MakeRoom(List<User> users)
+        {
+            var r = new Room { Key = "room" + ++nextRoom, EndTime = Now + (uint)matchSeconds };
+            var push = new Push.onMatch();
+            for (int i = 0; i < users.Count; i++)
+            {
+                User u = users[i];
+                uint team = (uint)(i % 3 + 1);
+                var info = new PRO_UserInfo
+                {
+                    Uid = u.Uid, UserName = u.Name, HeadId = u.HeadId, Team = team, BornTime = Now, BornForce = V(0, 5),
+                    Update = new PRO_UserUpdate { Pos = Born(team, i), Veloity = V(0, 0), BallNum = 3, Level = 1 }
+                };
+                info.Avatars.Add(u.Avatars);
+                r.Players.Add(new Player { User = u, Info = info });
+                u.Room = r;
+                push.UserList.Add(info);
+            }
+            for (uint cell = 1; cell <= 6; cell++)
+                r.Foods.Add(cell);
+            // a box, a skill item (GameManager.UpdateItem's ranges) and RandomItemID.FEI_ZEI_MIN
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 930010, Pos = V(-10, 2), OriPos = V(-10, 2), ApearTime = Now });
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 920010, Pos = V(10, 2), OriPos = V(10, 2), ApearTime = Now });
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 900001, Pos = V(0, 5), OriPos = V(0, 5), ApearTime = Now }); // flying food
+            rooms.Add(r);
+            foreach (User u in users)
+                Push(u, "onMatch", push);
+        }
+
+        AllGameInfo Snapshot(Room r)
+        {
+            var all = new AllGameInfo { EndTime = r.EndTime, RoomKey = r.Key };
+            foreach (Player p in r.Players)
+            {
+                PRO_UserInfo info = p.Info.Clone();
+                info.Update.Mask = MAll;
+                info.Update.EatenExpFoods.Clear();
+                all.UserList.Add(info);
+            }
+            all.ExpFoods.Add(r.Foods);
+            all.Physic.Add(r.Items);
+            return all;
+        }
+
+        // Moves by the control bits (1 left, 2 right, 4 up, 8 down, 16 quick-left, 32 quick-right); steps = frames.
+        void Move(Player p, int steps)
+        {
+            PRO_UserUpdate up = p.Info.Update;
+            uint c = (up.State & Dead) != 0 ? 0 : up.Control;
+            float vx = ((c & 2) != 0 ? Speed : 0) - ((c & 1) != 0 ? Speed : 0) + ((c & 32) != 0 ? 2 * Speed : 0) - ((c & 16) != 0 ? 2 * Speed : 0);
+            float vy = ((c & 4) != 0 ? Speed : 0) - ((c & 8) != 0 ? Speed : 0);
+            up.Veloity = V(vx * 10, vy * 10);
+            if (steps == 0 || (vx == 0 && vy == 0))
+                return;
+            float x = up.Pos.X + vx * steps, y = Math.Max(-Height / 2, Math.Min(Height / 2, up.Pos.Y + vy * steps));
+            if (x > Width / 2) x -= Width;
+            if (x < -Width / 2) x += Width;
+            up.Pos = V(x, y);
+            p.Dirty |= MPos;
+        }
+
+        void Tick()
+        {
+            // The first asker whose wait is over takes everyone waiting for the same room type (up to 9).
+            var first = waiting.FirstOrDefault(w => due[w.Key] <= DateTime.UtcNow);
+            if (first.Key != null)
+            {
+                List<User> formed = waiting.Where(w => w.Value == first.Value).Select(w => w.Key).Take(9).ToList();
+                waiting.RemoveAll(w => formed.Contains(w.Key));
+                MakeRoom(formed);
+            }
+            foreach (Room r in rooms.ToList())
+            {
+                if (r.Over || Now >= r.EndTime)
+                    GameOver(r);
+                else
+                    Frame(r);
+            }
+        }
+
+        void Frame(Room r)
+        {
+            r.Index++;
+            foreach (var kv in r.Respawn.Where(kv => kv.Value <= r.Index).ToList())
+            {
+                r.Respawn.Remove(kv.Key);
+                r.Foods.Add(kv.Key);
+                r.Spawned.Add(kv.Key);
+            }
+            var frame = new Push.onFrame { Index = r.Index };
+            foreach (Player p in r.Players)
+            {
+                Move(p, 1);
+                if (p.Dirty == 0 && p.Info.Update.EatenExpFoods.Count == 0)
+                    continue;
+                PRO_UserUpdate up = p.Info.Update.Clone();
+                up.Mask = p.Dirty;
+                frame.Update.Add(new PRO_UserInfo { Uid = p.User.Uid, Update = up });
+            }
+            frame.Physic.Add(r.Changed);
+            frame.SpawnExpFoods.Add(r.Spawned);
+            for (uint team = 1; team <= 3; team++)
+                frame.TeamScore.Add(TeamScore(r, team));
+            frame.Kill.Add(r.Kills);
+            if (r.Skip)
+            {
+                // The index is lost; this frame's changes go with the next one.
+                r.Skip = false;
+                Console.WriteLine("skipped frame " + r.Index);
+                return;
+            }
+            foreach (Player p in r.Players)
+            {
+                if (p.Entered)
+                    Push(p.User, "onFrame", frame);
+                p.Dirty = 0;
+                p.Info.Update.EatenExpFoods.Clear();
+            }
+            r.Changed.Clear();
+            r.Spawned.Clear();
+            r.Kills.Clear();
+            if (r.Index % 100 == 0)
+                Console.WriteLine("push onFrame " + r.Key + " index=" + r.Index);
+        }
+
+        static uint TeamScore(Room r, uint team)
+        {
+            uint sum = 0;
+            foreach (Player p in r.Players)
+                if (p.Info.Team == team)
+                    sum += p.Info.Update.Score;
+            return sum;
+        }
+
+        void GameOver(Room r)
+        {
+            rooms.Remove(r);
+            List<Player> ranked = r.Players.OrderByDescending(p => p.Info.Update.Score).ThenBy(p => p.User.Uid).ToList();
+            uint bestTeam = 1;
+            for (uint team = 2; team <= 3; team++)
+                if (TeamScore(r, team) > TeamScore(r, bestTeam))
+                    bestTeam = team;
+            var push = new Push.onGameOver();
+            for (int i = 0; i < ranked.Count; i++)
+            {
+                Player p = ranked[i];
+                PRO_UserUpdate up = p.Info.Update;
+                var res = new PRO_GameResult { Id = p.User.Uid, Kills = up.Kills, Deads = up.Deads, Score = up.Score, Rank = (uint)i + 1, FirstBlood = p.FirstBlood ? 1u : 0 };
+                res.Reward.Add(new ItemNum { ConfigId = Gold, Num = (uint)Math.Max(20, 100 - 10 * i) });
+                res.Reward.Add(new ItemNum { ConfigId = Diamond, Num = i == 0 ? 2u : 1u });
+                push.Results[res.Id] = res;
+                User u = p.User;
+                foreach (ItemNum n in res.Reward)
+                    Add(u, n.ConfigId, n.Num);
+                u.Log.TotalBatlle++;
+                u.Log.TotalKill += up.Kills;
+                u.Log.MaxKill = Math.Max(u.Log.MaxKill, up.Kills);
+                u.Log.TotalScore += up.Score;
+                u.Log.MaxScore = Math.Max(u.Log.MaxScore, up.Score);
+                if (i == 0) u.Log.Mvp++;
+                if (p.Info.Team == bestTeam) u.Log.Win++;
+                u.KillLog.Kills += up.Kills;
+                u.KillLog.MaxKill = Math.Max(u.KillLog.MaxKill, up.Kills);
+                if (p.FirstBlood) u.KillLog.FirstBlood++;
+                u.Room = null;
+            }
+            foreach (Player p in r.Players)
+            {
+                Push(p.User, "onGameOver", push);
+                UpdateItems(p.User, Gold, Diamond);
+            }
+            Console.WriteLine("game over " + r.Key);
+        }
+
+        // ---------- typed commands ----------
+
+        Player PlayerOf(string uid)
+        {
+            uint id;
+            User u;
+            return uint.TryParse(uid, out id) && byUid.TryGetValue(id, out u) ? Find(u) : null;
+        }
+
+        /// <summary>skip | kill KILLER DEAD | eat UID ITEMID | exp UID N | over | drop | quit</summary>
+        public void Command(string line)
+        {
+            string[] a = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (a.Length == 0)
+                return;
+            if (a[0] == "quit")
+            {
+                Stop();
+                return;
+            }
+            if (a[0] == "drop")
+            {
+                Drop();
+                return;
+            }
+            lock (this)
+            {
+                Player p = a.Length > 1 ? PlayerOf(a[1]) : null, q = a.Length > 2 ? PlayerOf(a[2]) : null;
+                uint n = 0;
+                if (a.Length > 2)
+                    uint.TryParse(a[2], out n);
+                switch (a[0])
+                {
+                    case "skip":
+                    case "over":
+                        foreach (Room r in rooms)
+                        {
+                            if (a[0] == "skip") r.Skip = true;
+                            else r.Over = true;
+                        }
+                        break;
+                    case "kill":
+                        if (p != null && q != null && p.User.Room == q.User.Room)
+                            Kill(p, q);
+                        else
+                            Console.WriteLine("kill: both players must be in the same room");
+                        break;
+                    case "eat":
+                        if (p == null || !Eat(p, n))
+                            Console.WriteLine("eat: no such player or item");
+                        break;
+                    case "exp":
+                        if (p != null)
+                            AddExp(p, n);
+                        else
+                            Console.WriteLine("exp: no such player");
+                        break;
+                    default:
+                        Console.WriteLine("commands: skip, kill KILLER DEAD, eat UID ITEMID, exp UID N, over, drop, quit");
+                        break;
+                }
+                Flush();
+            }
+        }
+
+        void Kill(Player killer, Player dead)
+        {
+            Room r = killer.User.Room;
+            PRO_UserUpdate k = killer.Info.Update, d = dead.Info.Update;
+            var kill = new Push.PRO_Kill
+            {
+                IsFirstBlood = !r.FirstBlood,
+                Death = new Push.PRO_KillUnit { Id = dead.User.Uid, KillInOnce = d.KillInOnce, MaxKillOneLife = d.MaxKillOneLife }
+            };
+            killer.FirstBlood |= !r.FirstBlood;
+            r.FirstBlood = true;
+            k.Kills++;
+            k.KillInOnce++;
+            k.MaxKillOneLife++;
+            k.Score += 10;
+            killer.Dirty |= MKills | MKillInOnce | MMaxKill | MScore;
+            kill.Killer = new Push.PRO_KillUnit { Id = killer.User.Uid, KillInOnce = k.KillInOnce, MaxKillOneLife = k.MaxKillOneLife };
+            d.Deads++;
+            d.State |= Dead;
+            d.BallNum = 0;
+            d.KillInOnce = 0;
+            d.MaxKillOneLife = 0;
+            dead.Dirty |= MDeads | MState | MBall | MKillInOnce | MMaxKill;
+            r.Kills.Add(kill);
+        }
+
+        // A star (its cell index) or an item (its ItemId).
+        bool Eat(Player p, uint id)
+        {
+            Room r = p.User.Room;
+            PRO_Physics item = r.Items.FirstOrDefault(i => i.ItemId == id);
+            if (r.Foods.Remove(id))
+            {
+                p.Info.Update.EatenExpFoods.Add(id);
+                r.Respawn[id] = r.Index + 30;
+                p.Info.Update.Score += 1;
+                AddExp(p, 10);
+            }
+            else if (item != null)
+            {
+                r.Items.Remove(item);
+                item.Distroy = true;
+                item.HitId = p.User.Uid;
+                r.Changed.Add(item);
+                p.Info.Update.Score += 10;
+            }
+            else
+                return false;
+            p.Dirty |= MScore;
+            return true;
+        }
+
+        // Level +1 every 100 exp; the client counts a skill point per level above 1.
+        static void AddExp(Player p, uint n)
+        {
+            PRO_UserUpdate up = p.Info.Update;
+            up.Exp += n;
+            p.Dirty |= MExp;
+            if (1 + up.Exp / 100 != up.Level)
+            {
+                up.Level = 1 + up.Exp / 100;
+                p.Dirty |= MLevel;
+            }
+        }
+    }
+}
