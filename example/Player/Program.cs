@@ -29,7 +29,6 @@ public static class Program
         }
         if (!string.IsNullOrEmpty(data))
         {
-            Directory.CreateDirectory(data);
             EngineHost.DataPath = Path.GetFullPath(data);
         }
         if (!string.IsNullOrEmpty(server))
@@ -126,7 +125,7 @@ public static class Commands
     public static GameObject Find(string path)
     {
         string[] names = path.Split('/');
-        GameObject root = GameObject.Find(names[0]);
+        GameObject root = GameObject.Find("/" + names[0]);
         Transform t = root != null ? root.transform : null;
         for (int i = 1; i < names.Length && t != null; i++)
         {
