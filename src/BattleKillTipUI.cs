@@ -47,8 +47,8 @@ public class BattleKillTipUI : MonoBehaviour
 
     void Update()
     {
-        // The countdown only starts after Stop sets isDuration, so the 2 seconds run from Stop,
-        // not from Play.
+        // The 2-second countdown runs from PlayEffect; Stop (an animation event) also sets
+        // isDuration but does not restart it.
         if (isDuration)
         {
             duration -= Time.deltaTime;
@@ -84,6 +84,7 @@ public class BattleKillTipUI : MonoBehaviour
         this.gameObject.SetActive(true);
         anima.Play();
         duration = 2;
+        isDuration = true;
         this.callback = callback;
         killer.text = data.killer.userName;
        

@@ -141,7 +141,7 @@ public static class Commands
     // The roots that hold the UI: the persistent window layers, the scenes' UI and the battle field.
     static readonly string[] uiRoots = { "WindowManager", "LoginUI", "Guide", "Navigator", "BattleUI", "GameLayer" };
 
-    // Every active Text (and TextMesh) under those roots, with its path.
+    // Every active Text (and TextMesh) under those roots, with its path; where each player stands.
     static string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -153,6 +153,8 @@ public static class Commands
                 sb.AppendLine(PathOf(t.transform) + ": " + OneLine(t.text));
             foreach (TextMesh t in root.GetComponentsInChildren<TextMesh>())
                 sb.AppendLine(PathOf(t.transform) + ": " + OneLine(t.text));
+            foreach (BattlePlayerUI p in root.GetComponentsInChildren<BattlePlayerUI>())
+                sb.AppendLine(PathOf(p.transform) + " at " + p.transform.parent.localPosition);
         }
         return sb.ToString().TrimEnd();
     }

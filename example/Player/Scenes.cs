@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using DragonBones;
 using cn.sharesdk.unity3d;
 
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>
     /// The server list address LoginUI downloads (command line --server).
@@ -21,6 +21,7 @@ public static class Scenes
         EngineHost.RegisterScene(Global.SCENE_NOVICE, Novice);
         EngineHost.RegisterScene(Global.SCENE_MATCH, Navigator);
         EngineHost.RegisterScene(Global.SCENE_BATTLE, Battle);
+        RegisterPrefabs();
     }
 
     /// <summary>
@@ -35,7 +36,9 @@ public static class Scenes
         Object.DontDestroyOnLoad(Root<ServiceUpdate>().gameObject);
         Object.DontDestroyOnLoad(Root<TimerManager>().gameObject);
         Root<WindowManager>();
-        Root<TouchManager>();
+        TouchManager touch = Root<TouchManager>();
+        touch.touch = Ui("touch", touch.gameObject);
+        Add<ParticleSystem>("ripple", touch.touch);
         Root<LoginIndex>();
     }
 
@@ -289,6 +292,7 @@ public static class Scenes
         GameObject rewardGo = Ui("gameReward", root, false);
         GameRewardUI reward = rewardGo.AddComponent<GameRewardUI>();
         reward.container = Ui("container", rewardGo).transform;
+        reward.itemCell = Resources.Load<GameObject>(GlobalModel.PREFAB_ROOT_PATH + "/ItemCell");
         reward.unityAramture = Add<UnityArmatureComponent>("Armature", rewardGo);
         reward.rewardBtn = Btn("rewardBtn", rewardGo, reward.ClickRewardBtn).gameObject;
         reward.hides = new List<GameObject> { ctrl.gameObject, skills.gameObject, commands.gameObject, map.gameObject };

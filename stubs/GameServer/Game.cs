@@ -62,7 +62,7 @@ namespace GameServer
             MKillInOnce = 2048, MMaxKill = 4096, MExp = 32768, MLevel = 65536, MLevelPoint = 131072;
         const uint MAll = MPos | MVel | MScore | MBall | MKills | MDeads | MState | MControl | MKillInOnce | MMaxKill | MExp | MLevel | MLevelPoint;
         const uint Dead = 1 << 1; // UserState.Dead as a state bit
-        const float Width = 57.6f, Height = 21.6f, Speed = 0.5f;
+        const float Width = 5760, Height = 2160, Speed = 50; // in the client's units: Global.step (100) per scene unit
 
         readonly float matchWait;
         readonly int matchSeconds;
@@ -456,10 +456,10 @@ namespace GameServer
             return u.Room == null ? null : u.Room.Players.FirstOrDefault(p => p.User == u);
         }
 
-        // Player i of a room: team i % 3 + 1, spread out by team.
+        // Player i of a room, spread out by team: a third of the width apart, teammates 200 apart.
         static PRO_Vector2D Born(uint team, int i)
         {
-            return V((team - 2f) * Width / 3 + i / 3 * 2f, 0);
+            return V((team - 2f) * Width / 3 + i * 200f, 0);
         }
 
         void Leave(User u)
@@ -483,7 +483,7 @@ namespace GameServer
             for (int i = 0; i < users.Count; i++)
             {
                 User u = users[i];
-                uint team = (uint)(i % 3 + 1);
+                uint team = (uint)((i < 6 ? i / 2 : i - 6) % 3 + 1); // in pairs first, so two players are teammates
                 var info = new PRO_UserInfo
                 {
                     Uid = u.Uid, UserName = u.Name, HeadId = u.HeadId, Team = team, BornTime = Now, BornForce = V(0, 5),
@@ -497,9 +497,9 @@ namespace GameServer
             for (uint cell = 1; cell <= 6; cell++)
                 r.Foods.Add(cell);
             // a box, a skill item (GameManager.UpdateItem's ranges) and RandomItemID.FEI_ZEI_MIN
-            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 930010, Pos = V(-10, 2), OriPos = V(-10, 2), ApearTime = Now });
-            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 920010, Pos = V(10, 2), OriPos = V(10, 2), ApearTime = Now });
-            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 900001, Pos = V(0, 5), OriPos = V(0, 5), ApearTime = Now }); // flying food
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 930010, Pos = V(-1000, 200), OriPos = V(-1000, 200), ApearTime = Now });
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 920010, Pos = V(1000, 200), OriPos = V(1000, 200), ApearTime = Now });
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 900001, Pos = V(0, 500), OriPos = V(0, 500), ApearTime = Now }); // flying food
             rooms.Add(r);
             foreach (User u in users)
                 Push(u, "onMatch", push);
@@ -739,6 +739,10 @@ namespace GameServer
             d.MaxKillOneLife = 0;
             dead.Dirty |= MDeads | MState | MBall | MKillInOnce | MMaxKill;
             r.Kills.Add(kill);
+            // the dead player's balloon (RandomItemID.DEATH_EXP) stays where it fell
+            var balloon = new PRO_Physics { Uid = dead.User.Uid, ItemId = nextItem++, Cfgid = 910002, Pos = d.Pos, OriPos = d.Pos, ApearTime = Now };
+            r.Items.Add(balloon);
+            r.Changed.Add(balloon);
         }
 
         // A star (its cell index) or an item (its ItemId).

@@ -15,12 +15,16 @@ namespace UnityEngine
     public static class EngineHost
     {
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         static string resourcesPath, dataPath;
 
         public static bool Fast { get; set; }
         public static bool QuitRequested { get; set; }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
+        // Resources.Load(path) builds the prefab once: build(root) adds its children and components and sets their
+        // fields (objects made meanwhile are assets), then the rest is wired like a placeholder.
+        public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; }
         public static void Start(string firstScene) { Engine.mainThread = Thread.CurrentThread.ManagedThreadId; Engine.LoadScene(firstScene); }
         public static void Step() { Engine.Step(); }
 
@@ -112,6 +116,7 @@ namespace UnityEngine
         static readonly string[] frameMethods = { "FixedUpdate", "Update", "LateUpdate", "OnGUI" };
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static int deferDepth;
+        internal static int assetBuild;   // > 0 while a registered prefab is built: new GameObjects are assets
         static bool building;
         static double nextWall;
 
@@ -246,7 +251,7 @@ namespace UnityEngine
         {
             if (c.gameObject.m_Asset)
             {
-                if (wire) EngineHost.Wire(c);
+                if (wire && assetBuild == 0) EngineHost.Wire(c);
                 return;
             }
             c.m_Wire = wire;
@@ -405,6 +410,19 @@ namespace UnityEngine
             if (go != null) return go.transform;
             var c = o as Component;
             return c != null ? c.transform : null;
+        }
+
+        internal static void BuildAsset(GameObject root, Action<GameObject> build)
+        {
+            assetBuild++;
+            try { build(root); }
+            catch (Exception e) { Debug.LogException(e); }
+            finally { assetBuild--; }
+            var all = new List<GameObject>();
+            Gather(root.transform, all);
+            Begin();
+            try { foreach (var go in all) foreach (var c in go.m_Components.ToArray()) WireFields(c); }
+            finally { End(); }
         }
 
         // ---- Instantiate ----

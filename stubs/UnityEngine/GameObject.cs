@@ -15,7 +15,7 @@ namespace UnityEngine
         internal GameObject m_WiredBy;  // placeholder made for a field of this object's component
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, false) { }
+        public GameObject(string name) : this(name, Engine.assetBuild > 0) { }
 
         internal GameObject(string name, bool asset)
         {

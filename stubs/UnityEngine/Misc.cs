@@ -257,7 +257,15 @@ namespace UnityEngine
             Object asset;
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                var prefab = new GameObject(name, true) { m_Placeholder = true };
+                // one prefab per path, whichever type asks
+                var gkey = path + "|" + typeof(GameObject).FullName;
+                var prefab = loaded.TryGetValue(gkey, out found) && found ? (GameObject)found : null;
+                if (prefab == null)
+                {
+                    loaded[gkey] = prefab = new GameObject(name, true) { m_Placeholder = true };
+                    Action<GameObject> build;
+                    if (EngineHost.prefabs.TryGetValue(path, out build)) Engine.BuildAsset(prefab, build);
+                }
                 asset = type == typeof(Object) || type == typeof(GameObject) ? (Object)prefab : prefab.GetComponent(type);
             }
             else if (type.IsAbstract) return null;

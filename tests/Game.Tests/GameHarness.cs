@@ -6,6 +6,7 @@
 //       h.Run("click Navigator/main/luandou");  // Commands.Run: click/type/send/tap/wait/show
 //       Assert.True(h.RunUntil(() => h.Scene == "Battle"));
 //   }
+// h.EnterBattle() logs in and rides the lobby's quick match into the Battle scene until the player has spawned.
 // new GameHarness(status: "0") serves a closed server list; new GameHarness(server: false) has none (the list URL
 // refuses); new GameHarness(dataPath: dir) reuses a data folder (the same device), which is then left in place.
 // Frames are paced to real time; every harness boots anew, as a fresh process would (the game's singletons dropped).
@@ -61,6 +62,14 @@ public sealed class GameHarness : IDisposable
         Assert.True(RunUntil(() => Scene == Global.SCENE_MATCH && GameData.inst.CtxUser != null),
             "no lobby; log tail:\n" + string.Join("\n", Log.Skip(Math.Max(0, Log.Count - 15))));
         RunUntil(() => false, 0.2f);
+    }
+
+    /// <summary>Logs in and lets the lobby's quick match take the player into battle, up to its own spawn.</summary>
+    public void EnterBattle()
+    {
+        LoginToLobby();
+        Assert.True(RunUntil(() => Scene == Global.SCENE_BATTLE && GameData.inst.me != null && GameData.inst.me.GameObject != null),
+            "no battle; log tail:\n" + string.Join("\n", Log.Skip(Math.Max(0, Log.Count - 15))));
     }
 
     public static int FreePort()

@@ -65,7 +65,7 @@ public class SettingsTests
         KillRadioData shut = m.GetKillRadioData(KillType.KILL_TYPE_SHUT_DOWN, 99);
         Assert.Equal(3u, shut.vo.conditionParam);
         Assert.Equal("终结", shut.vo.desc);
-        Assert.Null(m.GetKillRadioData(KillType.KILL_TYPE_NORMAL, 4));
+        Assert.Equal("kill_spree", m.GetKillRadioData(KillType.KILL_TYPE_NORMAL, 4).vo.soundUrl);
         KillRadioData normal = m.GetKillRadioData(KillType.KILL_TYPE_NORMAL, 5);
         Assert.Equal("kill_unstoppable", normal.vo.soundUrl);
         Assert.True(m.GetKillRadioData(KillType.KILL_TYPE_REPEAT, 2).vo.order < normal.vo.order);
