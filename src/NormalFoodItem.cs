@@ -12,13 +12,7 @@ public class NormalFoodItem : GameItem
 
     public void Init(int cellIndex)
     {
-        GameObject target;
-        if (!SimpleObjectPool.Instance.TryGetObject(ASSET_NAME, out target))
-        {
-            target = AssetManager.CreateItem(ASSET_NAME);
-            SimpleObjectPool.Instance.HandleObject(ASSET_NAME, target);
-        }
-        target.transform.SetParent(GameObject.Find("SceneItems").transform);
+        GameObject target = SceneItem.TakeItem(ASSET_NAME);
         Vector2 size = GameData.inst.sceneSize;
         int columns = (int)(size.x / CELL_SIZE);
         float x = (cellIndex % columns + 0.5f) * CELL_SIZE - size.x * 0.5f;

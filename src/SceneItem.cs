@@ -8,14 +8,13 @@ using UnityEngine;
 public class SceneItem : GameItem
 {
     public PRO_Physics pp;
-    public uint itemId;
+    public uint itemId { get { return pp.ItemId; } }
 
     bool hidden;
 
     public void ReadyShow(PRO_Physics pp)
     {
         this.pp = pp;
-        itemId = pp.ItemId;
         assetName = pp.Cfgid.ToString();
         Create();
         hidden = pp.Hidden;
@@ -26,16 +25,24 @@ public class SceneItem : GameItem
     {
         if (renderItem == null)
         {
-            GameObject target;
-            if (!SimpleObjectPool.Instance.TryGetObject(assetName, out target))
-            {
-                target = AssetManager.CreateItem(assetName);
-                SimpleObjectPool.Instance.HandleObject(assetName, target);
-            }
-            target.transform.SetParent(GameObject.Find("SceneItems").transform);
-            renderItem = target;
+            renderItem = TakeItem(assetName);
         }
         renderItem.transform.localPosition = GetPos(pp.Pos);
+    }
+
+    /// <summary>
+    /// The named prefab from the pool (created and registered on first use), under "SceneItems".
+    /// </summary>
+    internal static GameObject TakeItem(string name)
+    {
+        GameObject target;
+        if (!SimpleObjectPool.Instance.TryGetObject(name, out target))
+        {
+            target = AssetManager.CreateItem(name);
+            SimpleObjectPool.Instance.HandleObject(name, target);
+        }
+        target.transform.SetParent(GameObject.Find("SceneItems").transform);
+        return target;
     }
 
     protected override Vector3 GetPos(PRO_Vector2D pos)

@@ -105,13 +105,10 @@ public class WindowManager : MonoBehaviour
             case EWindowID.TEAM_GAME_OVER_WINDOW:
                 window = go.AddComponent<TeamGameOverWindow>();
                 break;
-            case EWindowID.GAME_REWARD:
-                window = go.AddComponent<GameRewardWindow>();
-                break;
             case EWindowID.CONNECT_LOADING_WINDOW:
                 window = go.AddComponent<ConnectLoadingWindow>();
                 break;
-            default:
+            case EWindowID.Alert:
                 window = go.AddComponent<AlertWindow>();
                 break;
         }

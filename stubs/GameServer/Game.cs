@@ -55,27 +55,22 @@ namespace GameServer
     public partial class Server
     {
         const uint Gold = 1020001, Diamond = 1010001;
-        const uint ErrorToken = 1001, NotEnoughMoney = 2001, NoSuchItem = 2002, NoArenaRoom = 3004, NoSkill = 4005,
-            RepeatedName = 5001, NoShareCount = 9001, NoSuchUser = 9002;
         // PRO_UserUpdate mask bits: 1 << (field number - 2)
         const uint MPos = 1, MVel = 2, MScore = 16, MBall = 32, MKills = 64, MDeads = 128, MState = 256, MControl = 512,
             MKillInOnce = 2048, MMaxKill = 4096, MExp = 32768, MLevel = 65536, MLevelPoint = 131072;
         const uint MAll = MPos | MVel | MScore | MBall | MKills | MDeads | MState | MControl | MKillInOnce | MMaxKill | MExp | MLevel | MLevelPoint;
-        const uint Dead = 1 << 1; // UserState.Dead as a state bit
+        const uint Dead = 1u << (int)UserState.Dead; // as a state bit
         const float Width = 5760, Height = 2160, Speed = 50; // in the client's units: Global.step (100) per scene unit
 
         readonly float matchWait;
         readonly int matchSeconds;
         readonly Dictionary<string, User> byDevice = new Dictionary<string, User>();
         readonly Dictionary<uint, User> byUid = new Dictionary<uint, User>();
-        readonly List<KeyValuePair<User, uint>> waiting = new List<KeyValuePair<User, uint>>(); // user, room type
-        readonly Dictionary<User, DateTime> due = new Dictionary<User, DateTime>();
+        class Waiter { public User User; public uint RoomType; public DateTime Due; }
+        readonly List<Waiter> waiting = new List<Waiter>();
         readonly List<Room> rooms = new List<Room>();
         readonly List<XmlElement> rows = new List<XmlElement>();
         uint nextUid = 10001, nextRoom, nextItem = 1001, defaultAvatar, shareReward = 10, shareLimit = 5;
-
-        /// <summary>Folder holding items.xml and settings_ghrelease.xml (default: src/Assets/Resources found upward).</summary>
-        public string DataDir;
 
         public int Users { get { lock (this) return byUid.Count; } }
 
@@ -88,12 +83,10 @@ namespace GameServer
             return v;
         }
 
+        // items.xml and settings_ghrelease.xml from the game's Resources folder.
         void LoadData()
         {
-            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); DataDir == null && d != null; d = d.Parent)
-                if (Directory.Exists(Path.Combine(d.FullName, "src/Assets/Resources")))
-                    DataDir = Path.Combine(d.FullName, "src/Assets/Resources");
-            string file = Path.Combine(DataDir ?? ".", "items.xml");
+            string dir = UnityEngine.EngineHost.ResourcesPath, file = Path.Combine(dir, "items.xml");
             if (File.Exists(file))
             {
                 var doc = new XmlDocument();
@@ -105,7 +98,7 @@ namespace GameServer
                         defaultAvatar = Attr(e, "id");
                 }
             }
-            file = Path.Combine(DataDir ?? ".", "settings_ghrelease.xml");
+            file = Path.Combine(dir, "settings_ghrelease.xml");
             if (File.Exists(file))
             {
                 var doc = new XmlDocument();
@@ -116,7 +109,7 @@ namespace GameServer
                     if (e.GetAttribute("ID") == "shareRewardLimit") shareLimit = Attr(e, "param");
                 }
             }
-            Console.WriteLine("data " + (DataDir ?? "(none)") + ": " + rows.Count + " items, avatar item " + defaultAvatar);
+            Console.WriteLine("data " + dir + ": " + rows.Count + " items, avatar item " + defaultAvatar);
         }
 
         XmlElement Row(uint id)
@@ -150,7 +143,7 @@ namespace GameServer
             if (c.User != null && c.User.Conn == c)
             {
                 c.User.Conn = null;
-                waiting.RemoveAll(w => w.Key == c.User);
+                waiting.RemoveAll(w => w.User == c.User);
             }
         }
 
@@ -200,7 +193,7 @@ namespace GameServer
                         var req = CConn.login.Parser.ParseFrom(body);
                         if (!byUid.TryGetValue(req.Uid, out u) || u.Token != req.Token)
                         {
-                            err = ErrorToken;
+                            err = (uint)ERROR_CODE.ERROR_TOKEN;
                             return null;
                         }
                         c.User = u;
@@ -215,7 +208,7 @@ namespace GameServer
                         var req = CConn.reconnect.Parser.ParseFrom(body);
                         if (!byUid.TryGetValue(req.Uid, out u) || u.Token != req.Token)
                         {
-                            err = ErrorToken;
+                            err = (uint)ERROR_CODE.ERROR_TOKEN;
                             return null;
                         }
                         c.User = u;
@@ -228,7 +221,7 @@ namespace GameServer
             }
             if (u == null)
             {
-                err = NoSuchUser;
+                err = (uint)ERROR_CODE.NO_SUCH_USER;
                 return null;
             }
             if (route.StartsWith("game."))
@@ -255,7 +248,7 @@ namespace GameServer
                     {
                         string name = CGame.rename.Parser.ParseFrom(body).Name;
                         if (byUid.Values.Any(o => o != u && o.Name == name))
-                            err = RepeatedName;
+                            err = (uint)ERROR_CODE.REPETED_NAME;
                         else
                             u.Name = name;
                         return null;
@@ -273,7 +266,7 @@ namespace GameServer
                 case "game.handler.onShareSuccess":
                     ShareToday(u);
                     if (u.ShareCount >= shareLimit)
-                        err = NoShareCount;
+                        err = (uint)ERROR_CODE.NO_SHARE_COUNT;
                     else
                     {
                         u.ShareCount++;
@@ -312,7 +305,7 @@ namespace GameServer
                         uint id = CGame.dressUpItem.Parser.ParseFrom(body).ConfigId;
                         XmlElement row = Row(id);
                         if (row == null || Attr(row, "avatarId") == 0)
-                            err = NoSuchItem;
+                            err = (uint)ERROR_CODE.NO_SUCH_ITEM;
                         else if (!u.Items.ContainsKey(id))
                             err = Buy(u, row, 1);
                         if (err == 0)
@@ -323,13 +316,12 @@ namespace GameServer
                     {
                         uint type = CGame.match.Parser.ParseFrom(body).RoomType;
                         Leave(u);
-                        waiting.RemoveAll(w => w.Key == u);
-                        waiting.Add(new KeyValuePair<User, uint>(u, type));
-                        due[u] = DateTime.UtcNow.AddSeconds(matchWait);
+                        waiting.RemoveAll(w => w.User == u);
+                        waiting.Add(new Waiter { User = u, RoomType = type, Due = DateTime.UtcNow.AddSeconds(matchWait) });
                         return new SGame.match { LeftTime = (uint)matchWait };
                     }
                 case "game.handler.cancelMatch":
-                    if (waiting.RemoveAll(w => w.Key == u) > 0)
+                    if (waiting.RemoveAll(w => w.User == u) > 0)
                         Push(u, route, null);
                     return null;
                 case "game.handler.enter":
@@ -355,7 +347,7 @@ namespace GameServer
             if (p == null)
             {
                 if (route != "area.handler.control")
-                    err = NoArenaRoom;
+                    err = (uint)ERROR_CODE.NO_ARENA_ROOM;
                 return null;
             }
             PRO_UserUpdate up = p.Info.Update;
@@ -385,7 +377,7 @@ namespace GameServer
                         int i = (int)CArea.selectSkill.Parser.ParseFrom(body).Index;
                         uint used = (up.LevelPoint & 7) + (up.LevelPoint >> 3 & 7) + (up.LevelPoint >> 6 & 7);
                         if (i > 2 || (up.LevelPoint >> 3 * i & 7) >= 3 || up.Level - 1 <= used)
-                            err = NoSkill;
+                            err = (uint)ERROR_CODE.NO_SKILL;
                         else
                         {
                             up.LevelPoint += 1u << 3 * i;
@@ -430,16 +422,16 @@ namespace GameServer
         uint Buy(User u, XmlElement row, uint buyType)
         {
             if (row == null || Attr(row, "buyable") == 0)
-                return NoSuchItem;
+                return (uint)ERROR_CODE.NO_SUCH_ITEM;
             List<Cost> costs = Costs(row.GetAttribute(buyType == 2 ? "cost2" : "cost1"));
             if (costs.Count == 0)
-                return NoSuchItem;
+                return (uint)ERROR_CODE.NO_SUCH_ITEM;
             foreach (Cost cost in costs)
             {
                 uint have;
                 u.Items.TryGetValue(cost.ConfigId, out have);
                 if (have < cost.Num)
-                    return NotEnoughMoney;
+                    return (uint)ERROR_CODE.NOT_ENOUGH_MONEY;
             }
             foreach (Cost cost in costs)
                 u.Items[cost.ConfigId] -= cost.Num;
@@ -496,10 +488,10 @@ namespace GameServer
             }
             for (uint cell = 1; cell <= 6; cell++)
                 r.Foods.Add(cell);
-            // a box, a skill item (GameManager.UpdateItem's ranges) and RandomItemID.FEI_ZEI_MIN
+            // a box, a skill item (GameManager.UpdateItem's ranges) and a flying food
             r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 930010, Pos = V(-1000, 200), OriPos = V(-1000, 200), ApearTime = Now });
             r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 920010, Pos = V(1000, 200), OriPos = V(1000, 200), ApearTime = Now });
-            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 900001, Pos = V(0, 500), OriPos = V(0, 500), ApearTime = Now }); // flying food
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = (uint)RandomItemID.FEI_ZEI_MIN, Pos = V(0, 500), OriPos = V(0, 500), ApearTime = Now }); // flying food
             rooms.Add(r);
             foreach (User u in users)
                 Push(u, "onMatch", push);
@@ -520,13 +512,14 @@ namespace GameServer
             return all;
         }
 
-        // Moves by the control bits (1 left, 2 right, 4 up, 8 down, 16 quick-left, 32 quick-right); steps = frames.
+        // Moves by the control bits (bit n is ControlType n); steps = frames.
         void Move(Player p, int steps)
         {
             PRO_UserUpdate up = p.Info.Update;
             uint c = (up.State & Dead) != 0 ? 0 : up.Control;
-            float vx = ((c & 2) != 0 ? Speed : 0) - ((c & 1) != 0 ? Speed : 0) + ((c & 32) != 0 ? 2 * Speed : 0) - ((c & 16) != 0 ? 2 * Speed : 0);
-            float vy = ((c & 4) != 0 ? Speed : 0) - ((c & 8) != 0 ? Speed : 0);
+            Func<ControlType, float> on = t => (c >> (int)t & 1) * Speed;
+            float vx = on(ControlType.Right) - on(ControlType.Left) + 2 * (on(ControlType.QuickRight) - on(ControlType.QuickLeft));
+            float vy = on(ControlType.Up) - on(ControlType.Down);
             up.Veloity = V(vx * 10, vy * 10);
             if (steps == 0 || (vx == 0 && vy == 0))
                 return;
@@ -540,11 +533,11 @@ namespace GameServer
         void Tick()
         {
             // The first asker whose wait is over takes everyone waiting for the same room type (up to 9).
-            var first = waiting.FirstOrDefault(w => due[w.Key] <= DateTime.UtcNow);
-            if (first.Key != null)
+            Waiter first = waiting.FirstOrDefault(w => w.Due <= DateTime.UtcNow);
+            if (first != null)
             {
-                List<User> formed = waiting.Where(w => w.Value == first.Value).Select(w => w.Key).Take(9).ToList();
-                waiting.RemoveAll(w => formed.Contains(w.Key));
+                List<User> formed = waiting.Where(w => w.RoomType == first.RoomType).Select(w => w.User).Take(9).ToList();
+                waiting.RemoveAll(w => formed.Contains(w.User));
                 MakeRoom(formed);
             }
             foreach (Room r in rooms.ToList())
@@ -739,8 +732,8 @@ namespace GameServer
             d.MaxKillOneLife = 0;
             dead.Dirty |= MDeads | MState | MBall | MKillInOnce | MMaxKill;
             r.Kills.Add(kill);
-            // the dead player's balloon (RandomItemID.DEATH_EXP) stays where it fell
-            var balloon = new PRO_Physics { Uid = dead.User.Uid, ItemId = nextItem++, Cfgid = 910002, Pos = d.Pos, OriPos = d.Pos, ApearTime = Now };
+            // the dead player's balloon stays where it fell
+            var balloon = new PRO_Physics { Uid = dead.User.Uid, ItemId = nextItem++, Cfgid = (uint)RandomItemID.DEATH_EXP, Pos = d.Pos, OriPos = d.Pos, ApearTime = Now };
             r.Items.Add(balloon);
             r.Changed.Add(balloon);
         }

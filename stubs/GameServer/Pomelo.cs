@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Google.Protobuf;
-using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
@@ -23,21 +22,12 @@ namespace GameServer
     public partial class Server
     {
         const int Heartbeat = 5; // seconds; idle connections close after 2x
-        static readonly string[] DictRoutes = {
-            "gate.handler.queryEntry", "connector.handler.login", "connector.handler.syncTime", "connector.handler.reconnect",
-            "game.handler.match", "game.handler.cancelMatch", "game.handler.enter", "game.handler.queryItem",
-            "game.handler.quickBuy", "game.handler.buyItem", "game.handler.dressUpItem", "game.handler.rename",
-            "game.handler.changeHeadIcon", "game.handler.queryShareInfo", "game.handler.getUserLog", "game.handler.onShareSuccess",
-            "area.handler.control", "area.handler.quitRoom", "area.handler.useSkill", "area.handler.queryAll",
-            "area.handler.relive", "area.handler.selectSkill", "area.handler.command",
-            "onMatch", "onStart", "onKick", "onLeave", "onFrame", "onGameOver", "onUpdateItem", "onUpdateCommand" };
+        // Routes travel as strings: no route dictionary in the handshake.
+        static readonly byte[] handshake = Encoding.UTF8.GetBytes("{\"code\":200,\"sys\":{\"heartbeat\":" + Heartbeat + "}}");
 
-        readonly Dictionary<string, ushort> dict = new Dictionary<string, ushort>();
-        readonly Dictionary<ushort, string> routeOf = new Dictionary<ushort, string>();
         readonly List<Conn> conns = new List<Conn>();
         readonly List<KeyValuePair<Conn, byte[]>> outbox = new List<KeyValuePair<Conn, byte[]>>();
         readonly string status;
-        byte[] handshake;
         TcpListener tcp;
         HttpListener http;
         volatile bool running;
@@ -52,14 +42,9 @@ namespace GameServer
             this.status = status;
             this.matchWait = matchWait;
             this.matchSeconds = matchSeconds;
-            for (int i = 0; i < DictRoutes.Length; i++)
-            {
-                dict[DictRoutes[i]] = (ushort)(i + 1);
-                routeOf[(ushort)(i + 1)] = DictRoutes[i];
-            }
         }
 
-        static int FreePort()
+        public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -74,8 +59,6 @@ namespace GameServer
             tcp = new TcpListener(IPAddress.Loopback, PomeloPort);
             tcp.Start();
             PomeloPort = ((IPEndPoint)tcp.LocalEndpoint).Port;
-            var sys = new JObject { ["heartbeat"] = Heartbeat, ["dict"] = JObject.FromObject(dict) };
-            handshake = Encoding.UTF8.GetBytes(new JObject { ["code"] = 200, ["sys"] = sys }.ToString(Newtonsoft.Json.Formatting.None));
             http = new HttpListener();
             http.Prefixes.Add("http://127.0.0.1:" + HttpPort + "/");
             http.Start();
@@ -169,10 +152,7 @@ namespace GameServer
                         break;
                     c.LastRecv = DateTime.UtcNow;
                     if (head[0] == 1)
-                    {
-                        JObject.Parse(Encoding.UTF8.GetString(body));
                         Send(c, 1, handshake);
-                    }
                     else if (head[0] == 3)
                         Send(c, 3, new byte[0]);
                     else if (head[0] == 4)
@@ -193,39 +173,21 @@ namespace GameServer
             }
         }
 
-        // A DATA package: [flag][id varint if request][route][body].
+        // A DATA package: [flag][id varint if request][route length][route][body].
         void OnData(Conn c, byte[] b)
         {
-            int type = (b[0] >> 1) & 7, p = 1;
-            uint id = 0;
-            if (type == 0)
-            {
-                for (int shift = 0; ; shift += 7)
-                {
-                    byte x = b[p++];
-                    id |= (uint)(x & 0x7f) << shift;
-                    if ((x & 0x80) == 0)
-                        break;
-                }
-            }
-            string route;
-            if ((b[0] & 1) != 0)
-            {
-                routeOf.TryGetValue((ushort)(b[p] << 8 | b[p + 1]), out route);
-                p += 2;
-            }
-            else
-            {
-                route = Encoding.UTF8.GetString(b, p + 1, b[p]);
-                p += 1 + b[p];
-            }
+            int type = (b[0] >> 1) & 7, n = 0;
+            uint id = type == 0 ? Pomelo.Protobuf.Decoder.decodeUInt32(1, b, out n) : 0;
+            int p = 1 + n;
+            string route = Encoding.UTF8.GetString(b, p + 1, b[p]);
+            p += 1 + b[p];
             var body = new byte[b.Length - p];
             Buffer.BlockCopy(b, p, body, 0, body.Length);
             lock (this)
             {
                 uint err;
                 IMessage reply;
-                try { reply = Handle(c, route ?? "", body, out err); }
+                try { reply = Handle(c, route, body, out err); }
                 catch (Exception e)
                 {
                     Console.WriteLine(route + " failed: " + e.Message);
@@ -241,7 +203,7 @@ namespace GameServer
                         if (v < 0x80) { m.WriteByte((byte)v); break; }
                         m.WriteByte((byte)(v & 0x7f | 0x80));
                     }
-                    byte[] env = Envelope(err, reply, 1);
+                    byte[] env = Envelope(err, reply);
                     m.Write(env, 0, env.Length);
                     Send(c, 4, m.ToArray());
                 }
@@ -249,9 +211,9 @@ namespace GameServer
             }
         }
 
-        static byte[] Envelope(uint err, IMessage msg, uint optType)
+        static byte[] Envelope(uint err, IMessage msg)
         {
-            var r = new ResponseMsg { Err = err, Opt = new MsgOption { Type = optType, IsPush = optType == 0 } };
+            var r = new ResponseMsg { Err = err };
             if (msg != null)
                 r.Msg = ByteString.CopyFrom(msg.ToByteArray());
             return r.ToByteArray();
@@ -263,21 +225,11 @@ namespace GameServer
             if (u == null || u.Conn == null)
                 return;
             var m = new MemoryStream();
-            ushort code;
-            if (dict.TryGetValue(route, out code))
-            {
-                m.WriteByte(3 << 1 | 1);
-                m.WriteByte((byte)(code >> 8));
-                m.WriteByte((byte)code);
-            }
-            else
-            {
-                byte[] r = Encoding.UTF8.GetBytes(route);
-                m.WriteByte(3 << 1);
-                m.WriteByte((byte)r.Length);
-                m.Write(r, 0, r.Length);
-            }
-            byte[] env = Envelope(0, msg, 0);
+            byte[] r = Encoding.UTF8.GetBytes(route);
+            m.WriteByte(3 << 1);
+            m.WriteByte((byte)r.Length);
+            m.Write(r, 0, r.Length);
+            byte[] env = Envelope(0, msg);
             m.Write(env, 0, env.Length);
             outbox.Add(new KeyValuePair<Conn, byte[]>(u.Conn, m.ToArray()));
             if (route != "onFrame")

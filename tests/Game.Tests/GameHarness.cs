@@ -14,8 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -36,7 +34,7 @@ public sealed class GameHarness : IDisposable
         ownData = dataPath == null;
         DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         EngineHost.DataPath = DataPath;
-        string url = "http://127.0.0.1:" + FreePort() + "/gravity.xml";
+        string url = "http://127.0.0.1:" + GameServer.Server.FreePort() + "/gravity.xml";
         if (server)
         {
             Server = new GameServer.Server(0, 0, status);
@@ -70,15 +68,6 @@ public sealed class GameHarness : IDisposable
         LoginToLobby();
         Assert.True(RunUntil(() => Scene == Global.SCENE_BATTLE && GameData.inst.me != null && GameData.inst.me.GameObject != null),
             "no battle; log tail:\n" + string.Join("\n", Log.Skip(Math.Max(0, Log.Count - 15))));
-    }
-
-    public static int FreePort()
-    {
-        var l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
     }
 
     public void Dispose()

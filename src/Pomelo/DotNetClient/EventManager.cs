@@ -62,6 +62,7 @@ namespace Pomelo.DotNetClient
                     list = new List<Action<Message>>();
                     eventMap.Add(eventName, list);
                 }
+                // Service.on adds the same delegate on every call; adding it again would deliver each push twice.
                 if (!list.Contains(callback))
                 {
                     list.Add(callback);

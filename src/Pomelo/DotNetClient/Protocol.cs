@@ -349,7 +349,7 @@ namespace Pomelo.DotNetClient
             MessageType type = (MessageType)((flag >> 1) & 0x07);
             uint id = 0;
             string route = null;
-            if (type == MessageType.MSG_REQUEST || type == MessageType.MSG_RESPONSE)
+            if (type == MessageType.MSG_RESPONSE)
             {
                 int length;
                 id = Pomelo.Protobuf.Decoder.decodeUInt32(offset, data, out length);

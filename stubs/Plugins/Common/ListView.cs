@@ -15,7 +15,6 @@ namespace Assets.Scripts.Common
         public T this[int index]
         {
             get { return (T)Context[index]; }
-            set { Context[index] = value; }
         }
 
         public void Add(T item)

@@ -25,7 +25,7 @@ namespace DG.Tweening
             return new Tweener(target, () => target.position, v => target.position = v, new Vector3(0f, endValue, 0f), 1, duration);
         }
 
-        // Kills every tween of this target; returns how many.
+        // Kills every tween of this target; returns how many. (No caller completes them.)
         public static int DOKill(this Component target, bool complete = false)
         {
             int count = 0;
@@ -33,7 +33,7 @@ namespace DG.Tweening
             {
                 if (ReferenceEquals(t.target, target))
                 {
-                    t.Kill(complete);
+                    t.Kill();
                     count++;
                 }
             }
@@ -53,16 +53,11 @@ namespace DG.Tweening
             return t != null && t.active;
         }
 
-        // complete: jumps to the end and calls onComplete first.
+        // No caller passes complete = true.
         public static void Kill(this Tween t, bool complete = false)
         {
-            if (t == null || !t.active)
-                return;
-            if (complete)
-                t.Apply(1f);
-            t.Release();
-            if (complete && t.onComplete != null)
-                t.onComplete();
+            if (t != null && t.active)
+                t.Release();
         }
     }
 

@@ -90,15 +90,10 @@ namespace DG.Tweening
             DOTweenComponent.Add(this);
         }
 
-        // Restarts toward the new end value (a Vector3, or a float for one-axis tweens).
+        // Restarts toward the new end value (a Vector3).
         public Tweener ChangeEndValue(object newEndValue, bool snapStartValue)
         {
-            if (newEndValue is Vector3)
-                endValue = (Vector3)newEndValue;
-            else if (axis == 0)
-                endValue.x = Convert.ToSingle(newEndValue);
-            else
-                endValue.y = Convert.ToSingle(newEndValue);
+            endValue = (Vector3)newEndValue;
             if (snapStartValue)
                 startValue = getter();
             elapsed = 0f;

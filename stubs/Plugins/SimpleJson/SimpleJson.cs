@@ -1,4 +1,4 @@
-// Replacement of SimpleJson: JsonObject/JsonArray with the (de)serialising handed to Newtonsoft.Json.
+// Replacement of SimpleJson: JsonObject with the (de)serialising handed to Newtonsoft.Json.
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -15,10 +15,6 @@ namespace SimpleJson
         }
     }
 
-    public class JsonArray : List<object>
-    {
-    }
-
     public static class SimpleJson
     {
         public static string SerializeObject(object json)
@@ -26,7 +22,7 @@ namespace SimpleJson
             return JsonConvert.SerializeObject(json);
         }
 
-        // Objects become JsonObject, arrays JsonArray, numbers long or double.
+        // Objects become JsonObject, numbers long or double (the game reads no arrays).
         public static object DeserializeObject(string json)
         {
             using (JsonTextReader reader = new JsonTextReader(new StringReader(json)))
@@ -44,14 +40,6 @@ namespace SimpleJson
                 JsonObject result = new JsonObject();
                 foreach (JProperty property in obj.Properties())
                     result[property.Name] = ToValue(property.Value);
-                return result;
-            }
-            JArray array = token as JArray;
-            if (array != null)
-            {
-                JsonArray result = new JsonArray();
-                foreach (JToken item in array)
-                    result.Add(ToValue(item));
                 return result;
             }
             return ((JValue)token).Value;
