@@ -37,10 +37,11 @@ public class BattleMapPoint : MonoBehaviour
     public void UpdatePoint(BattlePlayer bp)
     {
 
-        // The player's own marker follows the player's enabled state.
+        // The player's own marker is always switched on once it differs from the player's enabled
+        // state.
         if (bp.isMe && epoint.activeInHierarchy != bp.enabled)
         {
-            epoint.SetActive(bp.enabled);
+            epoint.SetActive(true);
         }
 
         if (bp.enabled != gameObject.activeInHierarchy)

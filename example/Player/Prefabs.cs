@@ -21,7 +21,7 @@ public static partial class Scenes
     static void PlayerInfo(GameObject root)
     {
         BattlePlayerUI ui = root.AddComponent<BattlePlayerUI>();
-        ui.teamsSprite = Sprites("battle/energy", 3);
+        ui.teamsSprite = Sprites("energy", 3);
         ui.NameLabel = Add<Text>("NameLabel", root);
         ui.energyFill = Add<Image>("energyFill", root);
         ui.energyContainer = Ui("energyContainer", root).transform;
@@ -35,7 +35,7 @@ public static partial class Scenes
         sign.icon = sign.sign.AddComponent<Image>();
         sign.mapSign = sign.sign.AddComponent<MapSign>();
         sign.mapSign.icon = sign.icon;
-        sign.signs = sign.mapSign.signs = Sprites("battle/sign", 2);
+        sign.signs = sign.mapSign.signs = Sprites("sign", 2);
         sign.netWork = Ui("netWork", sign.gameObject, false);
         ui.sign = sign;
         root.AddComponent<FloatBitmapNumber>().number = Number("addScore", root, 6, false);
@@ -45,7 +45,7 @@ public static partial class Scenes
     static BitmapNumber Number(string name, GameObject parent, int slots, bool active)
     {
         BitmapNumber number = Add<BitmapNumber>(name, parent, active);
-        number.nums = Sprites("battle/num", 11);
+        number.nums = Sprites("num", 11);
         for (int i = 0; i < slots; i++)
         {
             number.curNums.Add(Add<Image>("n" + i, number.gameObject).gameObject);

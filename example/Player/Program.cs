@@ -99,8 +99,7 @@ public static class Commands
                 else go.SendMessage(m[0], m[1]);
                 return null;
             case "tap":
-                string[] xy = line.Trim().Split(' ');
-                EasyTouch.Tap(float.Parse(xy[1], CultureInfo.InvariantCulture), float.Parse(xy[2], CultureInfo.InvariantCulture));
+                EasyTouch.Tap(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
                 return null;
             case "wait":
                 EngineHost.RunUntil(() => false, float.Parse(Arg(w, 1), CultureInfo.InvariantCulture));

@@ -156,6 +156,8 @@ public static partial class Scenes
         dm.renameWindow = rename.gameObject;
         dm.myHead = myHead.gameObject;
         dm.selectImg = Ui("selectImg", detail);
+        dm.toggles = new List<GameObject>();
+        dm.panels = new List<GameObject>();
         GameObject team = Tab(dm, "team", true);
         GameObject personal = Tab(dm, "personal", false);
         dm.twin = Add<Text>("twin", team);
@@ -213,7 +215,7 @@ public static partial class Scenes
         GameObject info = Ui("info", root);
         Add<Image>("wifi", info);
         ui.battery = Add<Image>("battery", info);
-        ui.wifis = Sprites("battle/wifi", 3);
+        ui.wifis = Sprites("wifi", 3);
         ui.killText = Add<Text>("killText", root);
         ui.deathText = Add<Text>("deathText", root);
         ui.gameSettingWindow = SettingWindow(root);
@@ -259,7 +261,7 @@ public static partial class Scenes
         {
             int index = i;
             BattleSkillButton b = Btn("skill" + i, skills.gameObject, () => skills.SelectSkill(index)).gameObject.AddComponent<BattleSkillButton>();
-            b.skillIcons = Sprites("battle/skill" + i + "_", 3);
+            b.skillIcons = Sprites("skill" + i + "_", 3);
             b.icon = Add<Image>("icon", b.gameObject);
             b.maxSprite = Ui("max", b.gameObject);
             b.upgrade = Ui("upgrade", b.gameObject);
@@ -337,13 +339,13 @@ public static partial class Scenes
         return button;
     }
 
-    // Blank sprites named prefix0..prefix(n-1), for inspector lists that code indexes.
+    // Blank sprites prefix0..prefix(n-1) of the "battle" atlas, for inspector lists that code indexes.
     static List<Sprite> Sprites(string prefix, int n)
     {
         List<Sprite> list = new List<Sprite>();
         for (int i = 0; i < n; i++)
         {
-            list.Add(Resources.Load<Sprite>("Sprites/" + prefix + i));
+            list.Add(AssetManager.LoadSprite(prefix + i, "battle"));
         }
         return list;
     }
@@ -402,11 +404,6 @@ public static partial class Scenes
         tab.tabPanel = panel;
         toggle.isOn = on;
         toggle.onValueChanged.AddListener(tab.OnValueChanged);
-        if (dm.toggles == null)
-        {
-            dm.toggles = new List<GameObject>();
-            dm.panels = new List<GameObject>();
-        }
         dm.toggles.Add(toggle.gameObject);
         dm.panels.Add(panel);
         return panel;
@@ -432,11 +429,11 @@ public static partial class Scenes
         point.signIcon = point.sign.AddComponent<Image>();
         point.mapSign = point.sign.AddComponent<MapSign>();
         point.mapSign.icon = point.signIcon;
-        point.mapSign.signs = Sprites("battle/sign", 2);
+        point.mapSign.signs = Sprites("sign", 2);
         point.signs = point.mapSign.signs;
-        point.firstSigns = Sprites("battle/first", 3);
-        point.otherSigns = Sprites("battle/other", 3);
-        point.meSigns = Sprites("battle/me", 3);
+        point.firstSigns = Sprites("first", 3);
+        point.otherSigns = Sprites("other", 3);
+        point.meSigns = Sprites("me", 3);
         return point.gameObject;
     }
 }

@@ -152,7 +152,10 @@ namespace GameServer
                         break;
                     c.LastRecv = DateTime.UtcNow;
                     if (head[0] == 1)
+                    {
+                        Console.WriteLine("handshake " + Encoding.UTF8.GetString(body));
                         Send(c, 1, handshake);
+                    }
                     else if (head[0] == 3)
                         Send(c, 3, new byte[0]);
                     else if (head[0] == 4)

@@ -52,18 +52,16 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
 
-    // Rotation is kept as Euler angles; world values ignore the parents' rotation.
-    public class Transform : Component, IEnumerable
+    // Rotation is kept as Euler angles (localRotation is only stored); world values ignore the parents' rotation.
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
@@ -72,15 +70,13 @@ namespace UnityEngine
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
         public Vector3 localEulerAngles { get { return m_LocalEuler; } set { m_LocalEuler = value; } }
-        public Quaternion localRotation { get { return Quaternion.Euler(m_LocalEuler); } set { m_LocalEuler = value.eulerAngles; } }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
 
         public Vector3 eulerAngles
         {
             get { return m_Parent == null ? m_LocalEuler : m_Parent.eulerAngles + m_LocalEuler; }
             set { m_LocalEuler = m_Parent == null ? value : value - m_Parent.eulerAngles; }
         }
-
-        public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
 
         public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
 
@@ -157,8 +153,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
     }
 
     public class RectTransform : Transform

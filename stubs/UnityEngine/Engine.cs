@@ -25,7 +25,7 @@ namespace UnityEngine
         // Resources.Load(path) builds the prefab once: build(root) adds its children and components and sets their
         // fields (objects made meanwhile are assets), then the rest is wired like a placeholder.
         public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; }
-        public static void Start(string firstScene) { Engine.mainThread = Thread.CurrentThread.ManagedThreadId; Engine.LoadScene(firstScene); }
+        public static void Start(string firstScene) { Engine.LoadScene(firstScene); }
         public static void Step() { Engine.Step(); }
 
         public static bool RunUntil(Func<bool> done, float seconds)
@@ -320,7 +320,7 @@ namespace UnityEngine
                 {
                     if (b != null && b.m_EnabledCalled) Disable(b);
                     var mb = c as MonoBehaviour;
-                    if (mb != null) StopCoroutines(mb, x => true);
+                    if (mb != null) StopCoroutines(mb);
                 }
             }
             foreach (var child in go.transform.m_Children.ToArray())
@@ -373,7 +373,7 @@ namespace UnityEngine
             if (b != null && b.m_EnabledCalled) Disable(b);
             var mb = c as MonoBehaviour;
             if (mb == null) return;
-            StopCoroutines(mb, x => true);
+            StopCoroutines(mb);
             if (mb.m_Awoken) Message(mb, "OnDestroy");
         }
 
@@ -642,10 +642,10 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.m_Done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (var co in coroutines)
-                if (co.m_Owner == owner && match(co)) co.m_Done = true;
+                if (co.m_Owner == owner) co.m_Done = true;
         }
 
         // ---- invokes ----
@@ -657,7 +657,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
-            invokes.RemoveAll(e => e.target == target && (method == null || e.method == method));
+            invokes.RemoveAll(e => e.target == target && e.method == method);
         }
 
         static void RunInvokes()
@@ -676,13 +676,17 @@ namespace UnityEngine
 
         // ---- scenes ----
 
+        static Action SceneBuild(string name)
+        {
+            Action build;
+            if (!EngineHost.scenes.TryGetValue(name, out build))
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+            return build;
+        }
+
         internal static void RequestLoad(string name, AsyncOperation op)
         {
-            if (!EngineHost.scenes.ContainsKey(name))
-            {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-                return;
-            }
+            if (SceneBuild(name) == null) return;
             loadingScene = name;
             loadingOp = op;
         }
@@ -692,7 +696,7 @@ namespace UnityEngine
         {
             if (loadingScene == null) return;
             var op = loadingOp;
-            if (op != null && (op.m_Progress < 0.9f || !op.allowSceneActivation)) { op.m_Progress = 0.9f; return; }
+            if (op != null && op.m_Progress < 0.9f) { op.m_Progress = 0.9f; return; }
             var name = loadingScene;
             loadingScene = null;
             loadingOp = null;
@@ -714,12 +718,8 @@ namespace UnityEngine
 
         internal static void LoadScene(string name)
         {
-            Action build;
-            if (!EngineHost.scenes.TryGetValue(name, out build))
-            {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-                return;
-            }
+            var build = SceneBuild(name);
+            if (build == null) return;
             var old = activeScene;
             foreach (var go in objects.FindAll(g => g.transform.m_Parent == null && !Kept(g)))
                 DestroyTree(go);
@@ -750,6 +750,7 @@ namespace UnityEngine
             building = false;
             time = 0;
             frameCount = 0;
+            mainThread = 0;
             deltaTime = 1f / 30;
             nextWall = 0;
             activeScene = default(Scene);

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
     {
         internal readonly List<Delegate> m_Calls = new List<Delegate>();
 
-        public void RemoveAllListeners() { m_Calls.Clear(); }
         internal Delegate[] Calls() { return m_Calls.ToArray(); }
     }
 

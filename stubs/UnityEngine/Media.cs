@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: assets (Sprite, Texture, TextAsset, AudioClip) and plain components (camera, audio, animation, particles, renderers, 2D physics)
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
@@ -10,16 +9,13 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        internal int m_Width, m_Height;
         internal Texture() { }
-        public int width { get { return m_Width; } }
-        public int height { get { return m_Height; } }
+        public int height { get { return 0; } }
     }
 
     public sealed class Texture2D : Texture
     {
         internal Texture2D() { }
-        public Texture2D(int width, int height) { m_Width = width; m_Height = height; }
     }
 
     public class TextAsset : Object
@@ -28,8 +24,6 @@ namespace UnityEngine
 
         internal TextAsset() : this(new byte[0]) { }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
-
-        public byte[] bytes { get { return m_Bytes; } }
 
         public string text
         {
@@ -113,7 +107,7 @@ namespace UnityEngine
 
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         [SerializeField] WrapMode m_WrapMode;
         bool m_Playing;
@@ -122,7 +116,6 @@ namespace UnityEngine
         public bool isPlaying { get { return m_Playing; } }
         public bool Play() { m_Playing = true; return true; }
         public void Stop() { m_Playing = false; }
-        public IEnumerator GetEnumerator() { return new object[0].GetEnumerator(); }
     }
 
     public enum ParticleSystemSimulationSpace { Local, World, Custom }

@@ -34,16 +34,13 @@ namespace UnityEngine
         internal bool m_Done;
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Progress; } }
-        public bool allowSceneActivation { get; set; }
-        internal AsyncOperation() { allowSceneActivation = true; }
+        internal AsyncOperation() { }
     }
 
     public static class Time
     {
         public static float time { get { return (float)Engine.time; } }
         public static float deltaTime { get { return Engine.deltaTime; } }
-        public static float fixedDeltaTime { get { return Engine.deltaTime; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -105,12 +102,8 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
-        // A blank 1x1 PNG under persistentDataPath.
-        public static void CaptureScreenshot(string filename)
-        {
-            var png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
-            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), png);
-        }
+        // An empty file under persistentDataPath.
+        public static void CaptureScreenshot(string filename) { File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new byte[0]); }
     }
 
     public sealed class Screen
@@ -187,7 +180,6 @@ namespace UnityEngine
                     if (parts.Length != 3) continue;
                     string key = Uri.UnescapeDataString(parts[1]), value = Uri.UnescapeDataString(parts[2]);
                     if (parts[0] == "i") prefs[key] = int.Parse(value, CultureInfo.InvariantCulture);
-                    else if (parts[0] == "f") prefs[key] = float.Parse(value, CultureInfo.InvariantCulture);
                     else prefs[key] = value;
                 }
                 return prefs;
@@ -203,30 +195,21 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key) { return Get(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-        public static float GetFloat(string key) { return Get(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return Get(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { lock (sync) return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { lock (sync) { Prefs.Remove(key); Save(); } }
 
-        public static void Save()
+        // Called under the lock.
+        static void Save()
         {
-            lock (sync)
+            var sb = new StringBuilder();
+            foreach (var pair in Prefs)
             {
-                var sb = new StringBuilder();
-                foreach (var pair in Prefs)
-                {
-                    string kind = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-                    string value = pair.Value is float ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
-                    sb.Append(kind).Append(' ').Append(Uri.EscapeDataString(pair.Key)).Append(' ').Append(Uri.EscapeDataString(value)).Append('\n');
-                }
-                File.WriteAllText(FilePath, sb.ToString());
+                string value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+                sb.Append(pair.Value is int ? "i" : "s").Append(' ').Append(Uri.EscapeDataString(pair.Key)).Append(' ').Append(Uri.EscapeDataString(value)).Append('\n');
             }
+            File.WriteAllText(FilePath, sb.ToString());
         }
     }
 
@@ -234,7 +217,7 @@ namespace UnityEngine
     public sealed class Resources
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-        static readonly string[] textExtensions = { ".txt", ".xml", ".bytes", ".json", ".csv" };
+        static readonly string[] textExtensions = { ".txt", ".xml", ".bytes" };
 
         internal static void Reset() { loaded.Clear(); }
 

@@ -44,14 +44,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Instantiate(original, parent); }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var o = (T)Engine.Instantiate(original, null);
-            var t = Engine.TransformOf(o);
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return o;
-        }
-
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static void DestroyObject(Object obj) { Engine.Destroy(obj); }
 

@@ -35,10 +35,8 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         [SerializeField] string m_Text = "";
-        [SerializeField] int m_FontSize = 14;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
     }
 
     public class Image : MaskableGraphic
@@ -89,14 +87,14 @@ namespace UnityEngine.UI
         public class SliderEvent : UnityEvent<float> { }
 
         public SliderEvent onValueChanged = new SliderEvent();
-        [SerializeField] float m_Value, m_MinValue, m_MaxValue = 1;
+        [SerializeField] float m_Value;
 
         public virtual float value
         {
             get { return m_Value; }
             set
             {
-                value = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+                value = Mathf.Clamp01(value);
                 if (m_Value != value) { m_Value = value; onValueChanged.Invoke(value); }
             }
         }
