@@ -354,9 +354,6 @@ namespace Pomelo.DotNetClient
                 int length;
                 id = Pomelo.Protobuf.Decoder.decodeUInt32(offset, data, out length);
                 offset += length;
-            }
-            if (type == MessageType.MSG_RESPONSE)
-            {
                 lock (routeMap)
                 {
                     if (!routeMap.TryGetValue(id, out route))
