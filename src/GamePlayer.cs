@@ -974,7 +974,7 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
         }
         if (mapPoint)
         {
-            GameObject.Destroy(mapPoint);
+            GameObject.Destroy(mapPoint.gameObject);
             mapPoint = null;
         }
         if (player)

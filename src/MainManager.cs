@@ -269,6 +269,8 @@ public class MainManager : MonoBehaviour
     IEnumerator LoadBattle()
     {
         LoadingCtrl loading = loadingbar.GetComponent<LoadingCtrl>();
+        // Kept across the load: BattleCtrl takes the bar and its preload counts over.
+        DontDestroyOnLoad(loadingbar);
         async = SceneManager.LoadSceneAsync(Global.SCENE_BATTLE);
         while (!async.isDone)
         {

@@ -137,8 +137,8 @@ public static class Commands
         return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
     }
 
-    // The roots that hold the UI: the persistent window layers, the scenes' UI and the battle field.
-    static readonly string[] uiRoots = { "WindowManager", "LoginUI", "Guide", "Navigator", "BattleUI", "GameLayer" };
+    // The roots that hold the UI: the persistent window layers, the scenes' UI, the loading bar and the battle field.
+    static readonly string[] uiRoots = { "WindowManager", "LoginUI", "Guide", "Navigator", "loadingbar", "BattleUI", "GameLayer" };
 
     // Every active Text (and TextMesh) under those roots, with its path; where each player stands.
     static string Show()

@@ -25,21 +25,22 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The persistent root. Awake/Start run in this order: SoundController before Global (Global.Start
-    /// plays music), WindowManager before LoginIndex (LoginIndex.Start shows the loading overlay).
+    /// The persistent root. Awake/Start run in this order: WindowManager, LoginIndex (its Start shows the loading
+    /// overlay and reads the settings), then SoundController and Global (Global.Start plays the music, whose sound
+    /// row is in those settings).
     /// WindowManager and TouchManager keep themselves.
     /// </summary>
     static void Boot()
     {
+        Root<WindowManager>();
+        Root<LoginIndex>();
         Object.DontDestroyOnLoad(Root<SoundController>().gameObject);
         Object.DontDestroyOnLoad(Root<Global>().gameObject);
         Object.DontDestroyOnLoad(Root<ServiceUpdate>().gameObject);
         Object.DontDestroyOnLoad(Root<TimerManager>().gameObject);
-        Root<WindowManager>();
         TouchManager touch = Root<TouchManager>();
         touch.touch = Ui("touch", touch.gameObject);
         Add<ParticleSystem>("ripple", touch.touch);
-        Root<LoginIndex>();
     }
 
     static void Login()
@@ -114,7 +115,7 @@ public static partial class Scenes
         Btn("btnBuy", nav.store, nav.NotImplemented);
 
         // Windows.
-        mm.loadingbar = LoadingBar(root);
+        mm.loadingbar = LoadingBar(null);
         MatchTipWindow tip = Add<MatchTipWindow>("matchTipWindow", root, false);
         mm.matchTipWindow = tip.gameObject;
         tip.main = mm;
@@ -183,6 +184,7 @@ public static partial class Scenes
         em.emailView = Ui("emailView", nav.email, false);
         Btn("close", em.emailView, () => em.emailView.SetActive(false));
         em.emailItemPrototype = Add<EmailItemCtrl>("EmailItem", prefabs);
+        em.emailItemPrototype.gameObject.AddComponent<Button>().onClick.AddListener(em.emailItemPrototype.ViewEmail);
         Btn("back", nav.email, em.BackNavigationHanlder);
         Btn("btnDeleteRead", nav.email, em.DeleteRead);
         Btn("btnQuickReceive", nav.email, em.QuickReceive);
@@ -192,7 +194,7 @@ public static partial class Scenes
     {
         GameObject prefabs = Ui("Prefabs", null, false);
         // BattleCtrl pools the map that BattleMap.Awake takes, so it comes first.
-        BattleCtrl battle = Root<BattleCtrl>();
+        Root<BattleCtrl>();
         Root<BattleIndex>();
         Root<Camera>("Main Camera").orthographicSize = 5.4f;
         new GameObject("GameLayer");
@@ -220,7 +222,6 @@ public static partial class Scenes
         ui.deathText = Add<Text>("deathText", root);
         ui.gameSettingWindow = SettingWindow(root);
         Btn("btnSet", root, ui.OpenSettingWindow);
-        battle.loadingbar = LoadingBar(root);
 
         BattleMiniMapUI map = Add<BattleMiniMapUI>("miniMap", root);
         map.gameObject.AddComponent<Image>().rectTransform.sizeDelta = new Vector2(320, 120);
@@ -297,7 +298,7 @@ public static partial class Scenes
         reward.itemCell = Resources.Load<GameObject>(GlobalModel.PREFAB_ROOT_PATH + "/ItemCell");
         reward.unityAramture = Add<UnityArmatureComponent>("Armature", rewardGo);
         reward.rewardBtn = Btn("rewardBtn", rewardGo, reward.ClickRewardBtn).gameObject;
-        reward.hides = new List<GameObject> { ctrl.gameObject, skills.gameObject, commands.gameObject, map.gameObject };
+        reward.hides = new List<GameObject> { ctrl.gameObject, skills.gameObject, commands.gameObject, map.gameObject, revive.gameObject };
         GameRewardCtrl share = rewardGo.AddComponent<GameRewardCtrl>();
         share.ssdk = rewardGo.AddComponent<ShareSDK>();
         share.qrcode = Ui("qrcode", rewardGo, false);
@@ -332,6 +333,7 @@ public static partial class Scenes
     static Button Btn(string name, GameObject parent, UnityAction onClick)
     {
         Button button = Add<Button>(name, parent);
+        button.gameObject.AddComponent<ButtonClickEffect>();
         if (onClick != null)
         {
             button.onClick.AddListener(onClick);
@@ -379,6 +381,7 @@ public static partial class Scenes
         loading.txtProgress = Add<TextMesh>("txtProgress", loading.gameObject);
         loading.txtTips = Add<TextMesh>("txtTips", loading.gameObject);
         loading.slider = Add<Slider>("slider", loading.gameObject);
+        loading.slider.maxValue = 100;
         return loading.gameObject;
     }
 
@@ -425,7 +428,7 @@ public static partial class Scenes
         BattleMapPoint point = Add<BattleMapPoint>("MapPoint", parent);
         point.icon = point.gameObject.AddComponent<Image>();
         point.epoint = Ui("epoint", point.gameObject);
-        point.sign = Ui("sign", point.gameObject);
+        point.sign = Ui("sign", point.gameObject, false);
         point.signIcon = point.sign.AddComponent<Image>();
         point.mapSign = point.sign.AddComponent<MapSign>();
         point.mapSign.icon = point.signIcon;

@@ -506,7 +506,16 @@ namespace UnityEngine
         {
             var o = v as Object;
             if ((object)o != null) { Object r; return map.TryGetValue(o, out r) ? r : o; }
-            if (v is Events.UnityEventBase) return Activator.CreateInstance(v.GetType(), true);
+            var calls = v as Events.UnityEventBase;
+            if (calls != null)
+            {
+                // A listener on an engine object's method stands for the editor's persistent call: the clone keeps it,
+                // pointing into the cloned hierarchy; other listeners are runtime ones and are not copied.
+                var copy = (Events.UnityEventBase)Activator.CreateInstance(v.GetType(), true);
+                foreach (var d in calls.Calls())
+                    if (d.Target is Object) copy.m_Calls.Add(Delegate.CreateDelegate(d.GetType(), Remap(d.Target, map), d.Method));
+                return copy;
+            }
             var array = v as Array;
             if (array != null)
             {

@@ -64,7 +64,7 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 
@@ -88,13 +88,18 @@ namespace UnityEngine.UI
 
         public SliderEvent onValueChanged = new SliderEvent();
         [SerializeField] float m_Value;
+        [SerializeField] float m_MinValue;
+        [SerializeField] float m_MaxValue = 1;
+
+        public float minValue { get { return m_MinValue; } set { m_MinValue = value; } }
+        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; } }
 
         public virtual float value
         {
             get { return m_Value; }
             set
             {
-                value = Mathf.Clamp01(value);
+                value = Mathf.Clamp(value, m_MinValue, m_MaxValue);
                 if (m_Value != value) { m_Value = value; onValueChanged.Invoke(value); }
             }
         }

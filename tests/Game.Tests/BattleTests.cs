@@ -69,10 +69,10 @@ public class BattleTests
             bool tipWindow = true;
             Assert.True(h.RunUntil(() =>
             {
-                if (tip == null && Find("Navigator/loadingbar") != null)
+                if (tip == null && Find("loadingbar") != null)
                 {
-                    tip = Find("Navigator/loadingbar/txtTips").GetComponent<TextMesh>();
-                    progress = Find("Navigator/loadingbar/txtProgress").GetComponent<TextMesh>();
+                    tip = Find("loadingbar/txtTips").GetComponent<TextMesh>();
+                    progress = Find("loadingbar/txtProgress").GetComponent<TextMesh>();
                     tipWindow = Find("Navigator/matchTipWindow") != null;
                 }
                 return h.Scene == Global.SCENE_BATTLE;
@@ -91,7 +91,24 @@ public class BattleTests
     {
         using (var h = new GameHarness())
         {
-            h.EnterBattle();
+            // The lobby's bar goes on from where the scene load left it to 100 while my avatar is pooled,
+            // and my player takes that instance from the pool.
+            h.LoginToLobby();
+            LoadingCtrl bar = null;
+            GameObject pooled = null;
+            FieldInfo pool = typeof(SimpleObjectPool).GetField("inactiveInstances", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True(h.RunUntil(() =>
+            {
+                bar = bar ?? UnityEngine.Object.FindObjectOfType<LoadingCtrl>();
+                Stack<GameObject> stack;
+                if (pooled == null && h.Scene == Global.SCENE_BATTLE &&
+                    ((Dictionary<string, Stack<GameObject>>)pool.GetValue(SimpleObjectPool.Instance)).TryGetValue("hero_01", out stack))
+                    pooled = stack.Peek();
+                return Me != null && Me.GameObject != null;
+            }));
+            Assert.Equal(100, bar.Process());
+            Assert.Equal(100, bar.slider.value);
+            Assert.Same(pooled, Me.Player);
             GameServer.Room room = ServerUser(h).Room;
 
             // The pooled map's settings; its layers under GameLayer.
@@ -110,7 +127,7 @@ public class BattleTests
             Assert.Equal(room.EndTime, GameData.inst.gameEndTime);
             Assert.Contains("[GCloudVoice] JoinTeamRoom " + room.Key + "-" + GameData.inst.myTeam + " 10000", h.Log);
 
-            Assert.Null(Find("BattleUI/loadingbar"));
+            Assert.True(h.RunUntil(() => bar == null, 0.1f));
         }
     }
 
@@ -196,6 +213,21 @@ public class BattleTests
         {
             h.EnterBattle();
             GameServer.Room room = ServerUser(h).Room;
+
+            // A rival who leaves: the server's onLeave takes his player and his minimap dot.
+            var rival = new PRO_UserInfo { Uid = 77, UserName = "Rival", Team = 2, HeadId = 1, Update = new PRO_UserUpdate { BallNum = 3, Level = 1 } };
+            rival.Avatars[1] = 1030001;
+            GameManager.inst.CreatePlayer(rival);
+            Transform map = Find("BattleUI/miniMap").transform;
+            Assert.Equal(2, map.childCount);
+            lock (h.Server)
+            {
+                typeof(GameServer.Server).GetMethod("Push", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(h.Server, new object[] { ServerUser(h), "onLeave", new onLeave { Uid = 77 } });
+                typeof(GameServer.Server).GetMethod("Flush", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(h.Server, null);
+            }
+            Assert.True(h.RunUntil(() => map.childCount == 1, 2));
+            Assert.Null(GameManager.inst.GetPlayer(77));
+
             Assert.Null(h.Run("send BattleIndex QuitMatch"));
             Assert.True(h.RunUntil(() => h.Scene == Global.SCENE_MATCH && Find("Navigator/main") != null, 2));
             Assert.Equal(0u, GameData.inst.gameEndTime);
