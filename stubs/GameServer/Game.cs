@@ -35,6 +35,7 @@ namespace GameServer
         public User User;
         public PRO_UserInfo Info;
         public uint Dirty; // PRO_UserUpdate mask bits changed since the last frame
+        public uint SkillEnd, LastKill; // frame indexes
         public bool Entered, FirstBlood;
     }
 
@@ -57,8 +58,8 @@ namespace GameServer
         const uint Gold = 1020001, Diamond = 1010001;
         // PRO_UserUpdate mask bits: 1 << (field number - 2)
         const uint MPos = 1, MVel = 2, MScore = 16, MBall = 32, MKills = 64, MDeads = 128, MState = 256, MControl = 512,
-            MKillInOnce = 2048, MMaxKill = 4096, MExp = 32768, MLevel = 65536, MLevelPoint = 131072;
-        const uint MAll = MPos | MVel | MScore | MBall | MKills | MDeads | MState | MControl | MKillInOnce | MMaxKill | MExp | MLevel | MLevelPoint;
+            MSkill = 1024, MKillInOnce = 2048, MMaxKill = 4096, MExp = 32768, MLevel = 65536, MLevelPoint = 131072;
+        const uint MAll = MPos | MVel | MScore | MBall | MKills | MDeads | MState | MControl | MSkill | MKillInOnce | MMaxKill | MExp | MLevel | MLevelPoint;
         const uint Dead = 1u << (int)UserState.Dead; // as a state bit
         const float Width = 5760, Height = 2160, Speed = 50; // in the client's units: Global.step (100) per scene unit
 
@@ -69,8 +70,8 @@ namespace GameServer
         class Waiter { public User User; public uint RoomType; public DateTime Due; }
         readonly List<Waiter> waiting = new List<Waiter>();
         readonly List<Room> rooms = new List<Room>();
-        readonly List<XmlElement> rows = new List<XmlElement>();
-        uint nextUid = 10001, nextRoom, nextItem = 1001, defaultAvatar, shareReward = 10, shareLimit = 5;
+        readonly List<XmlElement> rows = new List<XmlElement>(), buffs = new List<XmlElement>();
+        uint nextUid = 10001, nextRoom, nextItem = 1001, defaultAvatar, shareReward = 10, shareLimit = 5, killTime = 10;
 
         public int Users { get { lock (this) return byUid.Count; } }
 
@@ -83,7 +84,7 @@ namespace GameServer
             return v;
         }
 
-        // items.xml and settings_ghrelease.xml from the game's Resources folder.
+        // items.xml, buffs.xml and settings_ghrelease.xml from the game's Resources folder.
         void LoadData()
         {
             string dir = UnityEngine.EngineHost.ResourcesPath, file = Path.Combine(dir, "items.xml");
@@ -108,6 +109,15 @@ namespace GameServer
                     if (e.GetAttribute("ID") == "shareReward") shareReward = Attr(e, "param");
                     if (e.GetAttribute("ID") == "shareRewardLimit") shareLimit = Attr(e, "param");
                 }
+                foreach (XmlElement e in doc.SelectNodes("/settings/killradio/row[@type=" + (int)KillType.KILL_TYPE_REPEAT + "]"))
+                    killTime = Attr(e, "killTime");
+            }
+            file = Path.Combine(dir, "buffs.xml");
+            if (File.Exists(file))
+            {
+                var doc = new XmlDocument();
+                doc.Load(file);
+                buffs.AddRange(doc.SelectNodes("/buffs/row").Cast<XmlElement>());
             }
             Console.WriteLine("data " + dir + ": " + rows.Count + " items, avatar item " + defaultAvatar);
         }
@@ -141,10 +151,7 @@ namespace GameServer
         void Closed(Conn c)
         {
             if (c.User != null && c.User.Conn == c)
-            {
-                c.User.Conn = null;
-                waiting.RemoveAll(w => w.User == c.User);
-            }
+                c.User.Conn = null; // a waiter stays queued for a reconnect
         }
 
         void UpdateItems(User u, params uint[] ids)
@@ -297,18 +304,16 @@ namespace GameServer
                     {
                         var req = CGame.buyItem.Parser.ParseFrom(body);
                         List<XmlElement> shop = Shop();
-                        err = Buy(u, req.ItemIndex < shop.Count ? shop[(int)req.ItemIndex] : Row(req.ItemIndex), req.BuyType);
+                        err = Buy(u, req.ItemIndex < shop.Count ? shop[(int)req.ItemIndex] : null, req.BuyType);
                         return null;
                     }
                 case "game.handler.dressUpItem":
                     {
                         uint id = CGame.dressUpItem.Parser.ParseFrom(body).ConfigId;
                         XmlElement row = Row(id);
-                        if (row == null || Attr(row, "avatarId") == 0)
+                        if (row == null || Attr(row, "avatarId") == 0 || !u.Items.ContainsKey(id))
                             err = (uint)ERROR_CODE.NO_SUCH_ITEM;
-                        else if (!u.Items.ContainsKey(id))
-                            err = Buy(u, row, 1);
-                        if (err == 0)
+                        else
                             u.Avatars[1] = id;
                         return null;
                     }
@@ -488,10 +493,12 @@ namespace GameServer
             }
             for (uint cell = 1; cell <= 6; cell++)
                 r.Foods.Add(cell);
-            // a box, a skill item (GameManager.UpdateItem's ranges) and a flying food
+            // a box, a skill item (GameManager.UpdateItem's ranges), a flying food and the two bombs
             r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 930010, Pos = V(-1000, 200), OriPos = V(-1000, 200), ApearTime = Now });
             r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = 920010, Pos = V(1000, 200), OriPos = V(1000, 200), ApearTime = Now });
             r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = (uint)RandomItemID.FEI_ZEI_MIN, Pos = V(0, 500), OriPos = V(0, 500), ApearTime = Now }); // flying food
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = (uint)RandomItemID.BOMB, Pos = V(-2000, 200), OriPos = V(-2000, 200), ApearTime = Now });
+            r.Items.Add(new PRO_Physics { ItemId = nextItem++, Cfgid = (uint)RandomItemID.BOMB2, Pos = V(2000, 200), OriPos = V(2000, 200), ApearTime = Now });
             rooms.Add(r);
             foreach (User u in users)
                 Push(u, "onMatch", push);
@@ -532,11 +539,11 @@ namespace GameServer
 
         void Tick()
         {
-            // The first asker whose wait is over takes everyone waiting for the same room type (up to 9).
-            Waiter first = waiting.FirstOrDefault(w => w.Due <= DateTime.UtcNow);
+            // The first connected asker whose wait is over takes everyone connected waiting for the same room type (up to 9).
+            Waiter first = waiting.FirstOrDefault(w => w.Due <= DateTime.UtcNow && w.User.Conn != null);
             if (first != null)
             {
-                List<User> formed = waiting.Where(w => w.RoomType == first.RoomType).Select(w => w.User).Take(9).ToList();
+                List<User> formed = waiting.Where(w => w.RoomType == first.RoomType && w.User.Conn != null).Select(w => w.User).Take(9).ToList();
                 waiting.RemoveAll(w => formed.Contains(w.User));
                 MakeRoom(formed);
             }
@@ -561,6 +568,11 @@ namespace GameServer
             var frame = new Push.onFrame { Index = r.Index };
             foreach (Player p in r.Players)
             {
+                if (p.SkillEnd == r.Index)
+                {
+                    p.Info.Update.SkillId = 0;
+                    p.Dirty |= MSkill;
+                }
                 Move(p, 1);
                 if (p.Dirty == 0 && p.Info.Update.EatenExpFoods.Count == 0)
                     continue;
@@ -607,16 +619,16 @@ namespace GameServer
         {
             rooms.Remove(r);
             List<Player> ranked = r.Players.OrderByDescending(p => p.Info.Update.Score).ThenBy(p => p.User.Uid).ToList();
-            uint bestTeam = 1;
-            for (uint team = 2; team <= 3; team++)
-                if (TeamScore(r, team) > TeamScore(r, bestTeam))
-                    bestTeam = team;
+            // Teams in place order; the client reads Rank in threes, one group per team: (team place - 1) * 3 + place in team.
+            List<uint> teams = r.Players.Select(p => p.Info.Team).Distinct().OrderByDescending(t => TeamScore(r, t)).ThenBy(t => t).ToList();
+            uint bestTeam = teams[0];
             var push = new Push.onGameOver();
             for (int i = 0; i < ranked.Count; i++)
             {
                 Player p = ranked[i];
                 PRO_UserUpdate up = p.Info.Update;
-                var res = new PRO_GameResult { Id = p.User.Uid, Kills = up.Kills, Deads = up.Deads, Score = up.Score, Rank = (uint)i + 1, FirstBlood = p.FirstBlood ? 1u : 0 };
+                uint rank = (uint)(teams.IndexOf(p.Info.Team) * 3 + ranked.Take(i).Count(o => o.Info.Team == p.Info.Team) + 1);
+                var res = new PRO_GameResult { Id = p.User.Uid, Kills = up.Kills, Deads = up.Deads, Score = up.Score, Rank = rank, FirstBlood = p.FirstBlood ? 1u : 0 };
                 res.Reward.Add(new ItemNum { ConfigId = Gold, Num = (uint)Math.Max(20, 100 - 10 * i) });
                 res.Reward.Add(new ItemNum { ConfigId = Diamond, Num = i == 0 ? 2u : 1u });
                 push.Results[res.Id] = res;
@@ -720,7 +732,9 @@ namespace GameServer
             killer.FirstBlood |= !r.FirstBlood;
             r.FirstBlood = true;
             k.Kills++;
-            k.KillInOnce++;
+            // kills less than killTime seconds apart (the REPEAT rows); kills since the last death
+            k.KillInOnce = r.Index - killer.LastKill < killTime * 10 ? k.KillInOnce + 1 : 1;
+            killer.LastKill = r.Index;
             k.MaxKillOneLife++;
             k.Score += 10;
             killer.Dirty |= MKills | MKillInOnce | MMaxKill | MScore;
@@ -757,6 +771,14 @@ namespace GameServer
                 item.HitId = p.User.Uid;
                 r.Changed.Add(item);
                 p.Info.Update.Score += 10;
+                if (item.Cfgid >= 920010 && item.Cfgid <= 920020 && buffs.Count > 0)
+                {
+                    // a skill item gives a buff of buffs.xml for its param seconds
+                    XmlElement buff = buffs[(int)(item.Cfgid - 920010) % buffs.Count];
+                    p.Info.Update.SkillId = Attr(buff, "buffType");
+                    p.SkillEnd = r.Index + 10 * Attr(buff, "param");
+                    p.Dirty |= MSkill;
+                }
             }
             else
                 return false;
