@@ -21,7 +21,7 @@ namespace GameServer
     {
         public uint Uid, HeadId = 1, ShareCount;
         public string DeviceId, Token, Name;
-        public DateTime ShareDay;
+        public DateTime ShareDay, LastShare;
         public readonly Dictionary<uint, uint> Items = new Dictionary<uint, uint>();
         public readonly Dictionary<uint, uint> Avatars = new Dictionary<uint, uint>();
         public readonly PRO_BattleLog Log = new PRO_BattleLog();
@@ -60,8 +60,9 @@ namespace GameServer
         const uint MPos = 1, MVel = 2, MScore = 16, MBall = 32, MKills = 64, MDeads = 128, MState = 256, MControl = 512,
             MSkill = 1024, MKillInOnce = 2048, MMaxKill = 4096, MExp = 32768, MLevel = 65536, MLevelPoint = 131072;
         const uint MAll = MPos | MVel | MScore | MBall | MKills | MDeads | MState | MControl | MSkill | MKillInOnce | MMaxKill | MExp | MLevel | MLevelPoint;
-        const uint Dead = 1u << (int)UserState.Dead; // as a state bit
+        const uint Dead = 1u << (int)UserState.Dead, Ground = 1u << (int)UserState.OnGround; // as state bits
         const float Width = 5760, Height = 2160, Speed = 50; // in the client's units: Global.step (100) per scene unit
+        const int ShareCooldown = 300; // seconds after a rewarded share
 
         readonly float matchWait;
         readonly int matchSeconds;
@@ -267,7 +268,7 @@ namespace GameServer
                     ShareToday(u);
                     return new SGame.queryShareInfo
                     {
-                        RemainTime = (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds,
+                        RemainTime = (uint)Math.Max(0, ShareCooldown - (DateTime.UtcNow - u.LastShare).TotalSeconds),
                         RemainCount = shareLimit > u.ShareCount ? shareLimit - u.ShareCount : 0
                     };
                 case "game.handler.onShareSuccess":
@@ -277,6 +278,7 @@ namespace GameServer
                     else
                     {
                         u.ShareCount++;
+                        u.LastShare = DateTime.UtcNow;
                         Add(u, Gold, shareReward);
                         UpdateItems(u, Gold);
                     }
@@ -519,18 +521,25 @@ namespace GameServer
             return all;
         }
 
-        // Moves by the control bits (bit n is ControlType n); steps = frames.
+        // Moves by the control bits (bit n is ControlType n); steps = frames. Without Up a player sinks to the
+        // bottom edge (y up, the scene centred on 0) and stands there on the ground.
         void Move(Player p, int steps)
         {
             PRO_UserUpdate up = p.Info.Update;
             uint c = (up.State & Dead) != 0 ? 0 : up.Control;
             Func<ControlType, float> on = t => (c >> (int)t & 1) * Speed;
             float vx = on(ControlType.Right) - on(ControlType.Left) + 2 * (on(ControlType.QuickRight) - on(ControlType.QuickLeft));
-            float vy = on(ControlType.Up) - on(ControlType.Down);
+            float vy = (on(ControlType.Up) > 0 ? Speed : -Speed) - on(ControlType.Down);
             up.Veloity = V(vx * 10, vy * 10);
-            if (steps == 0 || (vx == 0 && vy == 0))
-                return;
             float x = up.Pos.X + vx * steps, y = Math.Max(-Height / 2, Math.Min(Height / 2, up.Pos.Y + vy * steps));
+            uint state = y == -Height / 2 && on(ControlType.Up) == 0 ? up.State | Ground : up.State & ~Ground;
+            if (state != up.State)
+            {
+                up.State = state;
+                p.Dirty |= MState;
+            }
+            if (steps == 0 || (vx == 0 && y == up.Pos.Y))
+                return;
             if (x > Width / 2) x -= Width;
             if (x < -Width / 2) x += Width;
             up.Pos = V(x, y);

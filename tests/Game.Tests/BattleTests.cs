@@ -137,11 +137,13 @@ public class BattleTests
         using (var h = new GameHarness())
         {
             h.EnterBattle();
+            // Idle, the player sinks to the ground and stands there; Right then walks.
+            Assert.True(h.RunUntil(() => (Me.userInfo.Update.State & 1u << (int)UserState.OnGround) != 0, 4));
             float x0 = X;
             Assert.Null(h.Run("send BattleUI/Controller Right"));
             Assert.True(h.RunUntil(() => ServerPlayer(h).Info.Update.Control == 2, 2));
             Assert.True(h.RunUntil(() => X > x0 + 2, 3));
-            Assert.Equal(SoldierAvatar.RIGHT, Me.Player.GetComponent<SoldierAvatar>().actionName);
+            Assert.Equal(SoldierAvatar.WALK_RIGHT, Me.Player.GetComponent<SoldierAvatar>().actionName);
 
             Assert.Null(h.Run("send BattleUI/Controller CancleRight"));
             Assert.True(h.RunUntil(() => ServerPlayer(h).Info.Update.Control == 0, 2));

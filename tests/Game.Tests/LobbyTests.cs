@@ -211,7 +211,7 @@ public class LobbyTests
             Click(h, "Navigator/main/btnShare");
             Assert.True(h.RunUntil(() => Label("Navigator/sharePanel/rewardInfo") == "今日已获取(0/5)"));
             Assert.Equal("0", Label("Navigator/sharePanel/todayRewards"));
-            Assert.Matches(@"^\d+:\d\d$", Label("Navigator/sharePanel/timeInfo"));
+            Assert.Null(Find("Navigator/sharePanel/timeInfo"));
             Click(h, "Navigator/sharePanel/btnShare");
             Assert.True(h.RunUntil(() => Find("Navigator/main/rewardWindow") != null));
             Assert.True(h.RunUntil(() => Label("Navigator/main/goldQty") == "1010"));
@@ -219,6 +219,9 @@ public class LobbyTests
             Click(h, "Navigator/main/btnShare");
             Assert.True(h.RunUntil(() => Label("Navigator/sharePanel/rewardInfo") == "今日已获取(1/5)"));
             Assert.Equal("10", Label("Navigator/sharePanel/todayRewards"));
+            // The cooldown after a rewarded share counts down as mm:ss.
+            Assert.True(h.RunUntil(() => Find("Navigator/sharePanel/timeInfo") != null, 1));
+            Assert.Matches(@"^0[0-4]:[0-5]\d$", Label("Navigator/sharePanel/timeInfo"));
         }
     }
 
