@@ -100,7 +100,7 @@ public static partial class Scenes
         list.scrollRect.content = Ui("content", list.scrollRect.gameObject).GetComponent<RectTransform>();
         list.teamitem = Resources.Load<GameObject>(GlobalModel.PREFAB_ROOT_PATH + "/TeamRankItem");
         list.myTeamRankItem = RankItem(Add<TeamRankItem>("myTeamRankItem", list.gameObject));
-        Add<Button>("Btn_HomePage", root);
-        Add<Button>("Btn_GoOn", root);
+        Btn("Btn_HomePage", root, null);
+        Btn("Btn_GoOn", root, null);
     }
 }

@@ -183,8 +183,9 @@ public static partial class Scenes
         em.emailContainer = Ui("emailContainer", nav.email);
         em.emailView = Ui("emailView", nav.email, false);
         Btn("close", em.emailView, () => em.emailView.SetActive(false));
-        em.emailItemPrototype = Add<EmailItemCtrl>("EmailItem", prefabs);
-        em.emailItemPrototype.gameObject.AddComponent<Button>().onClick.AddListener(em.emailItemPrototype.ViewEmail);
+        Button mail = Btn("EmailItem", prefabs, null);
+        em.emailItemPrototype = mail.gameObject.AddComponent<EmailItemCtrl>();
+        mail.onClick.AddListener(em.emailItemPrototype.ViewEmail);
         Btn("back", nav.email, em.BackNavigationHanlder);
         Btn("btnDeleteRead", nav.email, em.DeleteRead);
         Btn("btnQuickReceive", nav.email, em.QuickReceive);

@@ -78,6 +78,9 @@ public class BattleEventsTests
         {
             BattleReviveUI revive = BattleUI.inst.reviceUI;
             Assert.False(revive.gameObject.activeSelf);
+            // On the ground first, where the body sinks from.
+            Assert.True(h.RunUntil(() => (Me.userInfo.Update.State & 1u << (int)UserState.OnGround) != 0, 4));
+            h.RunUntil(() => false, 0.4f);
             h.Server.Command("kill " + Uid + " " + Uid);
             float y = Me.GameObject.transform.localPosition.y;
             Assert.True(h.RunUntil(() => !Me.enabled, 3));
