@@ -85,42 +85,35 @@ namespace GameServer
             return v;
         }
 
-        // items.xml, buffs.xml and settings_ghrelease.xml from the game's Resources folder.
+        // A file of the game's Resources folder; an empty document where it is missing.
+        static XmlDocument Doc(string name)
+        {
+            var doc = new XmlDocument();
+            string file = Path.Combine(UnityEngine.EngineHost.ResourcesPath, name);
+            if (File.Exists(file))
+                doc.Load(file);
+            return doc;
+        }
+
+        // items.xml, buffs.xml and settings_ghrelease.xml.
         void LoadData()
         {
-            string dir = UnityEngine.EngineHost.ResourcesPath, file = Path.Combine(dir, "items.xml");
-            if (File.Exists(file))
+            foreach (XmlElement e in Doc("items.xml").SelectNodes("//*[@id]"))
             {
-                var doc = new XmlDocument();
-                doc.Load(file);
-                foreach (XmlElement e in doc.SelectNodes("//*[@id]"))
-                {
-                    rows.Add(e);
-                    if (defaultAvatar == 0 && Attr(e, "avatarId") > 0)
-                        defaultAvatar = Attr(e, "id");
-                }
+                rows.Add(e);
+                if (defaultAvatar == 0 && Attr(e, "avatarId") > 0)
+                    defaultAvatar = Attr(e, "id");
             }
-            file = Path.Combine(dir, "settings_ghrelease.xml");
-            if (File.Exists(file))
+            XmlDocument settings = Doc("settings_ghrelease.xml");
+            foreach (XmlElement e in settings.SelectNodes("/settings/globalSetting/*"))
             {
-                var doc = new XmlDocument();
-                doc.Load(file);
-                foreach (XmlElement e in doc.SelectNodes("/settings/globalSetting/*"))
-                {
-                    if (e.GetAttribute("ID") == "shareReward") shareReward = Attr(e, "param");
-                    if (e.GetAttribute("ID") == "shareRewardLimit") shareLimit = Attr(e, "param");
-                }
-                foreach (XmlElement e in doc.SelectNodes("/settings/killradio/row[@type=" + (int)KillType.KILL_TYPE_REPEAT + "]"))
-                    killTime = Attr(e, "killTime");
+                if (e.GetAttribute("ID") == "shareReward") shareReward = Attr(e, "param");
+                if (e.GetAttribute("ID") == "shareRewardLimit") shareLimit = Attr(e, "param");
             }
-            file = Path.Combine(dir, "buffs.xml");
-            if (File.Exists(file))
-            {
-                var doc = new XmlDocument();
-                doc.Load(file);
-                buffs.AddRange(doc.SelectNodes("/buffs/row").Cast<XmlElement>());
-            }
-            Console.WriteLine("data " + dir + ": " + rows.Count + " items, avatar item " + defaultAvatar);
+            foreach (XmlElement e in settings.SelectNodes("/settings/killradio/row[@type=" + (int)KillType.KILL_TYPE_REPEAT + "]"))
+                killTime = Attr(e, "killTime");
+            buffs.AddRange(Doc("buffs.xml").SelectNodes("/buffs/row").Cast<XmlElement>());
+            Console.WriteLine("data " + UnityEngine.EngineHost.ResourcesPath + ": " + rows.Count + " items, avatar item " + defaultAvatar);
         }
 
         XmlElement Row(uint id)
