@@ -199,6 +199,7 @@ namespace GameServer
                         }
                         c.User = u;
                         u.Conn = c;
+                        waiting.RemoveAll(w => w.User == u); // a login is a new start of the app
                         var self = new PRO_LoginUser { Uid = u.Uid, UserName = u.Name, HeadId = u.HeadId, KillLog = u.KillLog, BattleLog = u.Log };
                         self.Avatars.Add(u.Avatars);
                         self.Item.Add(u.Items);
@@ -266,7 +267,7 @@ namespace GameServer
                     };
                 case "game.handler.onShareSuccess":
                     ShareToday(u);
-                    if (u.ShareCount >= shareLimit)
+                    if (u.ShareCount >= shareLimit || (DateTime.UtcNow - u.LastShare).TotalSeconds < ShareCooldown)
                         err = (uint)ERROR_CODE.NO_SHARE_COUNT;
                     else
                     {
@@ -426,6 +427,8 @@ namespace GameServer
             List<Cost> costs = Costs(row.GetAttribute(buyType == 2 ? "cost2" : "cost1"));
             if (costs.Count == 0)
                 return (uint)ERROR_CODE.NO_SUCH_ITEM;
+            if (Attr(row, "avatarId") != 0 && u.Items.ContainsKey(Attr(row, "id")))
+                return (uint)ERROR_CODE.CANNOT_BUY_AGAIN;
             foreach (Cost cost in costs)
             {
                 uint have;

@@ -256,20 +256,19 @@ public class LobbyTests
             Assert.True(h.RunUntil(() => list != null));
             ShopItem offer = list.Item.First(i => i.Item[0].ConfigId == Avatar2);
 
-            var done = new List<string>();
-            StoreProxy.Instance.QuickBuy(Avatar2, 1, () => done.Add("bought"), () => done.Add("buy failed"));
-            StoreProxy.Instance.QuickBuy(ExpCard, 1, () => done.Add("bought card"), () => done.Add("card refused"));
-            Assert.True(h.RunUntil(() => done.Count == 2));
-            Assert.Equal(new[] { "bought", "card refused" }, done);
-            uint gold = 1000 - offer.Cost1[0].Num;
-            Assert.True(h.RunUntil(() => Label("Navigator/main/goldQty") == gold.ToString()));
-            Assert.Equal(gold, GameData.inst.CtxUser.GoldQty());
-
             // By its shop index, paid in diamonds.
             StoreProxy.Instance.BuyItem((uint)list.Item.IndexOf(offer), 2);
             uint diamond = 100 - offer.Cost2[0].Num;
             Assert.True(h.RunUntil(() => Label("Navigator/main/diamondQty") == diamond.ToString()));
             Assert.Equal(diamond, GameData.inst.CtxUser.DiamondQty());
+
+            // An avatar already held, and a card the shop doesn't sell, are refused; gold stays.
+            var done = new List<string>();
+            StoreProxy.Instance.QuickBuy(Avatar2, 1, () => done.Add("bought"), () => done.Add("buy failed"));
+            StoreProxy.Instance.QuickBuy(ExpCard, 1, () => done.Add("bought card"), () => done.Add("card refused"));
+            Assert.True(h.RunUntil(() => done.Count == 2));
+            Assert.Equal(new[] { "buy failed", "card refused" }, done);
+            Assert.Equal(1000u, GameData.inst.CtxUser.GoldQty());
 
             done.Clear();
             StoreProxy.Instance.DressUpItem(Avatar2, () => done.Add("dressed"), () => done.Add("dress failed"));
