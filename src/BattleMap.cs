@@ -53,11 +53,9 @@ public class BattleMap : MonoBehaviour
 			Transform child = sceneTransform.GetChild(0);
 			child.SetParent(GameObject.Find("GameLayer").transform);
 		}
-		Transform sceneItems = GameObject.Find("SceneItems").transform;
-		// The null check only runs after .transform, so a missing SceneItems object throws before
-		// it is reached.
+		GameObject sceneItems = GameObject.Find("SceneItems");
 		if (sceneItems) {
-			sceneItems.SetParent (GameObject.Find ("GameLayer").transform);
+			sceneItems.transform.SetParent (GameObject.Find ("GameLayer").transform);
 		}
 		Transform spineItems = map.transform.Find("SpineGameObject");
 		if (spineItems) 

@@ -117,10 +117,11 @@ public class BattleMapPoint : MonoBehaviour
     }
 
     /// <summary>
-    /// A previous HideSign is not cancelled, so an earlier timer can hide a newer sign too soon.
+    /// A previous HideSign is cancelled, so an earlier timer can't hide a newer sign too soon.
     /// </summary>
     public void UpdateSign(int signType, uint duration = 5)
     {
+        CancelInvoke("HideSign");
         mapSign.UpdateSign(signType);
         this.Invoke("HideSign", duration);
     }

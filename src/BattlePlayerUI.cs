@@ -84,9 +84,9 @@ public class BattlePlayerUI : MonoBehaviour
             NameLabel.text = userInfo.UserName;
         }
 
-        if (energyFill)
+        if (energyFill && userInfo.Team != 0)
         {
-            // Team ids start at 1 for indexing teamsSprite.
+            // Team ids start at 1 for indexing teamsSprite; a player with no team (0) keeps the sprite.
             energyFill.sprite = teamsSprite[(int)userInfo.Team - 1];
         }
     }
@@ -187,10 +187,10 @@ public class BattlePlayerUI : MonoBehaviour
             scoreController.SetTrigger("add");
         }
 
+        this.score = score;
+
         if (!bn)
             return;
-
-        this.score = score;
 
         bn.UpdateNumber(this.score.ToString());
     }
@@ -285,9 +285,9 @@ public class BattlePlayerUI : MonoBehaviour
         if (!myLevel)
             return;
 
-        // The level is never below 1, but the label shows the raw lv, which can be 0.
+        // The level is never below 1, on the label too.
         this.lv = Math.Max(lv, 1);
-        myLevel.text = lv.ToString();          
+        myLevel.text = this.lv.ToString();          
         UpdateExp(curExp);
     }
 

@@ -197,9 +197,9 @@ public class BattleSkillUI : MonoBehaviour
             CustomLogger.LogInfo(string.Format("技能点为：{0} 等级为：{1} 二进制数据：{2}", i, v, Convert.ToString(v, 2)));
         }
 
-        // level is unsigned, so level 0 wraps and shows the panel. For example, level 3 with 1
-        // point spent gives 2 > 1, so it shows.
-        if (level - 1 > lvup)
+        // Shows while points are unspent. For example, level 3 with 1 point spent gives 3 > 2, so
+        // it shows; level 0 or 1 never does.
+        if (level > lvup + 1)
         {
             IsShow = true;
         }

@@ -76,8 +76,8 @@ public class GameManager
     }
 
     /// <summary>
-    /// Removes the player only from players. The same object stays in teamPlayers, so team command
-    /// signs can still reach it.
+    /// Removes the player from players and from its team's list, so team command signs no longer
+    /// reach it.
     /// </summary>
     public void RemovePlayer(uint id)
     {
@@ -85,6 +85,9 @@ public class GameManager
         {
             BattlePlayer bp = players[id];
             players.Remove(id);
+            List<BattlePlayer> bps;
+            if (teamPlayers.TryGetValue(bp.team, out bps))
+                bps.Remove(bp);
         }
     }
     public BattlePlayer GetPlayer(uint id)
@@ -339,6 +342,7 @@ public class GameManager
                 {
                     BattlePlayer bp = removeList[i];
                     RemovePlayer(bp.uid);
+                    bp.Clear();
                 }
 
 
@@ -493,6 +497,8 @@ public class GameManager
             for (int j = 0; j < updateUsers.Count; j++)
             {
                 PRO_UserInfo user = updateUsers[j];
+                if (user.Update == null)
+                    continue;
                 BattlePlayer bp = GetPlayer(user.Uid);
                 if (bp != null)
                 {
@@ -503,8 +509,8 @@ public class GameManager
                     bp = CreatePlayer(user, frameIndex);
                 }
 
-                // Reads user.Update without a null check. If CreatePlayer returned null, bp is
-                // null here, and the follow target is then null.
+                // If CreatePlayer returned null (no avatars), bp is null here, and the follow
+                // target is then null.
                 for (int k = 0; k != user.Update.EatenExpFoods.Count; k++)
                 {
                     uint foodindex = user.Update.EatenExpFoods[k];
@@ -562,6 +568,10 @@ public class GameManager
         allFrame.Clear();
         ClearTeamScore();
         preFrame = null;
+        sourceScore = null;
+        attackTeam = 0;
+        toggtherUid = 0;
+        curIndex = 0;
         loadUserInfos = false;
         TimerManager.inst.ClearTimeDelay();
     }
@@ -790,10 +800,10 @@ public class GameManager
             CustomLogger.LogInfo("存在击杀信息：" + infos.Count + "条");
             CustomLogger.LogInfo(infos);
         }
-        // curIndex is never assigned here, so this only skips frames whose Index equals its
-        // current value.
+        // A repeat of the last frame's index repeats no kill message.
         if (curIndex == data.Index)
             return;
+        curIndex = data.Index;
         for (int i = 0; i < infos.Count; ++i)
         {
             PRO_Kill k = infos[i];

@@ -181,15 +181,14 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
             }
 
 
-            // The container is created before the early return below, so it is left unparented if
-            // that return happens.
-            var container = new GameObject("container");
             GameObject target = null;
             if (assetName == null || Global.inst.CurrentSceneName != Global.SCENE_BATTLE)
             {
                 CustomLogger.LogInfo(assetName);
                 return;
             }
+
+            var container = new GameObject("container");
 
             if (!SimpleObjectPool.Instance.TryGetObject(assetName, out target))
             {
@@ -502,7 +501,7 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
             }
         }
 
-        if (deltaTime > top10deltatime.Min())
+        else if (deltaTime > top10deltatime.Min())
         {
             //删除最小值
             top10deltatime.Remove(top10deltatime.Min());

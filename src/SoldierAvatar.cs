@@ -485,7 +485,7 @@ public class SoldierAvatar : MonoBehaviour
                 {
                     ballBone.offset.scaleX = ballScale;
                     ballBone.offset.scaleY = ballScale;
-                    CustomLogger.LogInfo(string.Format("气球缩放{0}倍，身体缩放{0}倍", scale, ballScale));
+                    CustomLogger.LogInfo(string.Format("气球缩放{1}倍，身体缩放{0}倍", scale, ballScale));
                 }
             }
         }

@@ -107,6 +107,7 @@ public class WeaponVO : BaseVO
         this.weaponCd = weaponCdBase;
         this.weaponSpeed = weaponSpeedBase;
         this.weaponLife = weaponLifeBase;
+        this.weaponRange = weaponRangeBase;
 
         // Type 1 refills fully after 3000 ms; any other type regains one round every 60000 ms.
         if (type == 1)

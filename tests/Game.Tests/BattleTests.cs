@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Assets.Script.battle.common;
+using DG.Tweening;
+using Google.Protobuf.Collections;
 using Server;
 using UnityEngine;
 using UnityEngine.UI;
@@ -119,6 +122,10 @@ public class BattleTests
             // My player: a container under GameLayer with the avatar's prefab and the overhead UI.
             Assert.Same(Me.Player, Find("GameLayer/container/hero_01(Clone)"));
             Assert.Equal(GameData.inst.CtxUser.UserName, Label("GameLayer/container/id" + Me.uid + "/NameLabel"));
+            // A player with no team (0) keeps the bar's sprite and takes its name.
+            BattlePlayerUI ui = Find("GameLayer/container/id" + Me.uid).GetComponent<BattlePlayerUI>();
+            ui.UserInfo = new PRO_UserInfo { UserName = "solo" };
+            Assert.Equal("solo", ui.NameLabel.text);
 
             // The snapshot's items and stars, the team, the end time, the team's voice room.
             Assert.Equal(room.Items.Select(i => i.ItemId).OrderBy(i => i), GameManager.inst.items.Keys.OrderBy(i => i));
@@ -139,10 +146,15 @@ public class BattleTests
             h.EnterBattle();
             // Idle, the player sinks to the ground and stands there; Right then walks.
             Assert.True(h.RunUntil(() => (Me.userInfo.Update.State & 1u << (int)UserState.OnGround) != 0, 4));
+            FieldInfo tweener = typeof(GameItem).GetField("tweener", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True(h.RunUntil(() => !((Tweener)tweener.GetValue(Me)).IsPlaying(), 2));
+            Tweener ended = (Tweener)tweener.GetValue(Me);
             float x0 = X;
             Assert.Null(h.Run("send BattleUI/Controller Right"));
             Assert.True(h.RunUntil(() => ServerPlayer(h).Info.Update.Control == 2, 2));
             Assert.True(h.RunUntil(() => X > x0 + 2, 3));
+            // The move's tween took the place of the ended one, which is killed.
+            Assert.False(ended.IsActive());
             Assert.Equal(SoldierAvatar.WALK_RIGHT, Me.Player.GetComponent<SoldierAvatar>().actionName);
 
             Assert.Null(h.Run("send BattleUI/Controller CancleRight"));
@@ -286,6 +298,15 @@ public class BattleTests
             GameManager.inst.AddOnFrameData(eat);
             Assert.Equal(42u, up.Score);
             Assert.True(h.RunUntil(() => GameManager.inst.GetFoodItem(4) == null, 3));
+
+            // A frame user with no update is passed over, known or new.
+            GameManager.inst.UpdatePlayerInfos(new RepeatedField<PRO_UserInfo> { new PRO_UserInfo { Uid = Me.uid }, new PRO_UserInfo { Uid = 999 } });
+            Assert.Null(GameManager.inst.GetPlayer(999));
+
+            // A snapshot without my player clears it from the scene.
+            BattlePlayer me = Me;
+            GameManager.inst.UpdateQueryAll(new AllGameInfo());
+            Assert.Null(me.GameObject);
         }
     }
 

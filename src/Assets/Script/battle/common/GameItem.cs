@@ -110,7 +110,8 @@ namespace Assets.Script.battle.common
                     }
 
                     // AutoKill is off so the tweener stays reusable by ChangeEndValue on later
-                    // updates; KillTween must release it.
+                    // updates; KillTween must release it, as here once it has ended.
+                    KillTween();
                     tweener = renderItem.transform.DOLocalMove(_newPos, durationTime).SetEase(Ease.Linear).SetAutoKill(false);
                     tweener.OnUpdate(() =>
                     {
