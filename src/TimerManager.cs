@@ -127,7 +127,11 @@ public class TimerManager : MonoBehaviour
         {
             for (int i = 0; i < delIds.Count; i++)
             {
-                clearTimeout(delIds[i]);
+                // An id cleared and taken again by a new timer this frame names a live timer, which stays.
+                if (timers.ContainsKey(delIds[i]) && timers[delIds[i]].isEnd)
+                {
+                    clearTimeout(delIds[i]);
+                }
             }
         }
     }

@@ -50,6 +50,12 @@ public class RulesTests
         EngineHost.RunUntil(() => false, 0.5f);
         Assert.Equal(3, every);
         Assert.Equal(0, cleared);
+        // Whichever of two due timers runs first clears the other and sets a timer that takes its id.
+        uint a = 0, b = 0;
+        int fresh = 0;
+        a = TimerManager.setTimeout(() => { TimerManager.clearTimeout(b); TimerManager.setTimeout(() => fresh++, 50); }, 50);
+        b = TimerManager.setTimeout(() => { TimerManager.clearTimeout(a); TimerManager.setTimeout(() => fresh++, 50); }, 50);
+        Assert.True(EngineHost.RunUntil(() => fresh == 1, 1));
     }
 
     [Fact]
