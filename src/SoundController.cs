@@ -186,7 +186,7 @@ public class SoundController : MonoBehaviour
             
             foreach (AudioSource audioSource in sources)
             {
-                if (audioSource)
+                if (audioSource && audioSource.clip)
                 {
                     //查找音频
                     if (audioSource.clip.name == url)
@@ -259,9 +259,9 @@ public class SoundController : MonoBehaviour
             AudioSource source = audioSources[i];
             if (source)
             {
-                // Sources holding another clip are destroyed. One already holding this clip is
-                // kept and is not restarted.
-                if (source.clip.name != url)
+                // Sources holding another clip, or none, are destroyed. One already holding this clip
+                // is kept and is not restarted.
+                if (!source.clip || source.clip.name != url)
                 {
                     source.Stop();
                     Destroy(source);//直接停止

@@ -24,6 +24,14 @@ public class RulesTests
         Assert.True(Global.isMusic);
         Assert.False(Global.isRecode);
         g.UpdateKey(Global.SOUND_KEY, true);
+        // Music started before any track leaves a clipless source: effects still play, StopAndPlay replaces one.
+        SettingsTests.Load();
+        Assert.Equal("ButtonClick", SoundController.inst.PlayAudio("ButtonClick", null).clip.name);
+        var avatar = new GameObject();
+        avatar.AddComponent<AudioSource>();
+        SoundController.inst.StopAndPlay("fly", avatar);
+        EngineHost.Step();
+        Assert.Equal("fly", Assert.Single(avatar.GetComponents<AudioSource>()).clip.name);
         g.UpdateKey(Global.MUSIC_KEY, false);
         g.UpdateKey(Global.RECODE_LOG_KEY, true);
         Assert.True(Global.isSound && !Global.isMusic && CustomLogger.EnableConsolePrint);
