@@ -219,8 +219,8 @@ public class SoundController : MonoBehaviour
             {
                 clip = SoundsManager.inst.GetAudioClipByName(url);
             }
-            // When no clip is found, the source is returned clipless and untracked, so Update
-            // never destroys it.
+            // When no clip is found, the added source is returned clipless and destroyed at the end of
+            // the frame.
             if (clip)
             {
                 source.clip = clip;
@@ -230,7 +230,14 @@ public class SoundController : MonoBehaviour
                 source.volume = vo.volume;
                 source.Play();
                 
-                audioSoures.Add(source);
+                if (!audioSoures.Contains(source))
+                {
+                    audioSoures.Add(source);
+                }
+            }
+            else
+            {
+                Destroy(source);
             }
         }
         return source;
@@ -265,6 +272,7 @@ public class SoundController : MonoBehaviour
                 {
                     source.Stop();
                     Destroy(source);//直接停止
+                    audioSoures.Remove(source);
                     source = null;
                 }else
                 {
