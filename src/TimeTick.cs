@@ -129,13 +129,17 @@ public class TimeTick
             }
         }
 
-        // Removal is deferred because removeListener changes tickDataList, which is being
-        // enumerated above.
+        // Removal is deferred because tickDataList is being enumerated above. removeListener is not
+        // used: its restart would rerun onUpdate on the entries still to be removed.
         if (removeDataList.Count > 0)
         {
             for (int i = 0; i < removeDataList.Count; i++)
             {
-                removeListener(removeDataList[i]);
+                tickDataList.Remove(removeDataList[i]);
+            }
+            if (tickDataList.Count == 0)
+            {
+                stop();
             }
         }
     }

@@ -341,5 +341,13 @@ public class BattleTests
         Assert.InRange(remain[1], 1900, 2000);
         Assert.InRange(left, 0, 999);
         Assert.False(TimeTick.inst.running);
+        // Two countdowns ending in one tick beside a longer one complete once each.
+        int done = 0;
+        TimeTick.inst.addListener(new TimeTickData(3, null, null));
+        TimeTick.inst.addListener(new TimeTickData(1, null, d => done++));
+        TimeTick.inst.addListener(new TimeTickData(1, null, d => done++));
+        Assert.True(EngineHost.RunUntil(() => done >= 2, 2));
+        EngineHost.Step();
+        Assert.Equal(2, done);
     }
 }
