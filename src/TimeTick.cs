@@ -16,6 +16,8 @@ public class TimeTick
     private long _serverTime;
 
     private long lastTime;
+    // Time.time when lastTime was taken, so getCurrentTime measures the elapsed time on one clock.
+    private float lastTick;
     private uint timeErrorNum = 0;
 
     private DateTime time1970 = new DateTime(1970, 1, 1);
@@ -154,6 +156,7 @@ public class TimeTick
         long ret = (long)((DateTime.Now - time1970).TotalSeconds);
         clientTime = ret;
         lastTime = ret;
+        lastTick = Time.time;
     }
 
     public long getClientTime()
@@ -168,11 +171,11 @@ public class TimeTick
     /// </summary>
     public long getCurrentTime()
     {
-        // Time.time is seconds since startup, while lastTime is Unix seconds, so both come into
-        // the sum at the same ms scale.
+        // Time.time is seconds since startup, so the time passed is taken against lastTick, the
+        // Time.time of the last setClientTime or setServerTime.
         long nowtime = (long)(Time.time * 1000);
         //流失时间
-        long serverRelease = nowtime - lastTime * 1000;
+        long serverRelease = nowtime - (long)(lastTick * 1000);
         long result;
         // A server time greater than zero takes precedence over the client clock base.
         if (_serverTime > 0)
@@ -211,6 +214,7 @@ public class TimeTick
         // Resets lastTime so elapsed time in getCurrentTime2 is measured from this call.
         this._serverTime = sTime;
         this.lastTime = GetNowTimeStamp();
+        this.lastTick = Time.time;
     }
 
     /** 获取当前时间戳 秒 */
