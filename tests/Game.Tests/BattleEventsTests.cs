@@ -254,9 +254,11 @@ public class BattleEventsTests
         using (var h = Battle())
         {
             GameRewardCtrl share = BattleUI.inst.gameRewardUI.GetComponent<GameRewardCtrl>();
+            GameData.inst.CtxUser.CurrentPackages.RemoveAll(p => p.Item.Id == 1010001); // no diamond entry yet
             h.Server.Command("over");
             Assert.True(h.RunUntil(() => share.gameObject.activeSelf, 3));
             Assert.True(h.RunUntil(() => GameData.inst.CtxUser.GoldQty() == 1100, 2));
+            Assert.Equal(102u, GameData.inst.CtxUser.DiamondQty());
             Click(h, "BattleUI/gameReward/shareMenu/shareBtn");
             Assert.True(share.qrcode.activeSelf);
             Assert.Equal(Vector3.zero, share.shareMenu.transform.localScale);

@@ -290,10 +290,13 @@ public class LobbyTests
             StoreProxy.Instance.RegisterUpdateItemHandler(ha);
             StoreProxy.Instance.RegisterUpdateItemHandler(hgone);
             StoreProxy.Instance.UnRegisterUpdateItemHandler(hgone);
+            // A currency the cached bag has no entry for yet.
+            GameData.inst.CtxUser.CurrentPackages.RemoveAll(p => p.Item.Id == 1010001);
             StoreProxy.Instance.QuickBuy(Avatar2, 2, null, null);
             Assert.True(h.RunUntil(() => Label("Navigator/main/diamondQty") != "100"));
             h.RunUntil(() => false, 0.3f);
             Assert.Equal(new[] { 1, 1, 0 }, new[] { a, b, gone });
+            Assert.Equal(Label("Navigator/main/diamondQty"), GameData.inst.CtxUser.DiamondQty().ToString());
         }
     }
 
