@@ -60,8 +60,7 @@ public class GameRewardCtrl : MonoBehaviour
         StartCoroutine(DelayActive());
 		var finalpath = Path.Combine(Application.persistentDataPath, filename);
 
-        // If no config rows are flagged for Weibo with a title, the array is empty and the
-        // indexing below throws.
+        // If no config rows are flagged for Weibo with a title, the Weibo share carries the image alone.
         var sinaweiboTitles = shareContents.Where(x => x.sinaWeiboBattle && !string.IsNullOrEmpty(x.title)).Select(x => x.title).ToArray();
 
 		ShareContent content = new ShareContent();
@@ -73,8 +72,11 @@ public class GameRewardCtrl : MonoBehaviour
 
         ShareContent sinaContent = new ShareContent();
         // Title and text are chosen independently, so they may come from different rows.
-        sinaContent.SetTitle(sinaweiboTitles[Random.Range(0, sinaweiboTitles.Length)]);
-        sinaContent.SetText(sinaweiboTitles[Random.Range(0, sinaweiboTitles.Length)]);
+        if (sinaweiboTitles.Length > 0)
+        {
+            sinaContent.SetTitle(sinaweiboTitles[Random.Range(0, sinaweiboTitles.Length)]);
+            sinaContent.SetText(sinaweiboTitles[Random.Range(0, sinaweiboTitles.Length)]);
+        }
         sinaContent.SetImagePath(finalpath);
         sinaContent.SetShareType((int)ContentType.Image);
 

@@ -268,6 +268,11 @@ public class BattleEventsTests
             Assert.False(share.qrcode.activeSelf);
             Assert.Equal(Vector3.one, share.shareMenu.transform.localScale);
             Assert.True(h.RunUntil(() => GameData.inst.CtxUser.GoldQty() == 1110, 2));
+            // Share rows with no Weibo battle title: the share still goes out.
+            FieldInfo rows = typeof(GameRewardCtrl).GetField("shareContents", BindingFlags.Instance | BindingFlags.NonPublic);
+            rows.SetValue(share, Activator.CreateInstance(rows.FieldType));
+            Click(h, "BattleUI/gameReward/shareMenu/shareBtn");
+            Assert.True(h.RunUntil(() => h.Log.Count(l => l.StartsWith("[ShareSDK] share to WeChat")) == 2, 1));
         }
     }
 
