@@ -129,7 +129,7 @@ public class ShareInfoCtrl : MonoBehaviour {
 
         cn.sharesdk.unity3d.ShareContent weiboContent = new cn.sharesdk.unity3d.ShareContent();
         weiboContent.SetTitle(weiboContents_title[UnityEngine.Random.Range(0, weiboContents_title.Length)]);
-        weiboContent.SetText(weiboContents_title[UnityEngine.Random.Range(0, weiboContents_title.Length)]);
+        weiboContent.SetText(weiboContents_content[UnityEngine.Random.Range(0, weiboContents_content.Length)]);
         
         // The integer range 0 to 5 picks one of five image suffixes, 0 through 4.
         var logoUrl = string.Format("http://203.0.113.10/weibo_share_{0}.png", UnityEngine.Random.Range(0, 5));
