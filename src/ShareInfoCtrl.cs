@@ -66,8 +66,12 @@ public class ShareInfoCtrl : MonoBehaviour {
                 {
                     //开启倒计时逻辑
                     timeInfo.gameObject.SetActive(true);
-                    // Each query starts a new countdown coroutine and keeps only the latest handle
-                    // for OnDisable to stop.
+                    // Each query starts a new countdown coroutine, stopping one an earlier query
+                    // started, and keeps its handle for OnDisable to stop.
+                    if (_ctxTimeTick != null)
+                    {
+                        StopCoroutine(_ctxTimeTick);
+                    }
                     _ctxTimeTick = StartCoroutine(UpdateTimeTick());
                 }
                 else
