@@ -43,6 +43,7 @@ public class MyHeadWindow : MonoBehaviour
         {
             Destroy(scroll.content.GetChild(i).gameObject);
         }
+        list.Clear();
     }
 
     public void UpdateIcon()
