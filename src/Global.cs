@@ -222,9 +222,13 @@ public class Global : MonoBehaviour
 
     void OnGUI()
     {
-        // Clamped to 0..1, so alpha stops changing once it reaches either end.
-        alpha += fadeDir * fadeSpeed * Time.deltaTime;
-        alpha = Mathf.Clamp01(alpha);
+        // Clamped to 0..1, so alpha stops changing once it reaches either end. OnGUI runs for each
+        // GUI event, several a frame, so alpha moves on the repaint alone.
+        if (Event.current.type == EventType.Repaint)
+        {
+            alpha += fadeDir * fadeSpeed * Time.deltaTime;
+            alpha = Mathf.Clamp01(alpha);
+        }
 
         // Keeps the current GUI tint and replaces only its alpha.
         guiclr.r = GUI.color.r;

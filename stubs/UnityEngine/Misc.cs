@@ -261,6 +261,16 @@ namespace UnityEngine
 
     public sealed class GUISkin : Object { }
 
+    // The GUI event OnGUI handles: the player calls OnGUI once a frame, for the repaint.
+    public enum EventType { Repaint = 7 }
+
+    public sealed class Event
+    {
+        static readonly Event m_Current = new Event();
+        public static Event current { get { return m_Current; } }
+        public EventType type { get { return EventType.Repaint; } }
+    }
+
     public sealed class GUI
     {
         static Color m_Color = Color.white;
