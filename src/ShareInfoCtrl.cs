@@ -66,8 +66,12 @@ public class ShareInfoCtrl : MonoBehaviour {
                 {
                     //开启倒计时逻辑
                     timeInfo.gameObject.SetActive(true);
-                    // Each query starts a new countdown coroutine and keeps only the latest handle
-                    // for OnDisable to stop.
+                    // Each query starts a new countdown coroutine, stopping one an earlier query
+                    // started, and keeps its handle for OnDisable to stop.
+                    if (_ctxTimeTick != null)
+                    {
+                        StopCoroutine(_ctxTimeTick);
+                    }
                     _ctxTimeTick = StartCoroutine(UpdateTimeTick());
                 }
                 else
@@ -129,7 +133,7 @@ public class ShareInfoCtrl : MonoBehaviour {
 
         cn.sharesdk.unity3d.ShareContent weiboContent = new cn.sharesdk.unity3d.ShareContent();
         weiboContent.SetTitle(weiboContents_title[UnityEngine.Random.Range(0, weiboContents_title.Length)]);
-        weiboContent.SetText(weiboContents_title[UnityEngine.Random.Range(0, weiboContents_title.Length)]);
+        weiboContent.SetText(weiboContents_content[UnityEngine.Random.Range(0, weiboContents_content.Length)]);
         
         // The integer range 0 to 5 picks one of five image suffixes, 0 through 4.
         var logoUrl = string.Format("http://203.0.113.10/weibo_share_{0}.png", UnityEngine.Random.Range(0, 5));

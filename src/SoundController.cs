@@ -186,7 +186,7 @@ public class SoundController : MonoBehaviour
             
             foreach (AudioSource audioSource in sources)
             {
-                if (audioSource)
+                if (audioSource && audioSource.clip)
                 {
                     //查找音频
                     if (audioSource.clip.name == url)
@@ -219,8 +219,8 @@ public class SoundController : MonoBehaviour
             {
                 clip = SoundsManager.inst.GetAudioClipByName(url);
             }
-            // When no clip is found, the source is returned clipless and untracked, so Update
-            // never destroys it.
+            // When no clip is found, the added source is returned clipless and destroyed at the end of
+            // the frame.
             if (clip)
             {
                 source.clip = clip;
@@ -230,7 +230,14 @@ public class SoundController : MonoBehaviour
                 source.volume = vo.volume;
                 source.Play();
                 
-                audioSoures.Add(source);
+                if (!audioSoures.Contains(source))
+                {
+                    audioSoures.Add(source);
+                }
+            }
+            else
+            {
+                Destroy(source);
             }
         }
         return source;
@@ -259,12 +266,13 @@ public class SoundController : MonoBehaviour
             AudioSource source = audioSources[i];
             if (source)
             {
-                // Sources holding another clip are destroyed. One already holding this clip is
-                // kept and is not restarted.
-                if (source.clip.name != url)
+                // Sources holding another clip, or none, are destroyed. One already holding this clip
+                // is kept and is not restarted.
+                if (!source.clip || source.clip.name != url)
                 {
                     source.Stop();
                     Destroy(source);//直接停止
+                    audioSoures.Remove(source);
                     source = null;
                 }else
                 {

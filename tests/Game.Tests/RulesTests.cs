@@ -24,6 +24,14 @@ public class RulesTests
         Assert.True(Global.isMusic);
         Assert.False(Global.isRecode);
         g.UpdateKey(Global.SOUND_KEY, true);
+        // Music started before any track leaves a clipless source: effects still play, StopAndPlay replaces one.
+        SettingsTests.Load();
+        Assert.Equal("ButtonClick", SoundController.inst.PlayAudio("ButtonClick", null).clip.name);
+        var avatar = new GameObject();
+        avatar.AddComponent<AudioSource>();
+        SoundController.inst.StopAndPlay("fly", avatar);
+        EngineHost.Step();
+        Assert.Equal("fly", Assert.Single(avatar.GetComponents<AudioSource>()).clip.name);
         g.UpdateKey(Global.MUSIC_KEY, false);
         g.UpdateKey(Global.RECODE_LOG_KEY, true);
         Assert.True(Global.isSound && !Global.isMusic && CustomLogger.EnableConsolePrint);
@@ -50,6 +58,12 @@ public class RulesTests
         EngineHost.RunUntil(() => false, 0.5f);
         Assert.Equal(3, every);
         Assert.Equal(0, cleared);
+        // Whichever of two due timers runs first clears the other and sets a timer that takes its id.
+        uint a = 0, b = 0;
+        int fresh = 0;
+        a = TimerManager.setTimeout(() => { TimerManager.clearTimeout(b); TimerManager.setTimeout(() => fresh++, 50); }, 50);
+        b = TimerManager.setTimeout(() => { TimerManager.clearTimeout(a); TimerManager.setTimeout(() => fresh++, 50); }, 50);
+        Assert.True(EngineHost.RunUntil(() => fresh == 1, 1));
     }
 
     [Fact]
