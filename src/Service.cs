@@ -163,7 +163,10 @@ public class Service
                 int maxReceiveMessageCount = messages.Count;
                 while (maxReceiveMessageCount-- > 0)
                 {
-                    msgData = messages.Dequeue();
+                    lock (msgObjPool)
+                    {
+                        msgData = messages.Dequeue();
+                    }
                     if (msgData != null)
                     {
                         if (msgData.function1 != null)
@@ -215,7 +218,10 @@ public class Service
                         msgData.param1 = null;
                         msgData.function2 = null;
                         msgData.param2 = null;
-                        msgObjPool.Push(msgData);
+                        lock (msgObjPool)
+                        {
+                            msgObjPool.Push(msgData);
+                        }
                     }
                 }
             }
@@ -735,12 +741,15 @@ public class Service
             return;
         }
         ServiceMessageData tempData;
-        if (msgObjPool.Count != 0)
+        lock (msgObjPool)
         {
-            tempData = msgObjPool.Pop();
-        }else
-        {
-            tempData = new ServiceMessageData();
+            if (msgObjPool.Count != 0)
+            {
+                tempData = msgObjPool.Pop();
+            }else
+            {
+                tempData = new ServiceMessageData();
+            }
         }
 
         tempData.function1 = callback;
@@ -749,7 +758,10 @@ public class Service
         tempData.function2 = null;
         tempData.param2 = null;
 
-        messages.Enqueue(tempData);
+        lock (msgObjPool)
+        {
+            messages.Enqueue(tempData);
+        }
     }
 
     private void addResponse(Action<JsonObject> callback, JsonObject param)
@@ -759,13 +771,16 @@ public class Service
             return;
         }
         ServiceMessageData tempData;
-        if (msgObjPool.Count != 0)
+        lock (msgObjPool)
         {
-            tempData = msgObjPool.Pop();
-        }
-        else
-        {
-            tempData = new ServiceMessageData();
+            if (msgObjPool.Count != 0)
+            {
+                tempData = msgObjPool.Pop();
+            }
+            else
+            {
+                tempData = new ServiceMessageData();
+            }
         }
 
         tempData.function1 = null;
@@ -774,7 +789,10 @@ public class Service
         tempData.function2 = callback;
         tempData.param2 = param;
 
-        messages.Enqueue(tempData);
+        lock (msgObjPool)
+        {
+            messages.Enqueue(tempData);
+        }
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Google.Protobuf;
@@ -92,5 +93,20 @@ public class PomeloTests : IDisposable
         Assert.Equal(Route.QUERY_ITEM, items.route);
         Assert.Equal(0, items.errcode);
         Assert.Equal(reply, items.data);
+    }
+
+    [Fact]
+    public void ServiceRunsEveryPushQueuedFromTheSocketThread()
+    {
+        var sv = new Service();
+        pc = (PomeloClient)typeof(Service).GetField("pc", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sv);
+        Connect("");
+        int n = 0;
+        sv.on(Route.ON_LEAVE, m => n++);
+        byte[] push = Data(new byte[] { 0x06, 7 }.Concat(Encoding.UTF8.GetBytes("onLeave")).ToArray(), 0, new Server.onLeave { Uid = 6 });
+        new Thread(() => Write(Enumerable.Repeat(push, 200000).SelectMany(b => b).ToArray())).Start();
+        // The main thread drains while the socket thread queues.
+        for (var until = DateTime.Now.AddSeconds(10); n < 200000 && DateTime.Now < until; ) sv.update();
+        Assert.Equal(200000, n);
     }
 }
