@@ -424,12 +424,12 @@ public class Service
     //重连回调
     void onReconnectBack(Message msg)
     {
-        // The timer is stopped whatever the errcode. Nonzero codes get only the central handling
-        // in StartReceive.
-        StopTimerOut();
+        // Nonzero codes get the central handling in StartReceive, and the running timer forces a
+        // relogin at its deadline.
         Server.Connector.Handler.reconnect result = msg.data as Server.Connector.Handler.reconnect;
         if (msg.errcode == 0)
         {
+            StopTimerOut();
             //关闭连接窗口
             isReConnceting = false;
             CloseConnectWindow();
@@ -608,12 +608,13 @@ public class Service
 
     void onLogin(Message msg)
     {
-        StopTimerOut();
         CustomLogger.LogInfo("----------OnLogin-----------");
         Server.Connector.Handler.login result = (Server.Connector.Handler.login)msg.data;
         PRO_LoginUser user = result.Self;
         if (user != null)
         {
+            // A refused login keeps the timer, which forces a relogin at its deadline.
+            StopTimerOut();
             GameData.inst.CtxUser = Extension.EntityMapping.MapContextUser(user);
             TDM.UserInfo info = new TDM.UserInfo();
             info.UserID = user.Uid.ToString();

@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Xunit;
 
 // J2 log in, J3 clock sync, J15 reconnect: the game's own login chain against the server stand-in.
@@ -85,6 +89,29 @@ public class LoginTests
             Assert.True(h.RunUntil(() => h.Run("show").Contains("WindowManager/AlertLayer/Alert/message: 游戏已断开，需要重新登陆"), 10));
             Assert.Null(h.Run("click WindowManager/AlertLayer/Alert/button"));
             Assert.True(UnityEngine.EngineHost.QuitRequested);
+        }
+        using (var h = new GameHarness())
+        {
+            // A reconnect refused with another code raises the alert when the 30 s deadline passes.
+            h.LoginToLobby();
+            int port = h.Server.PomeloPort;
+            h.Server.Stop();
+            var l = new TcpListener(IPAddress.Loopback, port);
+            l.Start();
+            new Thread(() =>
+            {
+                NetworkStream s = l.AcceptTcpClient().GetStream();
+                var r = new BinaryReader(s);
+                Func<byte[]> read = () => { byte[] head = r.ReadBytes(4); return r.ReadBytes(head[1] << 16 | head[2] << 8 | head[3]); };
+                read();
+                byte[] shake = PomeloTests.Pkg(1, Encoding.UTF8.GetBytes("{\"code\":200,\"sys\":{\"heartbeat\":0}}"));
+                s.Write(shake, 0, shake.Length);
+                read();
+                byte[] back = PomeloTests.Data(new byte[] { 0x04, read()[1] }, (uint)ERROR_CODE.NO_SUCH_USER, null);
+                s.Write(back, 0, back.Length);
+            }) { IsBackground = true }.Start();
+            Assert.True(h.RunUntil(() => h.Run("show").Contains("WindowManager/AlertLayer/Alert/message: 游戏已断开，需要重新登陆"), 40));
+            l.Stop();
         }
     }
 }

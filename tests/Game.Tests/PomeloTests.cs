@@ -40,9 +40,9 @@ public class PomeloTests : IDisposable
     byte[] ReadN(int n) { var b = new byte[n]; for (int o = 0; o < n; ) { int r = s.Read(b, o, n - o); if (r <= 0) throw new IOException("eof"); o += r; } return b; }
     byte[] Read() { var h = ReadN(4); return h.Concat(ReadN(h[1] << 16 | h[2] << 8 | h[3])).ToArray(); }
     void Write(byte[] b) { s.Write(b, 0, b.Length); }
-    static byte[] Pkg(int type, byte[] body) { return new byte[] { (byte)type, (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length }.Concat(body).ToArray(); }
+    internal static byte[] Pkg(int type, byte[] body) { return new byte[] { (byte)type, (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length }.Concat(body).ToArray(); }
     // A DATA package: message head bytes, then the ResponseMsg envelope.
-    static byte[] Data(byte[] head, uint err, IMessage m)
+    internal static byte[] Data(byte[] head, uint err, IMessage m)
     {
         return Pkg(4, head.Concat(new ResponseMsg { Err = err, Msg = m == null ? ByteString.Empty : m.ToByteString() }.ToByteArray()).ToArray());
     }
