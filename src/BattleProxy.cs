@@ -103,7 +103,7 @@ public class BattleProxy
         onStart data = (onStart)msg.data;
         GameData.inst.isGameOver = false;
         CustomLogger.LogInfo("OnStart");
-        CustomLogger.LogInfo(data.All.Physic);
+        CustomLogger.LogInfo(data.All?.Physic);
         // Without match data only loadUserInfos is set; team, voice room and end time stay as they
         // were.
         if (data.All != null)

@@ -128,6 +128,15 @@ public class BattleTests
             Assert.Contains("[GCloudVoice] JoinTeamRoom " + room.Key + "-" + GameData.inst.myTeam + " 10000", h.Log);
 
             Assert.True(h.RunUntil(() => bar == null, 0.1f));
+
+            // A start push without match data still marks the players loaded.
+            GameManager.inst.loadUserInfos = false;
+            lock (h.Server)
+            {
+                typeof(GameServer.Server).GetMethod("Push", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(h.Server, new object[] { ServerUser(h), "onStart", new onStart() });
+                typeof(GameServer.Server).GetMethod("Flush", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(h.Server, null);
+            }
+            Assert.True(h.RunUntil(() => GameManager.inst.loadUserInfos, 2));
         }
     }
 
