@@ -96,6 +96,26 @@ public class PomeloTests : IDisposable
     }
 
     [Fact]
+    public void ConnectTimeoutDropsTheUnansweredConnect()
+    {
+        // A full backlog leaves the connect unanswered until the listener accepts again.
+        listener.Start(0);
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        foreach (int i in Enumerable.Range(0, 3)) new TcpClient().ConnectAsync(IPAddress.Loopback, port);
+        Thread.Sleep(200);
+        var states = new BlockingCollection<NetWorkState>();
+        pc.NetWorkChangedEvent += states.Add;
+        typeof(PomeloClient).GetField("timeoutMSec", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pc, 500);
+        pc.initClient("127.0.0.1", port);
+        NetWorkState st;
+        Assert.True(states.TryTake(out st, 2000) && states.TryTake(out st, 2000));
+        Assert.Equal(NetWorkState.TIMEOUT, st);
+        for (var until = DateTime.Now.AddSeconds(3); DateTime.Now < until; Thread.Sleep(20))
+            while (listener.Pending()) listener.AcceptTcpClient();
+        Assert.DoesNotContain(NetWorkState.CONNECTED, states);
+    }
+
+    [Fact]
     public void ServiceRunsEveryPushQueuedFromTheSocketThread()
     {
         var sv = new Service();

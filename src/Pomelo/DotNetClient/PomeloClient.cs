@@ -122,6 +122,10 @@ namespace Pomelo.DotNetClient
                      }
                      this.Dispose();
                  }
+                 catch (ObjectDisposedException)
+                 {
+                     // Closed while connecting, by the timeout below or a Dispose: already reported.
+                 }
                  finally
                  {
                      this.timeoutEvent.Set();
@@ -146,6 +150,8 @@ namespace Pomelo.DotNetClient
             {
                 CustomLogger.LogInfo("连接超时");
                 NetWorkChanged(NetWorkState.TIMEOUT);
+                //释放
+                this.Dispose();
                 thread.Abort();
             }
 
@@ -310,9 +316,9 @@ namespace Pomelo.DotNetClient
 				}
 				GameProxy.inst.stopSyncTime();
 
-				// Shutdown throws on an unconnected or closed socket, and a second call meets a
-				// null socket. Swallowing both lets disposed be set and keeps repeated calls from
-				// throwing.
+				// Shutdown throws on an unconnected or closed socket, which is closed all the same,
+				// and a second call meets a null socket. Swallowing both lets disposed be set and
+				// keeps repeated calls from throwing.
 				try
 				{
 					socket.Shutdown(SocketShutdown.Both);
@@ -321,6 +327,10 @@ namespace Pomelo.DotNetClient
 				}
 				catch(Exception)
 				{
+					if (socket != null)
+					{
+						socket.Close();
+					}
 				}
 				disposed = true;
 			}
