@@ -173,9 +173,9 @@ namespace TDM
         public void Write(TBufferBase ab)
         {
             // A null object writes nothing at all, with no marker, so the reader must know whether
-            // to expect it.
-            if (ab != null)
-                ab.Encode(this);
+            // to expect it. A failed object fails the whole write.
+            if (ab != null && !ab.Encode(this))
+                throw new Exception(string.Concat("write object error: encode failed. ", ab.ToString(), "\n"));
         }
 
         public void Write(System.Object o)

@@ -56,4 +56,25 @@ public class ProtobufTests
         Assert.Equal(login, back);
         Assert.Equal(new uint[] { 1, 2 }, back.Self.Item.Keys.OrderBy(k => k));
     }
+
+    // A char is no type the TDM writer knows, so the inner object fails and the outer one must too.
+    class Inner : TDM.TBufferBase
+    {
+        public override void WriteTo(TDM.TBufferWriter w) { w.Write(7); w.Write((object)'c'); }
+        public override void ReadFrom(TDM.TBufferReader r) { }
+    }
+
+    class Outer : TDM.TBufferBase
+    {
+        public override void WriteTo(TDM.TBufferWriter w) { w.Write(new Inner()); }
+        public override void ReadFrom(TDM.TBufferReader r) { }
+    }
+
+    [Fact]
+    public void TdmEncodeFailsWhenANestedObjectFails()
+    {
+        byte[] buffer;
+        Assert.False(new Outer().Encode(out buffer));
+        Assert.Null(buffer);
+    }
 }
