@@ -654,6 +654,7 @@ public class Service
             gCloudVoice.SetAppInfo("YOUR_GCLOUD_VOICE_APP_ID", "YOUR_GCLOUD_VOICE_APP_KEY", user.Uid.ToString());
             gCloudVoice.SetServerInfo("udp://cn.voice.gcloudcs.com:10001");
             gCloudVoice.Init();
+            gCloudVoice.OnJoinRoomComplete -= OnJoinRoomComplete;
             gCloudVoice.OnJoinRoomComplete += OnJoinRoomComplete;
             gCloudVoice.SetMode(gcloud_voice.GCloudVoiceMode.RealTime);
 
@@ -719,7 +720,7 @@ public class Service
             responseMap.Remove(route);
         }
 
-        pc.RemoveOn(route, callback);
+        pc.RemoveOn(route, onResponse);
     }
 
     private void onResponse(Message result)
