@@ -60,7 +60,11 @@ public class GameProxy
     }
     private void onSyncTime(Message msg)
     {
-        var data = (Server.Connector.Handler.syncTime)msg.data;
-        TimeTick.inst.setServerTime(data.Time);
+        // An error reply carries no server time.
+        if (msg.errcode == 0)
+        {
+            var data = (Server.Connector.Handler.syncTime)msg.data;
+            TimeTick.inst.setServerTime(data.Time);
+        }
     }
 }
