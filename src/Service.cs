@@ -163,7 +163,10 @@ public class Service
                 int maxReceiveMessageCount = messages.Count;
                 while (maxReceiveMessageCount-- > 0)
                 {
-                    msgData = messages.Dequeue();
+                    lock (msgObjPool)
+                    {
+                        msgData = messages.Dequeue();
+                    }
                     if (msgData != null)
                     {
                         if (msgData.function1 != null)
@@ -215,7 +218,10 @@ public class Service
                         msgData.param1 = null;
                         msgData.function2 = null;
                         msgData.param2 = null;
-                        msgObjPool.Push(msgData);
+                        lock (msgObjPool)
+                        {
+                            msgObjPool.Push(msgData);
+                        }
                     }
                 }
             }
@@ -418,12 +424,12 @@ public class Service
     //重连回调
     void onReconnectBack(Message msg)
     {
-        // The timer is stopped whatever the errcode. Nonzero codes get only the central handling
-        // in StartReceive.
-        StopTimerOut();
+        // Nonzero codes get the central handling in StartReceive, and the running timer forces a
+        // relogin at its deadline.
         Server.Connector.Handler.reconnect result = msg.data as Server.Connector.Handler.reconnect;
         if (msg.errcode == 0)
         {
+            StopTimerOut();
             //关闭连接窗口
             isReConnceting = false;
             CloseConnectWindow();
@@ -602,12 +608,13 @@ public class Service
 
     void onLogin(Message msg)
     {
-        StopTimerOut();
         CustomLogger.LogInfo("----------OnLogin-----------");
         Server.Connector.Handler.login result = (Server.Connector.Handler.login)msg.data;
         PRO_LoginUser user = result.Self;
         if (user != null)
         {
+            // A refused login keeps the timer, which forces a relogin at its deadline.
+            StopTimerOut();
             GameData.inst.CtxUser = Extension.EntityMapping.MapContextUser(user);
             TDM.UserInfo info = new TDM.UserInfo();
             info.UserID = user.Uid.ToString();
@@ -647,6 +654,7 @@ public class Service
             gCloudVoice.SetAppInfo("YOUR_GCLOUD_VOICE_APP_ID", "YOUR_GCLOUD_VOICE_APP_KEY", user.Uid.ToString());
             gCloudVoice.SetServerInfo("udp://cn.voice.gcloudcs.com:10001");
             gCloudVoice.Init();
+            gCloudVoice.OnJoinRoomComplete -= OnJoinRoomComplete;
             gCloudVoice.OnJoinRoomComplete += OnJoinRoomComplete;
             gCloudVoice.SetMode(gcloud_voice.GCloudVoiceMode.RealTime);
 
@@ -712,7 +720,7 @@ public class Service
             responseMap.Remove(route);
         }
 
-        pc.RemoveOn(route, callback);
+        pc.RemoveOn(route, onResponse);
     }
 
     private void onResponse(Message result)
@@ -735,12 +743,15 @@ public class Service
             return;
         }
         ServiceMessageData tempData;
-        if (msgObjPool.Count != 0)
+        lock (msgObjPool)
         {
-            tempData = msgObjPool.Pop();
-        }else
-        {
-            tempData = new ServiceMessageData();
+            if (msgObjPool.Count != 0)
+            {
+                tempData = msgObjPool.Pop();
+            }else
+            {
+                tempData = new ServiceMessageData();
+            }
         }
 
         tempData.function1 = callback;
@@ -749,7 +760,10 @@ public class Service
         tempData.function2 = null;
         tempData.param2 = null;
 
-        messages.Enqueue(tempData);
+        lock (msgObjPool)
+        {
+            messages.Enqueue(tempData);
+        }
     }
 
     private void addResponse(Action<JsonObject> callback, JsonObject param)
@@ -759,13 +773,16 @@ public class Service
             return;
         }
         ServiceMessageData tempData;
-        if (msgObjPool.Count != 0)
+        lock (msgObjPool)
         {
-            tempData = msgObjPool.Pop();
-        }
-        else
-        {
-            tempData = new ServiceMessageData();
+            if (msgObjPool.Count != 0)
+            {
+                tempData = msgObjPool.Pop();
+            }
+            else
+            {
+                tempData = new ServiceMessageData();
+            }
         }
 
         tempData.function1 = null;
@@ -774,7 +791,10 @@ public class Service
         tempData.function2 = callback;
         tempData.param2 = param;
 
-        messages.Enqueue(tempData);
+        lock (msgObjPool)
+        {
+            messages.Enqueue(tempData);
+        }
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Google.Protobuf;
@@ -39,9 +40,9 @@ public class PomeloTests : IDisposable
     byte[] ReadN(int n) { var b = new byte[n]; for (int o = 0; o < n; ) { int r = s.Read(b, o, n - o); if (r <= 0) throw new IOException("eof"); o += r; } return b; }
     byte[] Read() { var h = ReadN(4); return h.Concat(ReadN(h[1] << 16 | h[2] << 8 | h[3])).ToArray(); }
     void Write(byte[] b) { s.Write(b, 0, b.Length); }
-    static byte[] Pkg(int type, byte[] body) { return new byte[] { (byte)type, (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length }.Concat(body).ToArray(); }
+    internal static byte[] Pkg(int type, byte[] body) { return new byte[] { (byte)type, (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length }.Concat(body).ToArray(); }
     // A DATA package: message head bytes, then the ResponseMsg envelope.
-    static byte[] Data(byte[] head, uint err, IMessage m)
+    internal static byte[] Data(byte[] head, uint err, IMessage m)
     {
         return Pkg(4, head.Concat(new ResponseMsg { Err = err, Msg = m == null ? ByteString.Empty : m.ToByteString() }.ToByteArray()).ToArray());
     }
@@ -92,5 +93,40 @@ public class PomeloTests : IDisposable
         Assert.Equal(Route.QUERY_ITEM, items.route);
         Assert.Equal(0, items.errcode);
         Assert.Equal(reply, items.data);
+    }
+
+    [Fact]
+    public void ConnectTimeoutDropsTheUnansweredConnect()
+    {
+        // A full backlog leaves the connect unanswered until the listener accepts again.
+        listener.Start(0);
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        foreach (int i in Enumerable.Range(0, 3)) new TcpClient().ConnectAsync(IPAddress.Loopback, port);
+        Thread.Sleep(200);
+        var states = new BlockingCollection<NetWorkState>();
+        pc.NetWorkChangedEvent += states.Add;
+        typeof(PomeloClient).GetField("timeoutMSec", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pc, 500);
+        pc.initClient("127.0.0.1", port);
+        NetWorkState st;
+        Assert.True(states.TryTake(out st, 2000) && states.TryTake(out st, 2000));
+        Assert.Equal(NetWorkState.TIMEOUT, st);
+        for (var until = DateTime.Now.AddSeconds(3); DateTime.Now < until; Thread.Sleep(20))
+            while (listener.Pending()) listener.AcceptTcpClient();
+        Assert.DoesNotContain(NetWorkState.CONNECTED, states);
+    }
+
+    [Fact]
+    public void ServiceRunsEveryPushQueuedFromTheSocketThread()
+    {
+        var sv = new Service();
+        pc = (PomeloClient)typeof(Service).GetField("pc", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sv);
+        Connect("");
+        int n = 0;
+        sv.on(Route.ON_LEAVE, m => n++);
+        byte[] push = Data(new byte[] { 0x06, 7 }.Concat(Encoding.UTF8.GetBytes("onLeave")).ToArray(), 0, new Server.onLeave { Uid = 6 });
+        new Thread(() => Write(Enumerable.Repeat(push, 200000).SelectMany(b => b).ToArray())).Start();
+        // The main thread drains while the socket thread queues.
+        for (var until = DateTime.Now.AddSeconds(10); n < 200000 && DateTime.Now < until; ) sv.update();
+        Assert.Equal(200000, n);
     }
 }
