@@ -147,20 +147,14 @@ public class BattleProxy
         {
             uint target = item.Key;
             uint val = item.Value;
-            var itemsA = GameData.inst.CtxUser.CurrentPackages;
-            // A currency the package list has no entry for yet gets one, so Find below finds it.
-            if ((target == 1020001 || target == 1010001) && !itemsA.Exists(x => x.Item.Id == target))
-            {
-                itemsA.Add(new Entity.Package { Item = new Entity.PackageItem { Id = target } });
-            }
             // Only these two item ids update local package counts; any other id is ignored.
             switch (target)
             {
                 case 1020001:
-                    itemsA.Find(x => x.Item.Id == target).Quantity = val;
+                    GameData.inst.CtxUser.SetQuantity(target, val);
                     break;
                 case 1010001:
-                    itemsA.Find(x => x.Item.Id == target).Quantity = val;
+                    GameData.inst.CtxUser.SetQuantity(target, val);
                     break;
                 default:
                     break;

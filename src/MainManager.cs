@@ -94,21 +94,15 @@ public class MainManager : MonoBehaviour
         {
             var itemId = item.Key;
             var quantity = item.Value;
-            var packages = GameData.inst.CtxUser.CurrentPackages;
-            // A currency the package list has no entry for yet gets one, so Find below finds it.
-            if ((itemId == 1020001u || itemId == 1010001u) && !packages.Exists(x => x.Item.Id == itemId))
-            {
-                packages.Add(new Entity.Package { Item = new Entity.PackageItem { Id = itemId } });
-            }
             switch (itemId)
             {
                 case 1020001u:
                     goldQty.text = quantity.ToString();
-                    packages.Find(x => x.Item.Id == itemId).Quantity = quantity;
+                    GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;
                 case 1010001u:
                     diamondQty.text = quantity.ToString();
-                    packages.Find(x => x.Item.Id == itemId).Quantity = quantity;
+                    GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;
             }
         }

@@ -31,6 +31,18 @@ namespace Entity
             Package package = CurrentPackages.Find(x => x.Item.Id == itemId);
             return package != null ? package.Quantity : 0;
         }
+
+        // An item the bag has no entry for yet gets one.
+        public void SetQuantity(uint itemId, uint quantity)
+        {
+            Package package = CurrentPackages.Find(x => x.Item.Id == itemId);
+            if (package == null)
+            {
+                package = new Package { Item = new PackageItem { Id = itemId } };
+                CurrentPackages.Add(package);
+            }
+            package.Quantity = quantity;
+        }
     }
 
     /// <summary>
