@@ -169,15 +169,15 @@ public class Service
                     }
                     if (msgData != null)
                     {
-                        if (msgData.function1 != null)
+                        if (msgData.messageCallback != null)
                         {
                             // Error codes are handled here first. The callback still runs
                             // afterwards with the same message, so callers see the errcode too.
-                            if (msgData.param1.errcode != 0)
+                            if (msgData.message.errcode != 0)
                             {
-                                CustomLogger.LogInfo("Error Code：" + msgData.param1.errcode);
+                                CustomLogger.LogInfo("Error Code：" + msgData.message.errcode);
                                 //代表出错  
-                                switch ((ERROR_CODE)msgData.param1.errcode)
+                                switch ((ERROR_CODE)msgData.message.errcode)
                                 {
                                     case ERROR_CODE.GAME_OVER:
                                     case ERROR_CODE.NO_ARENA_ROOM:
@@ -199,25 +199,25 @@ public class Service
                                     // Any code not listed above shows a floating error tip; listed
                                     // codes stay silent.
                                     default:
-                                        FloatTips.inst.ShowErrorMessage(msgData.param1.errcode);
+                                        FloatTips.inst.ShowErrorMessage(msgData.message.errcode);
                                         break;
                                 }
                             }
-                            msgData.function1(msgData.param1);
+                            msgData.messageCallback(msgData.message);
                         }
-                        else if (msgData.function2 != null)
+                        else if (msgData.jsonCallback != null)
                         {
-                            msgData.function2(msgData.param2);
+                            msgData.jsonCallback(msgData.json);
                         }
 
                         // Both slots are reset before pooling so a reused entry carries no stale
-                        // callback. clear() also empties param2, the same JsonObject the callback
+                        // callback. clear() also empties json, the same JsonObject the callback
                         // just got, so callbacks must not keep it.
                         msgData.clear();
-                        msgData.function1 = null;
-                        msgData.param1 = null;
-                        msgData.function2 = null;
-                        msgData.param2 = null;
+                        msgData.messageCallback = null;
+                        msgData.message = null;
+                        msgData.jsonCallback = null;
+                        msgData.json = null;
                         lock (msgObjPool)
                         {
                             msgObjPool.Push(msgData);
@@ -733,8 +733,8 @@ public class Service
     }
 
     /// <summary>
-    /// Entries come from the pool when possible. function1 is set and function2 cleared so the
-    /// drain loop takes the Message path.
+    /// Entries come from the pool when possible. messageCallback is set and jsonCallback cleared so
+    /// the drain loop takes the Message path.
     /// </summary>
     private void addResponse(Action<Message> callback, Message param)
     {
@@ -754,11 +754,11 @@ public class Service
             }
         }
 
-        tempData.function1 = callback;
-        tempData.param1 = param;
+        tempData.messageCallback = callback;
+        tempData.message = param;
 
-        tempData.function2 = null;
-        tempData.param2 = null;
+        tempData.jsonCallback = null;
+        tempData.json = null;
 
         lock (msgObjPool)
         {
@@ -785,11 +785,11 @@ public class Service
             }
         }
 
-        tempData.function1 = null;
-        tempData.param1 = null;
+        tempData.messageCallback = null;
+        tempData.message = null;
 
-        tempData.function2 = callback;
-        tempData.param2 = param;
+        tempData.jsonCallback = callback;
+        tempData.json = param;
 
         lock (msgObjPool)
         {

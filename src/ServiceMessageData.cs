@@ -6,17 +6,17 @@ using System;
 /// </summary>
 public class ServiceMessageData 
 {
-    public Action<Pomelo.DotNetClient.Message> function1;
-    public Pomelo.DotNetClient.Message param1;
+    public Action<Pomelo.DotNetClient.Message> messageCallback;
+    public Pomelo.DotNetClient.Message message;
 
-    public Action<JsonObject> function2;
-    public JsonObject param2;
+    public Action<JsonObject> jsonCallback;
+    public JsonObject json;
 
     public void clear()
     {
-        if(param2 != null)
+        if(json != null)
         {
-            param2.Clear();
+            json.Clear();
         }
     }
 }
