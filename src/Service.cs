@@ -742,27 +742,27 @@ public class Service
         {
             return;
         }
-        ServiceMessageData tempData;
+        ServiceMessageData msgData;
         lock (msgObjPool)
         {
             if (msgObjPool.Count != 0)
             {
-                tempData = msgObjPool.Pop();
+                msgData = msgObjPool.Pop();
             }else
             {
-                tempData = new ServiceMessageData();
+                msgData = new ServiceMessageData();
             }
         }
 
-        tempData.messageCallback = callback;
-        tempData.message = param;
+        msgData.messageCallback = callback;
+        msgData.message = param;
 
-        tempData.jsonCallback = null;
-        tempData.json = null;
+        msgData.jsonCallback = null;
+        msgData.json = null;
 
         lock (msgObjPool)
         {
-            messages.Enqueue(tempData);
+            messages.Enqueue(msgData);
         }
     }
 
@@ -772,28 +772,28 @@ public class Service
         {
             return;
         }
-        ServiceMessageData tempData;
+        ServiceMessageData msgData;
         lock (msgObjPool)
         {
             if (msgObjPool.Count != 0)
             {
-                tempData = msgObjPool.Pop();
+                msgData = msgObjPool.Pop();
             }
             else
             {
-                tempData = new ServiceMessageData();
+                msgData = new ServiceMessageData();
             }
         }
 
-        tempData.messageCallback = null;
-        tempData.message = null;
+        msgData.messageCallback = null;
+        msgData.message = null;
 
-        tempData.jsonCallback = callback;
-        tempData.json = param;
+        msgData.jsonCallback = callback;
+        msgData.json = param;
 
         lock (msgObjPool)
         {
-            messages.Enqueue(tempData);
+            messages.Enqueue(msgData);
         }
     }
 
