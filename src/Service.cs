@@ -569,8 +569,8 @@ public class Service
             {
                 string ip = result.Host;
                 int port = (int)result.Port;
-                uint uid = Convert.ToUInt32(result.Uid);
-                string token = Convert.ToString(result.Token);
+                uint uid = result.Uid;
+                string token = result.Token;
 
                 // Kept so a reconnect reaches the same game server with the same uid and token.
                 loginData.uid = uid;
@@ -584,8 +584,8 @@ public class Service
                     pc.connect(null, delegate (JsonObject resultJ) {
                         CustomLogger.LogInfo("游戏服连接成功");
                         login log = new login();
-                        log.Uid = Convert.ToUInt32(uid);
-                        log.Token = Convert.ToString(token);
+                        log.Uid = uid;
+                        log.Token = token;
                         CustomLogger.LogInfo("开始登录");
                         request(Route.LOGIN, log, onLogin);
                     });
