@@ -583,11 +583,11 @@ public class Service
                     CustomLogger.LogInfo("initClient");
                     pc.connect(null, delegate (JsonObject resultJ) {
                         CustomLogger.LogInfo("游戏服连接成功");
-                        login log = new login();
-                        log.Uid = uid;
-                        log.Token = token;
+                        login loginReq = new login();
+                        loginReq.Uid = uid;
+                        loginReq.Token = token;
                         CustomLogger.LogInfo("开始登录");
-                        request(Route.LOGIN, log, onLogin);
+                        request(Route.LOGIN, loginReq, onLogin);
                     });
 
                 });
