@@ -213,9 +213,9 @@ public class BattleProxy
         }
     }
 
-    private void onQueryAllBack(Pomelo.DotNetClient.Message obj)
+    private void onQueryAllBack(Pomelo.DotNetClient.Message msg)
     {
-        var data = (queryAll)obj.data;
+        var data = (queryAll)msg.data;
         GameManager.inst.UpdateQueryAll(data.All);
     }
 
