@@ -145,16 +145,16 @@ public class BattleProxy
         onUpdateItem data = (onUpdateItem)msg.data;
         foreach (var item in data.Item)
         {
-            uint target = item.Key;
-            uint val = item.Value;
+            uint itemId = item.Key;
+            uint quantity = item.Value;
             // Only these two item ids update local package counts; any other id is ignored.
-            switch (target)
+            switch (itemId)
             {
                 case 1020001:
-                    GameData.inst.CtxUser.SetQuantity(target, val);
+                    GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;
                 case 1010001:
-                    GameData.inst.CtxUser.SetQuantity(target, val);
+                    GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;
                 default:
                     break;
