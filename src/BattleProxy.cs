@@ -271,7 +271,7 @@ public class BattleProxy
         foreach (var item in teamAndPlayer)
         {
             // Team score sums each member's score, e.g. 40 and 25 give 65.
-            int score = (int)item.Value.Sum(x => (uint)x.userInfo.Update.Score);
+            int score = (int)item.Value.Sum(x => x.userInfo.Update.Score);
             con.Add(new KeyValuePair<uint, int>(item.Key, score));
         }
         // Teams are ranked by total score, highest first; ties keep their grouping order.
