@@ -267,54 +267,54 @@ public class BattleProxy
             }
             players.Add(item.Value);
         }
-        List<KeyValuePair<uint, int>> con = new List<KeyValuePair<uint, int>>();
+        List<KeyValuePair<uint, int>> teamScores = new List<KeyValuePair<uint, int>>();
         foreach (var item in teamAndPlayer)
         {
             // Team score sums each member's score, e.g. 40 and 25 give 65.
             int score = (int)item.Value.Sum(x => x.userInfo.Update.Score);
-            con.Add(new KeyValuePair<uint, int>(item.Key, score));
+            teamScores.Add(new KeyValuePair<uint, int>(item.Key, score));
         }
         // Teams are ranked by total score, highest first; ties keep their grouping order.
-        var orderList = con.OrderByDescending(x => x.Value).ToList();
+        var orderList = teamScores.OrderByDescending(x => x.Value).ToList();
         if (orderList.Count() > 0)
         {
             info.Add("first-team-score", orderList.ElementAt(0).Value.ToString());
-            var totalPlayer = teamAndPlayer[orderList.ElementAt(0).Key];
-            if (totalPlayer.Count > 1)
+            var teamPlayers = teamAndPlayer[orderList.ElementAt(0).Key];
+            if (teamPlayers.Count > 1)
             {
-                info.Add("first-team-mvp-score", totalPlayer.Max(x => x.userInfo.Update.Score).ToString());
+                info.Add("first-team-mvp-score", teamPlayers.Max(x => x.userInfo.Update.Score).ToString());
             }
             else
             {
-                info.Add("first-team-mvp-score", totalPlayer[0].userInfo.Update.Score.ToString());
+                info.Add("first-team-mvp-score", teamPlayers[0].userInfo.Update.Score.ToString());
             }
         }
 
         if (orderList.Count() > 1)
         {
             info.Add("second-team-score", orderList.ElementAt(1).Value.ToString());
-            var totalPlayer = teamAndPlayer[orderList.ElementAt(1).Key];
-            if (totalPlayer.Count > 1)
+            var teamPlayers = teamAndPlayer[orderList.ElementAt(1).Key];
+            if (teamPlayers.Count > 1)
             {
-                info.Add("second-team-mvp-score", totalPlayer.Max(x => x.userInfo.Update.Score).ToString());
+                info.Add("second-team-mvp-score", teamPlayers.Max(x => x.userInfo.Update.Score).ToString());
             }
             else
             {
-                info.Add("second-team-mvp-score", totalPlayer[0].userInfo.Update.Score.ToString());
+                info.Add("second-team-mvp-score", teamPlayers[0].userInfo.Update.Score.ToString());
             }
         }
 
         if (orderList.Count() > 2)
         {
             info.Add("third-team-score", orderList.ElementAt(2).Value.ToString());
-            var totalPlayer = teamAndPlayer[orderList.ElementAt(2).Key];
-            if (totalPlayer.Count > 1)
+            var teamPlayers = teamAndPlayer[orderList.ElementAt(2).Key];
+            if (teamPlayers.Count > 1)
             {
-                info.Add("third-team-mvp-score", totalPlayer.Max(x => x.userInfo.Update.Score).ToString());
+                info.Add("third-team-mvp-score", teamPlayers.Max(x => x.userInfo.Update.Score).ToString());
             }
             else
             {
-                info.Add("third-team-mvp-score", totalPlayer[0].userInfo.Update.Score.ToString());
+                info.Add("third-team-mvp-score", teamPlayers[0].userInfo.Update.Score.ToString());
             }
         }
         CustomInfo cInfo = new CustomInfo(info);
