@@ -175,12 +175,12 @@ public class StoreProxy
     /// <param name="onFailure">操作失败</param>
     public void DressUpItem(uint itemConfigId, UnityAction onSuccess, UnityAction onFailure)
     {
-        dressUpItem drop = new dressUpItem
+        dressUpItem dressUp = new dressUpItem
         {
             ConfigId = itemConfigId
         };
 
-        Service.inst.request(Route.DRESS_UP_ITEM, drop, (Message msg) =>
+        Service.inst.request(Route.DRESS_UP_ITEM, dressUp, (Message msg) =>
         {
             if(msg.errcode == 0)
             {
