@@ -48,7 +48,7 @@ namespace Pomelo.DotNetClient
         private int timeoutMSec = 8000; /* timeout 8S */
 
 		public DateTime lastOnFrame = new DateTime();
-        public LinkedList<float> lastTenRecTime = new LinkedList<float>();
+        public LinkedList<float> recentFrameGaps = new LinkedList<float>();
         /// <summary>
         /// Window size for frame gaps. More than maxReconnectTimes gaps above maxDelayTime (ms)
         /// within it forces a disconnect.
@@ -260,17 +260,17 @@ namespace Pomelo.DotNetClient
                 {
                     // Drops the oldest gaps so the window holds at most maxContainTime samples
                     // after the add.
-                    while (lastTenRecTime.Count >= maxContainTime)
+                    while (recentFrameGaps.Count >= maxContainTime)
                     {
-                        lastTenRecTime.RemoveFirst();
+                        recentFrameGaps.RemoveFirst();
                     }
                     DateTime now = DateTime.Now;
                     TimeSpan tspan = now - lastOnFrame;
                     float deltaTime = (float)tspan.TotalMilliseconds;
-                    lastTenRecTime.AddLast(deltaTime);
+                    recentFrameGaps.AddLast(deltaTime);
                     // For example, 13 of the last 30 gaps above 350 ms exceeds 12 and triggers
                     // disconnect. This frame is still dispatched afterwards.
-                    float time = lastTenRecTime.Count(deltaTime1 => deltaTime1 > maxDelayTime);
+                    float time = recentFrameGaps.Count(deltaTime1 => deltaTime1 > maxDelayTime);
                     if (time > maxReconnectTimes)
                     {
                         disconnect();
@@ -278,7 +278,7 @@ namespace Pomelo.DotNetClient
                     }
                     lastOnFrame = now;
                     // The largest gap in the window is published as the displayed delay.
-                    curMax = lastTenRecTime.Max();
+                    curMax = recentFrameGaps.Max();
                     GameData.inst.DelayTime = curMax;
                 }
 				eventManager.InvokeOnEvent(msg);
