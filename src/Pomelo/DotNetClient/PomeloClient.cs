@@ -270,11 +270,11 @@ namespace Pomelo.DotNetClient
                     recentFrameGaps.AddLast(deltaTime);
                     // For example, 13 of the last 30 gaps above 350 ms exceeds 12 and triggers
                     // disconnect. This frame is still dispatched afterwards.
-                    float time = recentFrameGaps.Count(deltaTime1 => deltaTime1 > maxDelayTime);
-                    if (time > maxReconnectTimes)
+                    float slowGaps = recentFrameGaps.Count(gap => gap > maxDelayTime);
+                    if (slowGaps > maxReconnectTimes)
                     {
                         disconnect();
-                        CustomLogger.LogInfo(string.Format("延时超过150，数量：{0}，开始断线重连", time));
+                        CustomLogger.LogInfo(string.Format("延时超过150，数量：{0}，开始断线重连", slowGaps));
                     }
                     lastOnFrame = now;
                     // The largest gap in the window is published as the displayed delay.
