@@ -213,10 +213,10 @@ namespace Pomelo.DotNetClient
             {
                 if (body == null)
                 {
-                    int n = Math.Min(HEAD_LENGTH - headOffset, limit - offset);
-                    Buffer.BlockCopy(buffer, offset, head, headOffset, n);
-                    headOffset += n;
-                    offset += n;
+                    int headBytes = Math.Min(HEAD_LENGTH - headOffset, limit - offset);
+                    Buffer.BlockCopy(buffer, offset, head, headOffset, headBytes);
+                    headOffset += headBytes;
+                    offset += headBytes;
                     if (headOffset < HEAD_LENGTH)
                     {
                         break;
@@ -224,10 +224,10 @@ namespace Pomelo.DotNetClient
                     body = new byte[head[1] << 16 | head[2] << 8 | head[3]];
                     bodyOffset = 0;
                 }
-                int m = Math.Min(body.Length - bodyOffset, limit - offset);
-                Buffer.BlockCopy(buffer, offset, body, bodyOffset, m);
-                bodyOffset += m;
-                offset += m;
+                int bodyBytes = Math.Min(body.Length - bodyOffset, limit - offset);
+                Buffer.BlockCopy(buffer, offset, body, bodyOffset, bodyBytes);
+                bodyOffset += bodyBytes;
+                offset += bodyBytes;
                 if (bodyOffset == body.Length)
                 {
                     byte[] data = body;
