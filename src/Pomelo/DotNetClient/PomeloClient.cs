@@ -50,11 +50,11 @@ namespace Pomelo.DotNetClient
 		public DateTime lastOnFrame = new DateTime();
         public LinkedList<float> recentFrameGaps = new LinkedList<float>();
         /// <summary>
-        /// Window size for frame gaps. More than maxReconnectTimes gaps above maxDelayTime (ms)
+        /// Window size for frame gaps. More than maxSlowGaps gaps above maxDelayTime (ms)
         /// within it forces a disconnect.
         /// </summary>
-        public const int maxContainTime = 30;
-        public const int maxReconnectTimes = 12;
+        public const int maxGapSamples = 30;
+        public const int maxSlowGaps = 12;
         public const int maxDelayTime = 350;
         /// <summary>
         /// 循环队列中的最大值
@@ -258,9 +258,9 @@ namespace Pomelo.DotNetClient
                 //每次超过最大延时，计算lastOnFrame 与 DateTime.now 差值的绝对值，大于maxDelayTime的话加入循环队列
                 if (msg.route == Route.ON_FRAME)
                 {
-                    // Drops the oldest gaps so the window holds at most maxContainTime samples
+                    // Drops the oldest gaps so the window holds at most maxGapSamples samples
                     // after the add.
-                    while (recentFrameGaps.Count >= maxContainTime)
+                    while (recentFrameGaps.Count >= maxGapSamples)
                     {
                         recentFrameGaps.RemoveFirst();
                     }
@@ -271,7 +271,7 @@ namespace Pomelo.DotNetClient
                     // For example, 13 of the last 30 gaps above 350 ms exceeds 12 and triggers
                     // disconnect. This frame is still dispatched afterwards.
                     float slowGaps = recentFrameGaps.Count(gap => gap > maxDelayTime);
-                    if (slowGaps > maxReconnectTimes)
+                    if (slowGaps > maxSlowGaps)
                     {
                         disconnect();
                         CustomLogger.LogInfo(string.Format("延时超过150，数量：{0}，开始断线重连", slowGaps));
