@@ -539,7 +539,7 @@ public class GameManager
     public List<BattlePlayer> SortScoreRank()
     {
         list.Clear();
-        bool isTeam = GameData.inst.lastRoomType == 3;
+        bool isTeam = GameData.inst.lastRoomType == (uint)RoomType.TeamRoom;
         if (isTeam)
             SortAndSaveTeamRank();
         foreach (BattlePlayer bp in players.Values)
@@ -644,7 +644,7 @@ public class GameManager
             CustomLogger.LogInfo(pp);
         }
 
-        if (cfgid == 910002) {
+        if (cfgid == (uint)RandomItemID.DEATH_EXP) {
             CustomLogger.LogInfo("死亡气球信息");
             CustomLogger.LogInfo(pp);
         }
