@@ -235,10 +235,10 @@ public class GameManager
 
         if (user.Update == null || user.Avatars.Count <= 0)
             return null;
-        BattlePlayer player_ = new BattlePlayer();
-        player_.Init(user);
-        player_.UpdatePosAndVelocity(user.Update, 0, true, frameIndex);
-        AddPlayer(player_, user.Uid);
+        BattlePlayer newPlayer = new BattlePlayer();
+        newPlayer.Init(user);
+        newPlayer.UpdatePosAndVelocity(user.Update, 0, true, frameIndex);
+        AddPlayer(newPlayer, user.Uid);
 
         // The local player's spawn also ends the loading bar and recolours the command UI.
         if (user.Uid == GameData.inst.CtxUser.UserId)
@@ -251,8 +251,8 @@ public class GameManager
         }
 
         if (BattleUI.inst)
-            BattleUI.inst.CreateMiniPoint(player_);
-        return player_;
+            BattleUI.inst.CreateMiniPoint(newPlayer);
+        return newPlayer;
     }
 
     /// <summary>
@@ -346,11 +346,11 @@ public class GameManager
                 }
 
 
-                BattlePlayer but = null;
+                BattlePlayer existingPlayer = null;
                 for (int i = 0; i < users.Count; ++i)
                 {
                     PRO_UserInfo user = users[i];
-                    if (!players.TryGetValue(user.Uid, out but))
+                    if (!players.TryGetValue(user.Uid, out existingPlayer))
                     {
                         CustomLogger.LogInfo("创建新的玩家：" + user.UserName);
                         CreatePlayer(user);
@@ -391,11 +391,11 @@ public class GameManager
                     }
                 }
 
-                SceneItem si_;
+                SceneItem existingItem;
                 for (int i = 0; i < pps.Count; ++i)
                 {
                     PRO_Physics pp = pps[i];
-                    if (!items.TryGetValue(pp.ItemId, out si_))
+                    if (!items.TryGetValue(pp.ItemId, out existingItem))
                     {
                         CustomLogger.LogInfo("创建新的道具：" + pp.Cfgid);
                         UpdateItem(pp);
@@ -433,11 +433,11 @@ public class GameManager
                     CustomLogger.LogInfo("跳帧批量删除该经验星：" + id);
                 }
 
-                NormalFoodItem si_ = null;
+                NormalFoodItem existingFood = null;
                 for (int i = 0; i < efs.Count; ++i)
                 {
                     uint ef = efs[i];
-                    if (!foods.TryGetValue((int)ef, out si_))
+                    if (!foods.TryGetValue((int)ef, out existingFood))
                     {
                         CustomLogger.LogInfo("添加该经验星：" + ef);
                         CreateFoodItem((int)ef);
@@ -607,11 +607,11 @@ public class GameManager
                     break;
                 case RandomItemID.DEATH_EXP:
                     item = new DeathExpItem();
-                    BattlePlayer bop = GetPlayer(pp.Uid);
+                    BattlePlayer deadPlayer = GetPlayer(pp.Uid);
                     CustomLogger.LogInfo("创建气泡：死亡玩家id：" + pp.Uid);
-                    if (bop != null)
+                    if (deadPlayer != null)
                     {
-                        (item as DeathExpItem).PlayTeam(GameData.inst.PopTeamId(bop.userInfo.Team));
+                        (item as DeathExpItem).PlayTeam(GameData.inst.PopTeamId(deadPlayer.userInfo.Team));
                     }
                     else {
                         CustomLogger.LogInfo("死亡玩家不存在");
