@@ -225,7 +225,7 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
     {
         if (pos != null)
         {
-            return GameLayer.ResetPlayerLayer((float)(pos.X / Global.step), (float)(pos.Y / Global.step));
+            return GameLayer.ResetPlayerLayer(pos.X / Global.step, pos.Y / Global.step);
         }
         return GameLayer.ResetPlayerLayer(0, 0);
     }
