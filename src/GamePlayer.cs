@@ -1006,12 +1006,10 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
 
     public int CompareTo(BattlePlayer other)
     {
-        int num = 0;
-        int a = (int)userInfo.Update.Score;
-        int b = (int)other.userInfo.Update.Score;
+        int score = (int)userInfo.Update.Score;
+        int otherScore = (int)other.userInfo.Update.Score;
         // Ascending by score. The int subtraction can overflow for very large scores.
-        num = a - b;
-        return num;
+        return score - otherScore;
     }
 
     public void UpdateSign(int type)
