@@ -230,15 +230,15 @@ public class SoldierAvatar : MonoBehaviour
             armatureComponent.armature.GetSlot("ball").childArmature = ball.armature;
             armatureComponent.armature.GetSlot("ball").displayIndex = 0;
 
-            object test = armatureComponent.armature.GetSlot("ball").childArmature.display;
+            object display = armatureComponent.armature.GetSlot("ball").childArmature.display;
 
-            GameObject tmp = test as GameObject;
-            if (tmp)
+            GameObject ballDisplay = display as GameObject;
+            if (ballDisplay)
             {
-                Vector3 localPosition = tmp.transform.localPosition;
+                Vector3 localPosition = ballDisplay.transform.localPosition;
                 // Z is zeroed so the balloon draws in the character's depth plane.
                 localPosition.z = 0;
-                tmp.transform.localPosition = localPosition;
+                ballDisplay.transform.localPosition = localPosition;
             }
 
 
@@ -323,8 +323,8 @@ public class SoldierAvatar : MonoBehaviour
                     bindingGo.transform.SetParent(this.transform.parent);
                     bindingGo.transform.localPosition = new Vector3(0, 0, 0);
 
-                    ParticleSystem[] particleSystemsEFFECT_TRAIL2 = bindingGo.GetComponentsInChildren<ParticleSystem>();
-                    foreach (ParticleSystem ps in particleSystemsEFFECT_TRAIL2)
+                    ParticleSystem[] particleSystemsTrail2 = bindingGo.GetComponentsInChildren<ParticleSystem>();
+                    foreach (ParticleSystem ps in particleSystemsTrail2)
                     {
                         ParticleSystem.MainModule main = ps.main;
                         main.simulationSpace = ParticleSystemSimulationSpace.Custom;
@@ -434,11 +434,11 @@ public class SoldierAvatar : MonoBehaviour
                         bool isPlay = false;
                         for (int i = 0; i < particleSystems.Length; i++)
                         {
-                            ParticleSystem effectPath = particleSystems[i];
+                            ParticleSystem ps = particleSystems[i];
                             // A non-looping system counts only while still playing; any looping
                             // system counts as active. The effect is hidden once no system counts.
-                            if (!effectPath.main.loop)
-                                isPlay = effectPath.isPlaying;
+                            if (!ps.main.loop)
+                                isPlay = ps.isPlaying;
                             else
                                 isPlay = true;
 
@@ -778,11 +778,11 @@ public class SoldierAvatar : MonoBehaviour
         PlayEmoji(SoldierAvatar.EMOJI_SEE);
     }
 
-    void PlayBall(string num)
+    void PlayBall(string animationName)
     {
         if (ball != null && ball.animation != null)
         {
-            ball.animation.Play(num, -1);
+            ball.animation.Play(animationName, -1);
         }
     }
 
@@ -1355,9 +1355,9 @@ public class SoldierAvatar : MonoBehaviour
         {
             for (int i = 0; i < particleSystems.Length; i++)
             {
-                ParticleSystem effectPath = particleSystems[i];
-                if (!effectPath.main.loop)
-                    isPlay = effectPath.isPlaying;
+                ParticleSystem ps = particleSystems[i];
+                if (!ps.main.loop)
+                    isPlay = ps.isPlaying;
                 else
                     isPlay = true;
 
@@ -1409,8 +1409,8 @@ public class SoldierAvatar : MonoBehaviour
         {
             for (int i = 0; i < particleSystems.Length; i++)
             {
-                ParticleSystem effectPath = particleSystems[i];
-                ParticleSystem.MainModule main = effectPath.main;
+                ParticleSystem ps = particleSystems[i];
+                ParticleSystem.MainModule main = ps.main;
                 if (main.loop)
                     isLoop = main.loop;
 
