@@ -522,7 +522,7 @@ public class SoldierAvatar : MonoBehaviour
                 // Bit i of curCtrl is treated as ControlType value i, so ControlType members must
                 // stay numbered as bit positions from 0 up to Max. Several directions can fire in
                 // one frame; later cases overwrite actionName set by earlier ones.
-                bool isCtrl = ((uint)curCtrl & (1 << i)) > 0;
+                bool isCtrl = (curCtrl & (1 << i)) > 0;
 
                 if (isCtrl)
                 {
