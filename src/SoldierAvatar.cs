@@ -675,8 +675,8 @@ public class SoldierAvatar : MonoBehaviour
     {
         // Incoming coordinates are divided by 100 into scene units. direct is the last position
         // minus the new one, so it points opposite to the motion.
-        source.x = pos.X / 100f;
-        source.y = pos.Y / 100f;
+        source.x = pos.X / Global.step;
+        source.y = pos.Y / Global.step;
         direct = this.pos - source;
 
         if (effects.TryGetValue(EFFECT_SMOKE, out GameObject smoke))
