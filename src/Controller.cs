@@ -306,9 +306,9 @@ public class Controller : MonoBehaviour {
 	public void UpdateSkillLevelPoint (uint levelPoint) {
 		// The level is held in bits 3 to 5, shown one-based: 26 (binary 11010) gives 3, shown as
 		// "x4".
-		UInt32 p1 = ((levelPoint >> 3) & 7);
-		p1 = p1 + 1;
-		UpdateAttackText (p1.ToString ());
+		UInt32 level = ((levelPoint >> 3) & 7);
+		level = level + 1;
+		UpdateAttackText (level.ToString ());
 	}
 	
 	public void UpdateAttackText (string txt) {
