@@ -21,11 +21,11 @@ public class BitmapNumber : MonoBehaviour {
     /// </summary>
     public void UpdateNumber(string num)
     {
-        char[] N = num.ToArray();
+        char[] chars = num.ToArray();
         for(int i = 0; i < curNums.Count; ++i)
         {
             GameObject o = curNums[i];
-            if(i >= N.Length)
+            if(i >= chars.Length)
             {
                 if (o.activeSelf)
                 {
@@ -39,7 +39,7 @@ public class BitmapNumber : MonoBehaviour {
                     o.SetActive(true);
                 }
 
-                char t = N[i];
+                char t = chars[i];
                 Sprite sp;
                 if(t == '+')
                 {
