@@ -896,11 +896,11 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
 
 
 
-    public void PlayAddScore(uint num)
+    public void PlayAddScore(uint score)
     {
         if (floatBitmapNumber)
         {
-            floatBitmapNumber.PlayAddScore(num);
+            floatBitmapNumber.PlayAddScore(score);
         }
     }
 

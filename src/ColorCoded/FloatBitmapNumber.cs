@@ -15,13 +15,13 @@ namespace ColorCoded
 
         Tweener tweener;
 
-        public void PlayAddScore(uint num)
+        public void PlayAddScore(uint score)
         {
             if (tweener != null)
             {
                 tweener.Kill();
             }
-            number.UpdateNumber("+" + num);
+            number.UpdateNumber("+" + score);
             number.gameObject.SetActive(true);
             number.transform.localPosition = Vector3.zero;
             tweener = number.transform.DOLocalMoveY(height, duration);
