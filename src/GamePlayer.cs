@@ -225,7 +225,7 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
     {
         if (pos != null)
         {
-            return GameLayer.ResetPlayerLayer((float)(pos.X / Global.step), (float)(pos.Y / Global.step));
+            return GameLayer.ResetPlayerLayer(pos.X / Global.step, pos.Y / Global.step);
         }
         return GameLayer.ResetPlayerLayer(0, 0);
     }
@@ -896,11 +896,11 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
 
 
 
-    public void PlayAddScore(uint num)
+    public void PlayAddScore(uint score)
     {
         if (floatBitmapNumber)
         {
-            floatBitmapNumber.PlayAddScore(num);
+            floatBitmapNumber.PlayAddScore(score);
         }
     }
 
@@ -1006,12 +1006,10 @@ public class BattlePlayer : GameItem, IComparable<BattlePlayer>
 
     public int CompareTo(BattlePlayer other)
     {
-        int num = 0;
-        int a = (int)userInfo.Update.Score;
-        int b = (int)other.userInfo.Update.Score;
+        int score = (int)userInfo.Update.Score;
+        int otherScore = (int)other.userInfo.Update.Score;
         // Ascending by score. The int subtraction can overflow for very large scores.
-        num = a - b;
-        return num;
+        return score - otherScore;
     }
 
     public void UpdateSign(int type)
