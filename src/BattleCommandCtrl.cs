@@ -63,9 +63,9 @@ public class BattleCommandCtrl : MonoBehaviour
     /// <summary>
     /// All buttons start their cooldown together, and only once the server reports success.
     /// </summary>
-    void OnComnandBack(Message obj)
+    void OnComnandBack(Message msg)
     {
-        if (obj.errcode == 0)
+        if (msg.errcode == 0)
         {
             for (int i = 0; i < commands.Count; i++)
             {

@@ -26,9 +26,9 @@ public class BattleReviveUI : MonoBehaviour
         tps.text = Lang.inst.trans("UI_BattleReviveUI_Tip" + ranNum);
     }
 
-    void OnReliveBack(Message obj)
+    void OnReliveBack(Message msg)
     {
-        if (obj.errcode == 0)
+        if (msg.errcode == 0)
         {
             UpdateVisible(false);
         }

@@ -97,9 +97,9 @@ public class BattleSkillUI : MonoBehaviour
 
     List<string> cdTips = new List<string>() { "Skill_3_1", "Skill_3_2", "Skill_3_3" };
 
-    void OnSelectSkill(Message obj)
+    void OnSelectSkill(Message msg)
     {
-        if (obj.errcode == 0)
+        if (msg.errcode == 0)
         {
             string message = string.Empty;
             CustomLogger.LogInfo("选择技能成功" + index);
