@@ -69,8 +69,8 @@ public class BattleSkillUI : MonoBehaviour
             {
                 uint levelPoint = player.userInfo.Update.LevelPoint;
                 // Each skill has 3 bits in levelPoint. For example, index 2 reads bits 6 to 8.
-                uint skillLevel = levelPoint >> (index * 3) & (uint)7;  //技能点等级
-                if (skillLevel >= (uint)3)
+                uint skillLevel = levelPoint >> (index * 3) & 7;  //技能点等级
+                if (skillLevel >= 3)
                 {
                     BattleUI.inst.UpdateSkillDesUI(Lang.inst.trans("Skill_Max_Tip"));
                 }
