@@ -28,12 +28,12 @@ public class BattleTeamRankCompare : IComparer<BattlePlayer>
 
         //累计击杀次数(degree)：累计击杀次数越多的玩家排名越靠前
 
-        float deltaD = (float)a.userInfo.Update.Kills - b.userInfo.Update.Kills;
-        if (deltaD < 0)
+        float deltaKills = (float)a.userInfo.Update.Kills - b.userInfo.Update.Kills;
+        if (deltaKills < 0)
         {
             return 1;
         }
-        else if (deltaD > 0)
+        else if (deltaKills > 0)
         {
             return -1;
         }
