@@ -22,11 +22,11 @@ public class BattleTeamScoreUI : MonoBehaviour
         Transform bg = transform.FindChild("score");
         for (int i = 0; i < 3; i++)
         {
-            Transform t = bg.GetChild(i);
-            TeamScoreUI t2 = t.gameObject.GetComponent<TeamScoreUI>();
-            t2.Rank = (uint)(i + 1);
-            t2.Score = 0;
-            teamRanks.Add(((uint)i + 1), t2);
+            Transform child = bg.GetChild(i);
+            TeamScoreUI scoreUI = child.gameObject.GetComponent<TeamScoreUI>();
+            scoreUI.Rank = (uint)(i + 1);
+            scoreUI.Score = 0;
+            teamRanks.Add(((uint)i + 1), scoreUI);
         }
     }
 
@@ -40,10 +40,10 @@ public class BattleTeamScoreUI : MonoBehaviour
         uint index = 2;
         for (int i = 0; i < teamRanks.Count; i++)
         {
-            uint t = 0;
+            uint score = 0;
             if (i < teamScore.Count)
             {
-                t = teamScore[i];
+                score = teamScore[i];
             }
             BattlePlayer myself = GameData.inst.me;
             if(myself != null)
@@ -62,7 +62,7 @@ public class BattleTeamScoreUI : MonoBehaviour
                 }
 
                 item.UpdateTeam((uint)i + 1);
-                item.Score = t;
+                item.Score = score;
             }
         }
     }
