@@ -42,8 +42,8 @@ public class KillRadioManager
             vo.fromXML(xml);
             if (MAX_DIC.ContainsKey(vo.type))
             {
-                KillRadioVo vo2 = MAX_DIC[vo.type];
-                if (vo2.conditionParam < vo.conditionParam)
+                KillRadioVo maxVo = MAX_DIC[vo.type];
+                if (maxVo.conditionParam < vo.conditionParam)
                 {
                     MAX_DIC[vo.type] = vo;
                 }
@@ -123,8 +123,8 @@ public class KillRadioManager
     /// </summary>
     public KillRadioData GetKillRadioData(KillType type, uint confitionParam)
     {
-        KillRadioVo temp = inst.getVoByTypeValue(type, confitionParam);
-        if (temp == null)
+        KillRadioVo vo = inst.getVoByTypeValue(type, confitionParam);
+        if (vo == null)
         {
             //如果没有找到， 获取配置中最高值
             KillRadioVo max = inst.getMaxVoByType(type);
@@ -132,15 +132,15 @@ public class KillRadioManager
             {
                 if (max.conditionParam <= confitionParam)
                 {
-                    temp = max;
+                    vo = max;
                 }
             }
         }
         KillRadioData krd = null;
-        if (temp != null)
+        if (vo != null)
         {
             krd = new KillRadioData();
-            krd.vo = temp;
+            krd.vo = vo;
         }
         return krd;
     }
