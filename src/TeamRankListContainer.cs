@@ -27,30 +27,30 @@ public class TeamRankListContainer : MonoBehaviour
     public void UpdateRankList(onGameOver results)
     {
         // 按照rank排序
-        List<PRO_GameResult> l = new List<PRO_GameResult>();
+        List<PRO_GameResult> sortedResults = new List<PRO_GameResult>();
         foreach (PRO_GameResult r in results.Results.Values)
         {
-            l.Add(r);
+            sortedResults.Add(r);
         }
 
-        l.Sort(new CompareGameResult());
+        sortedResults.Sort(new CompareGameResult());
 
-        for (int i = 0; i < l.Count; i++)
+        for (int i = 0; i < sortedResults.Count; i++)
         {
-            PRO_GameResult result = l[i];
+            PRO_GameResult result = sortedResults[i];
             Debug.Log(result);
             // Assumes every result id has a player; a null from GetPlayer throws on the next
             // lines.
-            BattlePlayer uinfo = GameManager.inst.GetPlayer(result.Id);
+            BattlePlayer player = GameManager.inst.GetPlayer(result.Id);
             GameObject go = Instantiate(teamitem) as GameObject;
             go.transform.SetParent(scrollRect.content);
             go.transform.localScale = Vector3.one;
-            go.GetComponent<TeamRankItem>().UpdateTeamInfo(uinfo, result);
-            if (uinfo.isMe)
+            go.GetComponent<TeamRankItem>().UpdateTeamInfo(player, result);
+            if (player.isMe)
             {
                 // The pinned row for the local player also gets the medal sprite and never shows
                 // the "me" marker.
-                myTeamRankItem.UpdateTeamInfo(uinfo, result, false);
+                myTeamRankItem.UpdateTeamInfo(player, result, false);
             }
         }
     }
