@@ -107,7 +107,7 @@ public class BattleMiniMapUI : MonoBehaviour
         if (bp.MapPoint == null)
         {
             Debug.Log("创建小地图点" + bp.userName);
-            GameObject go = GameObject.Instantiate(mapPoint) as GameObject;
+            GameObject go = GameObject.Instantiate(mapPoint);
             BattleMapPoint bmp = go.GetComponent<BattleMapPoint>();
 
             go.transform.SetParent(transform);

@@ -42,7 +42,7 @@ public class TeamRankListContainer : MonoBehaviour
             // Assumes every result id has a player; a null from GetPlayer throws on the next
             // lines.
             BattlePlayer player = GameManager.inst.GetPlayer(result.Id);
-            GameObject go = Instantiate(teamitem) as GameObject;
+            GameObject go = Instantiate(teamitem);
             go.transform.SetParent(scrollRect.content);
             go.transform.localScale = Vector3.one;
             go.GetComponent<TeamRankItem>().UpdateTeamInfo(player, result);
