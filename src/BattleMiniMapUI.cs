@@ -45,9 +45,7 @@ public class BattleMiniMapUI : MonoBehaviour
         // The scene size is read every frame. A zero scene size gives infinite scales.
         scaleX = miniMapWidth / sceneWidth;
         scaleY = miniMapHeight / sceneHeight;
-        Dictionary<uint, BattlePlayer>.ValueCollection vc = GameManager.inst.players.Values;
-
-        foreach (var player in vc)
+        foreach (var player in GameManager.inst.players.Values)
         {
             if (player != null)
             {
