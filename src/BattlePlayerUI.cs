@@ -116,13 +116,13 @@ public class BattlePlayerUI : MonoBehaviour
 	void SetLines(Transform container, List<GameObject> lines, float max)
 	{
 		// Draws max-1 dividers, one between each pair of segments.
-		float deltar = max-1;
-		if (deltar > lines.Count) {
-			while (deltar > lines.Count) {
+		float lineCount = max-1;
+		if (lineCount > lines.Count) {
+			while (lineCount > lines.Count) {
 				AddEnergyLine();
 			}
-		} else if (deltar < lines.Count) {
-			while (deltar < lines.Count) {
+		} else if (lineCount < lines.Count) {
+			while (lineCount < lines.Count) {
 				RemoveEnergyLine(0);
 			}
 		}
@@ -134,8 +134,8 @@ public class BattlePlayerUI : MonoBehaviour
 		for (int i = 0; i < lines.Count; i++) {
 			GameObject go = lines [i];
 			RawImage image = go.GetComponent<RawImage> ();
-			float width = i*w+1-(81-w);
-			go.transform.localPosition = new Vector3(width,0);
+			float x = i*w+1-(81-w);
+			go.transform.localPosition = new Vector3(x,0);
 			go.transform.localEulerAngles = Vector3.zero;
 			go.transform.localScale = Vector3.one;
 		}
