@@ -142,24 +142,24 @@ public class BattlePlayerUI : MonoBehaviour
 
 	}
 
-    private void RemoveEnergyLine(int v)
+    private void RemoveEnergyLine(int index)
     {
-        if (energyLines.Count > v)
+        if (energyLines.Count > index)
         {
-            GameObject energyLine = energyLines[v];
+            GameObject energyLine = energyLines[index];
 
             if (energyLine)
             {
                 Destroy(energyLine);
                 energyLine = null;
             }
-            energyLines.RemoveAt(v);
+            energyLines.RemoveAt(index);
         }
     }
 
-    public void SetVisible(bool v)
+    public void SetVisible(bool visible)
     {
-        gameObject.SetActive(v);
+        gameObject.SetActive(visible);
     }
 
     private void AddEnergyLine()

@@ -103,12 +103,12 @@ public class TeamScoreUI : MonoBehaviour
     /// <summary>
     /// The team sprite is reloaded only when the mapped id changes.
     /// </summary>
-    public void UpdateTeam(uint v)
+    public void UpdateTeam(uint teamId)
     {
-        v = GameData.inst.PopTeamId(v);
-        if (v != team)
+        teamId = GameData.inst.PopTeamId(teamId);
+        if (teamId != team)
         {
-            team = v;
+            team = teamId;
             transform.FindChild("fill").GetComponent<Image>().sprite = AssetManager.LoadSprite("jd_" + team, "battle");
         }
     }
