@@ -133,7 +133,6 @@ public class BattlePlayerUI : MonoBehaviour
 
 		for (int i = 0; i < lines.Count; i++) {
 			GameObject go = lines [i];
-			RawImage image = go.GetComponent<RawImage> ();
 			float x = i*w+1-(81-w);
 			go.transform.localPosition = new Vector3(x,0);
 			go.transform.localEulerAngles = Vector3.zero;

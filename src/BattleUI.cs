@@ -48,7 +48,6 @@ public class BattleUI : MonoBehaviour
 
         textobj = transform.FindChild("CountDown");
         countDownLabel = textobj.GetChild(0).GetComponent<Text>();
-        RectTransform t = textobj.GetComponent<RectTransform>();
 
 		Transform teamscore = transform.Find("Teamscore");
 		teamScoreUI = teamscore.gameObject.AddComponent<BattleTeamScoreUI>();
