@@ -235,7 +235,7 @@ public class BattlePlayerUI : MonoBehaviour
 
         totalExp = MaxExp;
 
-        myExp.fillAmount = (float)curExp / (float)totalExp;
+        myExp.fillAmount = (float)curExp / totalExp;
 
     }
 
