@@ -42,17 +42,14 @@ public class BattleCommandCtrl : MonoBehaviour
         {
             this.index = index;
             command cmd = new command();
-            uint uid = GameData.inst.CtxUser.UserId;
-            uint team = bc.team;
             // The command is sent as UTF-8 JSON bytes inside the protobuf Command field.
             JsonObject jo = new JsonObject();
-            jo["uid"] = uid;
+            jo["uid"] = GameData.inst.CtxUser.UserId;
             jo["type"] = (int)bc.signType;
-            jo["team"] = team;
+            jo["team"] = bc.team;
             jo["index"] = index;
             byte[] buffer = Encoding.UTF8.GetBytes(jo.ToString());
-            Google.Protobuf.ByteString bs = Google.Protobuf.ByteString.CopyFrom(buffer);
-            cmd.Command = bs;
+            cmd.Command = Google.Protobuf.ByteString.CopyFrom(buffer);
 
             Debug.Log("send：" + Encoding.UTF8.GetString(buffer));
             //必须要远程服务器返回成功才可以进行命令
