@@ -29,10 +29,10 @@ public class BattleSkillUI : MonoBehaviour
     void OnValidate()
     {
         skillBtns.Clear();
-        BattleSkillButton[] bsbs = this.GetComponentsInChildren<BattleSkillButton>();
-        for (int i = 0; i < bsbs.Length; i++)
+        BattleSkillButton[] buttons = this.GetComponentsInChildren<BattleSkillButton>();
+        for (int i = 0; i < buttons.Length; i++)
         {
-            skillBtns.Add(bsbs[i]);
+            skillBtns.Add(buttons[i]);
         }
     }
 
