@@ -45,9 +45,7 @@ public class BattleMiniMapUI : MonoBehaviour
         // The scene size is read every frame. A zero scene size gives infinite scales.
         scaleX = miniMapWidth / sceneWidth;
         scaleY = miniMapHeight / sceneHeight;
-        Dictionary<uint, BattlePlayer>.ValueCollection vc = GameManager.inst.players.Values;
-
-        foreach (var player in vc)
+        foreach (var player in GameManager.inst.players.Values)
         {
             if (player != null)
             {
@@ -107,7 +105,7 @@ public class BattleMiniMapUI : MonoBehaviour
         if (bp.MapPoint == null)
         {
             Debug.Log("创建小地图点" + bp.userName);
-            GameObject go = GameObject.Instantiate(mapPoint) as GameObject;
+            GameObject go = GameObject.Instantiate(mapPoint);
             BattleMapPoint bmp = go.GetComponent<BattleMapPoint>();
 
             go.transform.SetParent(transform);

@@ -116,13 +116,13 @@ public class BattlePlayerUI : MonoBehaviour
 	void SetLines(Transform container, List<GameObject> lines, float max)
 	{
 		// Draws max-1 dividers, one between each pair of segments.
-		float deltar = max-1;
-		if (deltar > lines.Count) {
-			while (deltar > lines.Count) {
+		float lineCount = max-1;
+		if (lineCount > lines.Count) {
+			while (lineCount > lines.Count) {
 				AddEnergyLine();
 			}
-		} else if (deltar < lines.Count) {
-			while (deltar < lines.Count) {
+		} else if (lineCount < lines.Count) {
+			while (lineCount < lines.Count) {
 				RemoveEnergyLine(0);
 			}
 		}
@@ -133,33 +133,32 @@ public class BattlePlayerUI : MonoBehaviour
 
 		for (int i = 0; i < lines.Count; i++) {
 			GameObject go = lines [i];
-			RawImage image = go.GetComponent<RawImage> ();
-			float width = i*w+1-(81-w);
-			go.transform.localPosition = new Vector3(width,0);
+			float x = i*w+1-(81-w);
+			go.transform.localPosition = new Vector3(x,0);
 			go.transform.localEulerAngles = Vector3.zero;
 			go.transform.localScale = Vector3.one;
 		}
 
 	}
 
-    private void RemoveEnergyLine(int v)
+    private void RemoveEnergyLine(int index)
     {
-        if (energyLines.Count > v)
+        if (energyLines.Count > index)
         {
-            GameObject energyLine = energyLines[v];
+            GameObject energyLine = energyLines[index];
 
             if (energyLine)
             {
                 Destroy(energyLine);
                 energyLine = null;
             }
-            energyLines.RemoveAt(v);
+            energyLines.RemoveAt(index);
         }
     }
 
-    public void SetVisible(bool v)
+    public void SetVisible(bool visible)
     {
-        gameObject.SetActive(v);
+        gameObject.SetActive(visible);
     }
 
     private void AddEnergyLine()
@@ -236,7 +235,7 @@ public class BattlePlayerUI : MonoBehaviour
 
         totalExp = MaxExp;
 
-        myExp.fillAmount = (float)curExp / (float)totalExp;
+        myExp.fillAmount = (float)curExp / totalExp;
 
     }
 

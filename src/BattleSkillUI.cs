@@ -29,10 +29,10 @@ public class BattleSkillUI : MonoBehaviour
     void OnValidate()
     {
         skillBtns.Clear();
-        BattleSkillButton[] bsbs = this.GetComponentsInChildren<BattleSkillButton>();
-        for (int i = 0; i < bsbs.Length; i++)
+        BattleSkillButton[] buttons = this.GetComponentsInChildren<BattleSkillButton>();
+        for (int i = 0; i < buttons.Length; i++)
         {
-            skillBtns.Add(bsbs[i]);
+            skillBtns.Add(buttons[i]);
         }
     }
 
@@ -69,8 +69,8 @@ public class BattleSkillUI : MonoBehaviour
             {
                 uint levelPoint = player.userInfo.Update.LevelPoint;
                 // Each skill has 3 bits in levelPoint. For example, index 2 reads bits 6 to 8.
-                uint levelIndex = levelPoint >> (index * 3) & (uint)7;  //技能点等级
-                if (levelIndex >= (uint)3)
+                uint skillLevel = levelPoint >> (index * 3) & 7;  //技能点等级
+                if (skillLevel >= 3)
                 {
                     BattleUI.inst.UpdateSkillDesUI(Lang.inst.trans("Skill_Max_Tip"));
                 }
@@ -97,9 +97,9 @@ public class BattleSkillUI : MonoBehaviour
 
     List<string> cdTips = new List<string>() { "Skill_3_1", "Skill_3_2", "Skill_3_3" };
 
-    void OnSelectSkill(Message obj)
+    void OnSelectSkill(Message msg)
     {
-        if (obj.errcode == 0)
+        if (msg.errcode == 0)
         {
             string message = string.Empty;
             CustomLogger.LogInfo("选择技能成功" + index);
