@@ -33,16 +33,15 @@ public class TimeFormat
     {
         // 计算时分秒
         long leave = t % 3600000;
-        // Despite the names, second holds minutes, minute holds seconds and mim holds
-        // milliseconds; input is milliseconds wrapped to one hour, so 65123 gives 01:05:123.
-        int second = (int)Mathf.Floor(leave / (60 * 1000));    // 时间的分
-        long mseconds = (long)Mathf.Floor(leave - second * 60 * 1000);
-        int minute = (int)mseconds / 1000;                     // 时间的秒
-        int mim = (int)leave - second * 60 * 1000 - minute * 1000;     // 时间的毫秒
+        // Input is milliseconds wrapped to one hour, so 65123 gives 01:05:123.
+        int minute = (int)Mathf.Floor(leave / (60 * 1000));    // 时间的分
+        long mseconds = (long)Mathf.Floor(leave - minute * 60 * 1000);
+        int second = (int)mseconds / 1000;                     // 时间的秒
+        int millisecond = (int)leave - minute * 60 * 1000 - second * 1000;     // 时间的毫秒
  
-        return NumberUtils.getCompletionNumber(second, 2)
-             + ":" + NumberUtils.getCompletionNumber(minute, 2)
-             + ":" + NumberUtils.getCompletionNumber(mim, 3);
+        return NumberUtils.getCompletionNumber(minute, 2)
+             + ":" + NumberUtils.getCompletionNumber(second, 2)
+             + ":" + NumberUtils.getCompletionNumber(millisecond, 3);
     }
 
     /// <summary>
@@ -70,10 +69,10 @@ public class TimeFormat
     {
         // Input is whole seconds with no wrap, so 4000 gives 66:40; the minute field grows past
         // two digits for long spans.
-        int second = (int)Mathf.Floor(time / 60);    // 时间的分
-        int minute = time - second * 60;                     // 时间的秒
+        int minute = (int)Mathf.Floor(time / 60);    // 时间的分
+        int second = time - minute * 60;                     // 时间的秒
 
-        return NumberUtils.getCompletionNumber(second, 2)
-               + ":" + NumberUtils.getCompletionNumber(minute, 2);
+        return NumberUtils.getCompletionNumber(minute, 2)
+               + ":" + NumberUtils.getCompletionNumber(second, 2);
     }
 }
