@@ -100,7 +100,7 @@ public class BattleUI : MonoBehaviour
         if (countDownLabel)
         {
             // remainTime is in milliseconds, e.g. 90500 becomes 90 seconds after truncation.
-            countDownLabel.text = TimeFormat.getStringTime4((int)(data.remainTime * 0.001f));
+            countDownLabel.text = TimeFormat.getStringMinuteSecond((int)(data.remainTime * 0.001f));
         }
     }
 

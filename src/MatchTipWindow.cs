@@ -56,7 +56,7 @@ public class MatchTipWindow : MonoBehaviour
 
     void UpdateLab()
     {
-        timeLab.text = TimeFormat.getStringTime4(timeCount);
+        timeLab.text = TimeFormat.getStringMinuteSecond(timeCount);
     }
 
     public void Hide()

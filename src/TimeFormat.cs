@@ -10,7 +10,7 @@ public class TimeFormat
     /// <summary>
     /// 返回NN:NN:NN
     /// </summary>
-    public static string getStringTime1(long t)
+    public static string getStringHourMinuteSecond(long t)
     {
         // 计算时分秒
         long leave = t % TimeTick.DAY_SECONDS;
@@ -29,7 +29,7 @@ public class TimeFormat
     /// <summary>
     /// 返回 00:00:000
     /// </summary>
-    public static string getStringTime2(long t)
+    public static string getStringMinuteSecondMillisecond(long t)
     {
         // 计算时分秒
         long leave = t % 3600000;
@@ -47,7 +47,7 @@ public class TimeFormat
     /// <summary>
     /// 返回 2014/12/26 12:21:44
     /// </summary>
-    public static string getStringTime3(long time)
+    public static string getStringDateTime(long time)
     {
         // Input is Unix seconds added to 1970-01-01 with no time zone shift, so the text shows
         // UTC.
@@ -65,7 +65,7 @@ public class TimeFormat
     /// <summary>
     /// 返回 20:12
     /// </summary>
-    public static string getStringTime4(int time)
+    public static string getStringMinuteSecond(int time)
     {
         // Input is whole seconds with no wrap, so 4000 gives 66:40; the minute field grows past
         // two digits for long spans.

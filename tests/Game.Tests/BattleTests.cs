@@ -356,7 +356,7 @@ public class BattleTests
     [Fact]
     public void CountdownTicksEachSecondAsZeroPaddedMinutesAndSeconds()
     {
-        Assert.Equal(new[] { "00:00", "00:09", "01:01", "10:00", "66:40" }, new[] { 0, 9, 61, 600, 4000 }.Select(TimeFormat.getStringTime4));
+        Assert.Equal(new[] { "00:00", "00:09", "01:01", "10:00", "66:40" }, new[] { 0, 9, 61, 600, 4000 }.Select(TimeFormat.getStringMinuteSecond));
 
         EngineHost.Reset();
         EngineHost.Fast = true;
