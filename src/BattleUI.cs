@@ -86,7 +86,7 @@ public class BattleUI : MonoBehaviour
     public void startEndTime(uint endTime)
     {
         clearEndTime();
-        uint curSecond = (uint)TimeTick.inst.getCurrentTime2();
+        uint curSecond = (uint)TimeTick.inst.getCurrentSeconds();
         if (endTime > curSecond)
         {
             uint seconds = endTime - curSecond;

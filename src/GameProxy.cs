@@ -55,7 +55,7 @@ public class GameProxy
     {
         Client.Connector.Handler.syncTime msg = new Client.Connector.Handler.syncTime();
         // The local time is cut to 32 bits to fit the message field.
-        msg.Time = (uint)TimeTick.inst.getCurrentTime2();
+        msg.Time = (uint)TimeTick.inst.getCurrentSeconds();
         service.request(Route.SYNC_TIME, msg, onSyncTime);
     }
     private void onSyncTime(Message msg)

@@ -192,7 +192,7 @@ public class TimeTick
     /// <summary>
     /// 获取当前时间戳，单位为秒
     /// </summary>
-    public long getCurrentTime2()
+    public long getCurrentSeconds()
     {
         long now = GetNowTimeStamp();
         long serverRelease = now - lastTime;
@@ -211,7 +211,7 @@ public class TimeTick
     /** 设置服务器端时间 */
     public void setServerTime(uint sTime)
     {
-        // Resets lastTime so elapsed time in getCurrentTime2 is measured from this call.
+        // Resets lastTime so elapsed time in getCurrentSeconds is measured from this call.
         this._serverTime = sTime;
         this.lastTime = GetNowTimeStamp();
         this.lastTick = Time.time;

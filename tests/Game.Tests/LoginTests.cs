@@ -57,7 +57,7 @@ public class LoginTests
             h.LoginToLobby();
             Assert.True(h.RunUntil(() => TimeTick.inst.hasServerTime, 2));
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            Assert.InRange(TimeTick.inst.getCurrentTime2(), now - 2, now + 2);
+            Assert.InRange(TimeTick.inst.getCurrentSeconds(), now - 2, now + 2);
             Assert.InRange(TimeTick.inst.getCurrentTime() / 1000, now - 2, now + 2);
         }
     }
