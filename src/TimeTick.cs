@@ -175,16 +175,16 @@ public class TimeTick
         // Time.time of the last setClientTime or setServerTime.
         long nowtime = (long)(Time.time * 1000);
         //流失时间
-        long serverRelease = nowtime - (long)(lastTick * 1000);
+        long elapsed = nowtime - (long)(lastTick * 1000);
         long result;
         // A server time greater than zero takes precedence over the client clock base.
         if (_serverTime > 0)
         {
-            result = serverRelease + _serverTime * 1000;
+            result = elapsed + _serverTime * 1000;
         }
         else
         {
-            result = serverRelease + clientTime * 1000;
+            result = elapsed + clientTime * 1000;
         }
         return result;
     }
@@ -195,16 +195,16 @@ public class TimeTick
     public long getCurrentSeconds()
     {
         long now = GetNowTimeStamp();
-        long serverRelease = now - lastTime;
+        long elapsed = now - lastTime;
         if (_serverTime > 0)
         {
             // The elapsed seconds are cast to uint before adding, so a negative difference wraps
             // to a large value.
-            return (uint)serverRelease + _serverTime;
+            return (uint)elapsed + _serverTime;
         }
         else
         {
-            return (uint)serverRelease + clientTime;
+            return (uint)elapsed + clientTime;
         }
     }
 
