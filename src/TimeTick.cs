@@ -151,8 +151,6 @@ public class TimeTick
     /// </summary>
     public void setClientTime()
     {
-        DateTime now = DateTime.Now;
-
         long ret = (long)((DateTime.Now - time1970).TotalSeconds);
         clientTime = ret;
         lastTime = ret;
@@ -161,9 +159,7 @@ public class TimeTick
 
     public long getClientTime()
     {
-        DateTime now = DateTime.Now;
-        long ret = (long)((DateTime.Now - time1970).TotalMilliseconds);
-        return ret;
+        return (long)((DateTime.Now - time1970).TotalMilliseconds);
     }
 
     /// <summary>
