@@ -54,10 +54,10 @@ public class Lang
         return value;
     }
 
-    public string trans2(string key, params string[] arr)
+    public string transFormat(string key, params string[] args)
     {
         string value = trans(key);
-        value = String.Format(value, arr);
+        value = String.Format(value, args);
         return value;
     }
 }
