@@ -89,24 +89,24 @@ public class GameDictionary
 
     public static string GetTeamNameByTeam(uint team)
     {
-        string color;
+        string teamName;
         switch (team)
         {
             case 1:
-                color = "蓝队";
+                teamName = "蓝队";
                 break;
             case 2:
-                color = "绿队";
+                teamName = "绿队";
                 break;
             case 3:
-                color = "黄队";
+                teamName = "黄队";
                 break;
             // Unlike the colour lookups, an unknown team falls back to the yellow team's name
             // rather than a neutral value.
             default:
-                color = "黄队";
+                teamName = "黄队";
                 break;
         }
-        return color;
+        return teamName;
     }
 }
