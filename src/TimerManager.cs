@@ -11,8 +11,8 @@ using SimpleJson;
 public class TimerData
 {
     public uint id;
-    public Action function1 = null;
-    public Action<JsonObject> function2 = null;
+    public Action callback = null;
+    public Action<JsonObject> paramCallback = null;
     public JsonObject param = null;
 
     public uint oneTime = 0;
@@ -43,21 +43,21 @@ public class TimerData
 
     private void excuteCallback()
     {
-        // function1 takes precedence when both callbacks are set.
-        if (function1 != null)
+        // callback takes precedence when both callbacks are set.
+        if (callback != null)
         {
-            function1();
+            callback();
         }
-        else if (function2 != null)
+        else if (paramCallback != null)
         {
-            function2(param);
+            paramCallback(param);
         }
     }
 
     public void clear()
     {
-        function1 = null;
-        function2 = null;
+        callback = null;
+        paramCallback = null;
         param = null;
     }
 }
@@ -143,7 +143,7 @@ public class TimerManager : MonoBehaviour
     public static uint setTimeout(Action function, uint time)
     {
         TimerData data = new TimerData();
-        data.function1 = function;
+        data.callback = function;
         data.oneTime = time;
         data.id = createId();
         timers.Add(data.id, data);
@@ -153,7 +153,7 @@ public class TimerManager : MonoBehaviour
     public static uint setTimeout(Action<JsonObject> function, JsonObject param, uint time)
     {
         TimerData data = new TimerData();
-        data.function2 = function;
+        data.paramCallback = function;
         data.param = param;
         data.oneTime = time;
         data.id = createId();
@@ -179,7 +179,7 @@ public class TimerManager : MonoBehaviour
     public static uint setInterval(Action function, uint time)
     {
         TimerData data = new TimerData();
-        data.function1 = function;
+        data.callback = function;
         data.intervalTime = time;
         data.id = createId();
         timers.Add(data.id, data);
@@ -192,7 +192,7 @@ public class TimerManager : MonoBehaviour
     public static uint setInterval(Action<JsonObject> function, uint time)
     {
         TimerData data = new TimerData();
-        data.function2 = function;
+        data.paramCallback = function;
         data.intervalTime = time;
         data.id = createId();
         timers.Add(data.id, data);
