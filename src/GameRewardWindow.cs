@@ -62,19 +62,19 @@ public class GameRewardWindow : BaseWindow {
 			
 			if (result != null) {
 				
-				var tempReward = result.Reward;
+				var rewards = result.Reward;
 
-				for (int i = 0; i < tempReward.Count; i++) {
+				for (int i = 0; i < rewards.Count; i++) {
 
-					var tempReward1 = tempReward [i];
+					var reward = rewards [i];
 					// One ItemCell per reward under Slots. Each reward is also reported with its
 					// ConfigId and Num.
-					GameObject obj1 = AssetManager.CreateUIObject ("ItemCell");
-					ItemCell item = obj1.GetComponent<ItemCell> ();
-					item.UpdateItem (tempReward1);
-					obj1.transform.SetParent (slots);
-					obj1.transform.localScale = Vector3.one;
-					TDM.ITDataMaster.Instance.ReportReward (tempReward1.ConfigId.ToString(), (int)tempReward1.Num, -1, "战斗结算");
+					GameObject go = AssetManager.CreateUIObject ("ItemCell");
+					ItemCell item = go.GetComponent<ItemCell> ();
+					item.UpdateItem (reward);
+					go.transform.SetParent (slots);
+					go.transform.localScale = Vector3.one;
+					TDM.ITDataMaster.Instance.ReportReward (reward.ConfigId.ToString(), (int)reward.Num, -1, "战斗结算");
 				}
 
                 // Ranks are grouped in threes: 1-3 give 1 (gold01), 4-6 give 2 (silver02), 7-9
