@@ -18,7 +18,7 @@ public class GameRenameWindow : MonoBehaviour {
 	/// </summary>
 	int CHARACTER_LIMIT = 14;
 	string userName;//记录修改界面的名字
-	int num = 0;
+	int textWeight = 0;
 	public MainManager main;
 	uint headid;
 	bool isChangeName;
@@ -50,23 +50,23 @@ public class GameRenameWindow : MonoBehaviour {
 		
 	void OnValueChanged(string arg0)
 	{
-		string temp = input.text.Substring(0,input.text.Length < (CHARACTER_LIMIT + 1)?input.text.Length:(CHARACTER_LIMIT + 1));
-		input.text = SplitNameByASCII (temp);//这句代码必须存在
+		string text = input.text.Substring(0,input.text.Length < (CHARACTER_LIMIT + 1)?input.text.Length:(CHARACTER_LIMIT + 1));
+		input.text = SplitNameByASCII (text);//这句代码必须存在
 	}
 	/// <summary>
 	/// 获取字符串长度（中文认为两位字符、英文和数字认为一位字符）
 	/// </summary>
 	/// <returns>The number by string.</returns>
-	/// <param name="t">T.</param>
-	int GetNumByString (string t)
+	/// <param name="text">Text.</param>
+	int GetNumByString (string text)
 	{
-		char[] c = t.ToCharArray();
-		int i = 0;
-		for (int j = 0; j < c.Length; j++)
+		char[] chars = text.ToCharArray();
+		int weight = 0;
+		for (int j = 0; j < chars.Length; j++)
 		{
-			i += GetNumByChar(c[j]);
+			weight += GetNumByChar(chars[j]);
 		}
-		return i;
+		return weight;
 	}
 	/// <summary>
 	/// 获取指定字符的长度
@@ -77,28 +77,28 @@ public class GameRenameWindow : MonoBehaviour {
 	{
 		// Every character outside A-Z, a-z and 0-9 keeps the default of 2, including spaces and
 		// punctuation.
-		int num = 2;
+		int weight = 2;
 		//中文 unicode范围
 		if ((ch >= 0x4e00) && (ch <= 0x9fa5))
 		{
-			num = 2;
+			weight = 2;
 		}
 		//包含A-Z
 		if ((ch >= 'A') && (ch <= 'Z'))
 		{
-			num = 1;
+			weight = 1;
 		}
 		//包含a-z
 		if ((ch >= 'a') && (ch <= 'z'))
 		{
-			num = 1;
+			weight = 1;
 		} 
 		//数字
 		if ((ch >= '0') && (ch <= '9'))
 		{
-			num = 1;
+			weight = 1;
 		}
-		return num;
+		return weight;
 	}
 
 	/// <summary>
@@ -117,11 +117,11 @@ public class GameRenameWindow : MonoBehaviour {
 		// Example: "ab中" weighs 4. A new Chinese character is accepted while the weight stays at
 		// most 14, so at weight 13 it is refused, since 13 + 2 > 14. Returning '\0' drops the
 		// character.
-		num = GetNumByString(text);
-		if (num < input.characterLimit)
+		textWeight = GetNumByString(text);
+		if (textWeight < input.characterLimit)
 		{
-			int num2 = GetNumByChar(ch);
-			if (((num + num2) <= input.characterLimit))
+			int charWeight = GetNumByChar(ch);
+			if (((textWeight + charWeight) <= input.characterLimit))
 			{
 				return ch;
 			}
