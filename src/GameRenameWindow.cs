@@ -132,15 +132,15 @@ public class GameRenameWindow : MonoBehaviour {
 	/// <summary>
 	///根据Ascii截断字符串
 	/// </summary>
-	/// <param name="temp">Temp.</param>
-	string SplitNameByASCII (string temp)
+	/// <param name="name">Name.</param>
+	string SplitNameByASCII (string name)
 	{
 		// ASCII encoding turns non-ASCII characters into '?' (63), so they count 2. A typed '?'
 		// also counts 2.
-		byte[] bytes = System.Text.Encoding.ASCII.GetBytes(temp);
+		byte[] bytes = System.Text.Encoding.ASCII.GetBytes(name);
 		string str = string.Empty;
 		int count = 0;
-		for (int i = 0; i < temp.Length; i++)
+		for (int i = 0; i < name.Length; i++)
 		{
 
 			if (bytes[i] == 63)
@@ -153,7 +153,7 @@ public class GameRenameWindow : MonoBehaviour {
 			}
 			if (count <= CHARACTER_LIMIT)
 			{
-				str += temp.Substring(i, 1);
+				str += name.Substring(i, 1);
 			}
 			else if (count > CHARACTER_LIMIT)
 			{
@@ -162,7 +162,7 @@ public class GameRenameWindow : MonoBehaviour {
 		}
 		// When the whole string fits the budget, it is returned unchanged.
 		if (count <= CHARACTER_LIMIT)
-			str = temp;
+			str = name;
 		return str;
 	}
 
@@ -185,9 +185,9 @@ public class GameRenameWindow : MonoBehaviour {
 		// The banned-word check runs on the whole name before any request is sent.
 		Boolean isForbidden = ForbiddenKeyWords.Contains(userName);
 		if (!isForbidden){
-			Client.Game.Handler.rename change = new Client.Game.Handler.rename ();
-			change.Name = userName;
-			Service.inst.request (Route.RENAME, change,RenameSuccess);
+			Client.Game.Handler.rename request = new Client.Game.Handler.rename ();
+			request.Name = userName;
+			Service.inst.request (Route.RENAME, request,RenameSuccess);
 			return;
 		}
 		FloatTips.inst.ShowMessage ("名字中含有非法字符！", false);
@@ -212,11 +212,11 @@ public class GameRenameWindow : MonoBehaviour {
         gameObject.SetActive(true);
     }
 
-	void RenameSuccess(Message obj)
+	void RenameSuccess(Message msg)
 	{
 		// Local state changes only for errcode 0. Other codes leave the window open and the name
 		// unchanged.
-		if (obj.errcode == 0)
+		if (msg.errcode == 0)
 		{
 			ClickCloseBtn();
 			//修改玩家名称成功
