@@ -85,9 +85,9 @@ public class DetailManager : MonoBehaviour
         Service.inst.request(Route.GET_USER_LOG, request, (msg) => OnGetUserLogBack(msg));
     }
 
-    private void OnGetUserLogBack(Message obj)
+    private void OnGetUserLogBack(Message msg)
     {
-        var result = obj.data as Server.Game.Handler.getUserLog;
+        var result = msg.data as Server.Game.Handler.getUserLog;
         // The battle fields keep their previous text when the reply has no data or no battle log.
         if(result != null && result.BattleLog != null)
         {

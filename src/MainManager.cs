@@ -112,9 +112,9 @@ public class MainManager : MonoBehaviour
     /// Every cancel reply is reported as an unsuccessful match, whatever its error code; only a
     /// zero code clears isMatchSuccess.
     /// </summary>
-    private void onCancelMatch(Message obj)
+    private void onCancelMatch(Message msg)
     {
-        if(obj.errcode == 0)
+        if(msg.errcode == 0)
         {
             isMatchSuccess = false;
         }

@@ -84,9 +84,9 @@ public class MyHeadWindow : MonoBehaviour
         backToRename = false;
     }
 
-    void ChangeHeadIconBack(Message obj)
+    void ChangeHeadIconBack(Message msg)
     {
-        if (obj.errcode == 0)
+        if (msg.errcode == 0)
         {
             GameData.inst.CtxUser.HeadId = id;
             if (main)
