@@ -51,18 +51,18 @@ public class MyHeadWindow : MonoBehaviour
         ClearChildren();
         for (int i = 0; i < headIds.Count; i++)
         {
-            uint index = headIds[i];
+            uint headId = headIds[i];
             GameObject go = Instantiate(headIcon);
             list.Add(go);
             go.transform.SetParent(scroll.content);
             go.transform.localScale = Vector3.one;
-            go.GetComponent<HeadIcon>().UpdateIcon(index);
+            go.GetComponent<HeadIcon>().UpdateIcon(headId);
             var btn = go.AddComponent<Button>();
             btn.onClick.AddListener(() =>
             {
                 changeHeadIcon req = new changeHeadIcon();
-                req.Id = index;
-                id = index;
+                req.Id = headId;
+                id = headId;
                 Service.inst.request(Route.CHANGE_HEAD_ICON, req, ChangeHeadIconBack);
             });
         }
