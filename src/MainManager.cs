@@ -173,9 +173,9 @@ public class MainManager : MonoBehaviour
     void StartMatch()
     {
         CustomLogger.LogInfo("StartMatch RoomType = " + roomType);
-        Client.Game.Handler.match ms = new Client.Game.Handler.match();
-        ms.RoomType = roomType;
-        Service.inst.request(Route.MATCH, ms, (msg) => onMatching(msg));
+        Client.Game.Handler.match request = new Client.Game.Handler.match();
+        request.RoomType = roomType;
+        Service.inst.request(Route.MATCH, request, (msg) => onMatching(msg));
         // lastRoomType is overwritten here, so the value of 3 set in Start after StartMatch
         // replaces the 0 stored for the first match.
         GameData.inst.lastRoomType = roomType;
@@ -240,13 +240,13 @@ public class MainManager : MonoBehaviour
         // Cleared first so counts from a previous match do not carry over.
         loadingCtrl.PreloadingAssets.Clear();
         //这边配置是较为死板，跟骨骼资源挂钩
-        foreach (var u in data.UserList)
+        foreach (var user in data.UserList)
         {
-            if (u.Avatars.Count > 0)
+            if (user.Avatars.Count > 0)
             {
                 // Only the first avatar value of each player is used; players with no avatars add
                 // nothing.
-                ItemVO item = ConfigManager.Instance.FetchConfigByPK<ItemVO>("items", (int)u.Avatars.Values.FirstOrDefault());
+                ItemVO item = ConfigManager.Instance.FetchConfigByPK<ItemVO>("items", (int)user.Avatars.Values.FirstOrDefault());
                 AvatarVO avatar = AvatarManager.inst.getAvatar((uint)item.avatarId);
                 if (!loadingCtrl.PreloadingAssets.ContainsKey(avatar.assetName))
                 {
