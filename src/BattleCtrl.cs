@@ -32,7 +32,7 @@ public class BattleCtrl : MonoBehaviour
         if (loading)
         {
             loadingbar = loading.gameObject;
-            int from = loading.Process(), total = loading.PreloadingAssets.Values.Sum(), done = 0;
+            int from = loading.Progress(), total = loading.PreloadingAssets.Values.Sum(), done = 0;
             foreach (var asset in loading.PreloadingAssets)
             {
                 for (int i = 0; i < asset.Value; i++)

@@ -15,7 +15,7 @@ public class LoadingCtrl : MonoBehaviour
     /// <summary>
     /// 进度缓存..
     /// </summary>
-    int process = 0;
+    int progress = 0;
 
     public Dictionary<string, int> PreloadingAssets = new Dictionary<string, int>()
     {
@@ -35,14 +35,14 @@ public class LoadingCtrl : MonoBehaviour
     {
         // The value is shown as-is with " %" and also set on the slider, so the slider's range
         // must use the same percentage scale, e.g. 0 to 100.
-        process = displayProgress;
+        progress = displayProgress;
         txtProgress.text = displayProgress + " %";
         slider.value = displayProgress;
     }
 
-    public int Process()
+    public int Progress()
     {
-        return process;
+        return progress;
     }
 
     private void UpdateTipText()

@@ -109,7 +109,7 @@ public class BattleTests
                     pooled = stack.Peek();
                 return Me != null && Me.GameObject != null;
             }));
-            Assert.Equal(100, bar.Process());
+            Assert.Equal(100, bar.Progress());
             Assert.Equal(100, bar.slider.value);
             Assert.Same(pooled, Me.Player);
             GameServer.Room room = ServerUser(h).Room;
