@@ -49,8 +49,8 @@ public class LoadingCtrl : MonoBehaviour
     {
         if (txtTips)
         {
-            LoadingTipVo temp = LoadingTipManager.inst.getVoRandom();
-            if(temp != null)
+            LoadingTipVo tip = LoadingTipManager.inst.getVoRandom();
+            if(tip != null)
             txtTips.text = LoadingTipManager.inst.getVoRandom().key;
             else
             txtTips.text = "提示：策划很懒没有配提示信息";
