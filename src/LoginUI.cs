@@ -183,11 +183,11 @@ public class LoginUI : MonoBehaviour
 
     public void Login()
     {
-        bool internalNet = serverName == "外网";
+        bool externalNet = serverName == "外网";
 
-        bool status0 = servStatus == "0";
+        bool serverClosed = servStatus == "0";
 
-        if (internalNet && status0)//如果是外网且服务器状态为关闭
+        if (externalNet && serverClosed)//如果是外网且服务器状态为关闭
         {
             board.SetActive(true);
             boardContent.text = servDesc;
