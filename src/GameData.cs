@@ -59,12 +59,12 @@ public class GameData
     {
         get
         {
-            BattlePlayer b = null;
+            BattlePlayer player = null;
             if (CtxUser != null)
             {
-                b = GameManager.inst.GetPlayer(CtxUser.UserId);
+                player = GameManager.inst.GetPlayer(CtxUser.UserId);
             }
-            return b;
+            return player;
         }
     }
     
