@@ -13,7 +13,6 @@ internal class ForbiddenKeyWords
     /// </summary>
     public static bool Contains(string val)
     {
-        bool bRes = false;
         if (words.Count == 0)
         {
             string file = "forbidden-key-words";
@@ -26,7 +25,6 @@ internal class ForbiddenKeyWords
                 }
             }
         }
-        bRes = words.Any((x) => { return val.Trim().Contains(x); });
-        return bRes;
+        return words.Any((x) => { return val.Trim().Contains(x); });
     }
 }
