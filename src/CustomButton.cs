@@ -133,7 +133,6 @@ public class CustomButton : MonoBehaviour
             bool isPlay = false;
             foreach (var item in clickEffect.GetComponentsInChildren<ParticleSystem>())
             {
-                var main = item.main;
                 if (item.isPlaying)
                 {
                     isPlay = true;
