@@ -10,9 +10,9 @@ public class RuntimeRemove : MonoBehaviour
         Rigidbody2D rigidbody = base.gameObject.GetComponent<Rigidbody2D>();
         Destroy(rigidbody);
 
-        Collider2D[] collders = base.gameObject.GetComponents<Collider2D>();
-        foreach (Collider2D collder in collders) {
-            Destroy(collder);
+        Collider2D[] colliders = base.gameObject.GetComponents<Collider2D>();
+        foreach (Collider2D collider in colliders) {
+            Destroy(collider);
         }
 
     }
