@@ -40,8 +40,8 @@ public class GameSettings
 
 			foreach (XmlElement element in elements) {
 				string root = element.Name;
-				string list = element.OuterXml;
-				XMLList xmllist = new XMLList (list, root);
+				string xml = element.OuterXml;
+				XMLList xmllist = new XMLList (xml, root);
 				switch (root) {
 				case "language":
 					
