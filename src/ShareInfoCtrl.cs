@@ -138,7 +138,7 @@ public class ShareInfoCtrl : MonoBehaviour {
         // The integer range 0 to 5 picks one of five image suffixes, 0 through 4.
         var logoUrl = string.Format("http://203.0.113.10/weibo_share_{0}.png", UnityEngine.Random.Range(0, 5));
         weiboContent.SetImageUrl(logoUrl);
-        weiboContent.SetShareType(2);
+        weiboContent.SetShareType((int)ContentType.Image);
 
         // 微信
         content.SetShareContentCustomize(PlatformType.WeChat, wechatContent);
