@@ -131,8 +131,8 @@ public class GameData
         if (firstBigger == string.Empty)
         {
             firstBigger = GlobalSettingManager.inst.GetStringValueByKey("firstBigger");
-            secondBigger = GlobalSettingManager.inst.GetStringValueByKey("secondBigger");;
-            thirdBigger = GlobalSettingManager.inst.GetStringValueByKey("thirdBigger");;
+            secondBigger = GlobalSettingManager.inst.GetStringValueByKey("secondBigger");
+            thirdBigger = GlobalSettingManager.inst.GetStringValueByKey("thirdBigger");
             first = new ItemValue(firstBigger);
             second = new ItemValue(secondBigger);
             third = new ItemValue(thirdBigger);

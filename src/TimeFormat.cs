@@ -58,7 +58,7 @@ public class TimeFormat
         string strDay = NumberUtils.getCompletionNumber(dt.Day, 2);
         string strMinute = NumberUtils.getCompletionNumber(dt.Minute, 2);
         string strSecond = NumberUtils.getCompletionNumber(dt.Second, 2);
-        string strHour = NumberUtils.getCompletionNumber(dt.Hour, 2); ;
+        string strHour = NumberUtils.getCompletionNumber(dt.Hour, 2);
         return strYear + "/" + strMonth + "/" + strDay + " " + strHour + ":" + strMinute + ":" + strSecond;
     }
 
