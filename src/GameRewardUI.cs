@@ -64,10 +64,10 @@ public class GameRewardUI : BaseUI
         // Nothing is shown unless the local player has an entry in the results.
         if (me != null && results != null && results.Results.TryGetValue(me.uid, out result) && result != null)
         {
-            var Reward = result.Reward;
-            for (int i = 0; i < Reward.Count; i++)
+            var rewards = result.Reward;
+            for (int i = 0; i < rewards.Count; i++)
             {
-                ItemNum item = Reward[i];
+                ItemNum item = rewards[i];
                 GameObject go = Instantiate(itemCell);
                 ItemCell cell = go.GetComponent<ItemCell>();
                 Animator animator = go.GetComponent<Animator>();
