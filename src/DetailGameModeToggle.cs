@@ -23,11 +23,11 @@ public class DetailGameModeToggle : MonoBehaviour
 
     }
 
-    public void OnValueChanged(bool changed)
+    public void OnValueChanged(bool isOn)
     {
-        tabPanel.SetActive(changed);
+        tabPanel.SetActive(isOn);
         var x = gameObject.GetComponent<RectTransform>().localPosition.x;
-        if (changed)
+        if (isOn)
         {
             // Any running tween is killed first so fast tab switches do not leave two moves
             // fighting over the highlight.
