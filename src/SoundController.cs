@@ -260,7 +260,7 @@ public class SoundController : MonoBehaviour
         }
 
         AudioSource[] audioSources = obj.GetComponents<AudioSource>();
-        bool rePlay = false;
+        bool hasSameClip = false;
         for (int i = 0; i < audioSources.Length; i++)
         {
             AudioSource source = audioSources[i];
@@ -276,13 +276,13 @@ public class SoundController : MonoBehaviour
                     source = null;
                 }else
                 {
-                    rePlay = true;
+                    hasSameClip = true;
                 }
 
             }
         }
 
-        if (!rePlay && url != string.Empty)
+        if (!hasSameClip && url != string.Empty)
         {
             PlayAudio(url, obj, uid);
         }
