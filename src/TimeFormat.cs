@@ -10,10 +10,10 @@ public class TimeFormat
     /// <summary>
     /// 返回NN:NN:NN
     /// </summary>
-    public static string getStringHourMinuteSecond(long t)
+    public static string getStringHourMinuteSecond(long seconds)
     {
         // 计算时分秒
-        long leave = t % TimeTick.DAY_SECONDS;
+        long leave = seconds % TimeTick.DAY_SECONDS;
         // Input is seconds wrapped to one day, so 3725 gives 01:02:05 and 90000 gives 01:00:00.
         int minute = (int)Mathf.Floor(leave / 60);
         int second = (int)leave % 60;
@@ -29,10 +29,10 @@ public class TimeFormat
     /// <summary>
     /// 返回 00:00:000
     /// </summary>
-    public static string getStringMinuteSecondMillisecond(long t)
+    public static string getStringMinuteSecondMillisecond(long milliseconds)
     {
         // 计算时分秒
-        long leave = t % 3600000;
+        long leave = milliseconds % 3600000;
         // Input is milliseconds wrapped to one hour, so 65123 gives 01:05:123.
         int minute = (int)Mathf.Floor(leave / (60 * 1000));    // 时间的分
         long mseconds = (long)Mathf.Floor(leave - minute * 60 * 1000);
