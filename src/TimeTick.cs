@@ -280,8 +280,8 @@ public class TimeTick
         // Adding DAY_SECONDS before the modulo keeps the result non-negative; float precision
         // limits exactness on large timestamps.
         float cTime = (getCurrentTime() * 0.001f + DAY_SECONDS);
-        float thisValue = cTime % DAY_SECONDS;
-        uint result = Convert.ToUInt32(thisValue);
+        float secondOfDay = cTime % DAY_SECONDS;
+        uint result = Convert.ToUInt32(secondOfDay);
         return result;
     }
 
