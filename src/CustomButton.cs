@@ -147,23 +147,23 @@ public class CustomButton : MonoBehaviour
         }
     }
 
-    private void SetFillAmount(float f)
+    private void SetFillAmount(float amount)
     {
-        if (f >= 1)
+        if (amount >= 1)
         {
-            f = 1;
+            amount = 1;
         }
-        if (f <= 0)
+        if (amount <= 0)
         {
-            f = 0;
+            amount = 0;
         }
         if (cdImage)
         {
-            cdImage.fillAmount = f;
+            cdImage.fillAmount = amount;
         }
 
         // Reaching exactly 0 ends the cooldown through the Type setter.
-        if (f == 0)
+        if (amount == 0)
         {
             Type = ControlBtnType.OPEN;
         }
