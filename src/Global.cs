@@ -59,7 +59,7 @@ public class Global : MonoBehaviour
         {
             // Applying MUSIC_KEY calls SoundController.inst.PlayMusic, so that instance must
             // already exist when this Start runs.
-            UpdateFuncByKey(key, GetPlayerPrefsKey(key));
+            UpdateFuncByKey(key, GetPlayerPrefsValue(key));
         }
 
         // A stored custom id takes precedence over the hardware identifier; it is only written by
@@ -295,7 +295,7 @@ public class Global : MonoBehaviour
         }
     }
 
-    public int GetPlayerPrefsKey(string key)
+    public int GetPlayerPrefsValue(string key)
     {
         int value = 0;
         // With nothing stored, sound and music default to on and log recording defaults to off.

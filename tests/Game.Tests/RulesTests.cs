@@ -35,8 +35,8 @@ public class RulesTests
         g.UpdateKey(Global.MUSIC_KEY, false);
         g.UpdateKey(Global.RECODE_LOG_KEY, true);
         Assert.True(Global.isSound && !Global.isMusic && CustomLogger.EnableConsolePrint);
-        Assert.Equal(0, g.GetPlayerPrefsKey(Global.MUSIC_KEY));
-        Assert.Equal(1, g.GetPlayerPrefsKey(Global.RECODE_LOG_KEY));
+        Assert.Equal(0, g.GetPlayerPrefsValue(Global.MUSIC_KEY));
+        Assert.Equal(1, g.GetPlayerPrefsValue(Global.RECODE_LOG_KEY));
         g.UpdateKey(Global.RECODE_LOG_KEY, false);
         Assert.False(CustomLogger.EnableConsolePrint);
     }
