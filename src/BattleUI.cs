@@ -85,7 +85,7 @@ public class BattleUI : MonoBehaviour
     public void startEndTime(uint endTime)
     {
         clearEndTime();
-        uint curSecond = (uint)TimeTick.inst.getCurrentTime2();
+        uint curSecond = (uint)TimeTick.inst.getCurrentSeconds();
         if (endTime > curSecond)
         {
             uint seconds = endTime - curSecond;
@@ -99,7 +99,7 @@ public class BattleUI : MonoBehaviour
         if (countDownLabel)
         {
             // remainTime is in milliseconds, e.g. 90500 becomes 90 seconds after truncation.
-            countDownLabel.text = TimeFormat.getStringTime4((int)(data.remainTime * 0.001f));
+            countDownLabel.text = TimeFormat.getStringMinuteSecond((int)(data.remainTime * 0.001f));
         }
     }
 

@@ -59,12 +59,12 @@ public class GameData
     {
         get
         {
-            BattlePlayer b = null;
+            BattlePlayer player = null;
             if (CtxUser != null)
             {
-                b = GameManager.inst.GetPlayer(CtxUser.UserId);
+                player = GameManager.inst.GetPlayer(CtxUser.UserId);
             }
-            return b;
+            return player;
         }
     }
     
@@ -131,8 +131,8 @@ public class GameData
         if (firstBigger == string.Empty)
         {
             firstBigger = GlobalSettingManager.inst.GetStringValueByKey("firstBigger");
-            secondBigger = GlobalSettingManager.inst.GetStringValueByKey("secondBigger");;
-            thirdBigger = GlobalSettingManager.inst.GetStringValueByKey("thirdBigger");;
+            secondBigger = GlobalSettingManager.inst.GetStringValueByKey("secondBigger");
+            thirdBigger = GlobalSettingManager.inst.GetStringValueByKey("thirdBigger");
             first = new ItemValue(firstBigger);
             second = new ItemValue(secondBigger);
             third = new ItemValue(thirdBigger);

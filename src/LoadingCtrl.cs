@@ -15,7 +15,7 @@ public class LoadingCtrl : MonoBehaviour
     /// <summary>
     /// 进度缓存..
     /// </summary>
-    int process = 0;
+    int progress = 0;
 
     public Dictionary<string, int> PreloadingAssets = new Dictionary<string, int>()
     {
@@ -35,22 +35,22 @@ public class LoadingCtrl : MonoBehaviour
     {
         // The value is shown as-is with " %" and also set on the slider, so the slider's range
         // must use the same percentage scale, e.g. 0 to 100.
-        process = displayProgress;
+        progress = displayProgress;
         txtProgress.text = displayProgress + " %";
         slider.value = displayProgress;
     }
 
-    public int Process()
+    public int Progress()
     {
-        return process;
+        return progress;
     }
 
     private void UpdateTipText()
     {
         if (txtTips)
         {
-            LoadingTipVo temp = LoadingTipManager.inst.getVoRandom();
-            if(temp != null)
+            LoadingTipVo tip = LoadingTipManager.inst.getVoRandom();
+            if(tip != null)
             txtTips.text = LoadingTipManager.inst.getVoRandom().key;
             else
             txtTips.text = "提示：策划很懒没有配提示信息";

@@ -10,10 +10,10 @@ public class TimeFormat
     /// <summary>
     /// 返回NN:NN:NN
     /// </summary>
-    public static string getStringTime1(long t)
+    public static string getStringHourMinuteSecond(long seconds)
     {
         // 计算时分秒
-        long leave = t % TimeTick.DAY_SECONDS;
+        long leave = seconds % TimeTick.DAY_SECONDS;
         // Input is seconds wrapped to one day, so 3725 gives 01:02:05 and 90000 gives 01:00:00.
         int minute = (int)Mathf.Floor(leave / 60);
         int second = (int)leave % 60;
@@ -29,26 +29,25 @@ public class TimeFormat
     /// <summary>
     /// 返回 00:00:000
     /// </summary>
-    public static string getStringTime2(long t)
+    public static string getStringMinuteSecondMillisecond(long milliseconds)
     {
         // 计算时分秒
-        long leave = t % 3600000;
-        // Despite the names, second holds minutes, minute holds seconds and mim holds
-        // milliseconds; input is milliseconds wrapped to one hour, so 65123 gives 01:05:123.
-        int second = (int)Mathf.Floor(leave / (60 * 1000));    // 时间的分
-        long mseconds = (long)Mathf.Floor(leave - second * 60 * 1000);
-        int minute = (int)mseconds / 1000;                     // 时间的秒
-        int mim = (int)leave - second * 60 * 1000 - minute * 1000;     // 时间的毫秒
+        long leave = milliseconds % 3600000;
+        // Input is milliseconds wrapped to one hour, so 65123 gives 01:05:123.
+        int minute = (int)Mathf.Floor(leave / (60 * 1000));    // 时间的分
+        long mseconds = (long)Mathf.Floor(leave - minute * 60 * 1000);
+        int second = (int)mseconds / 1000;                     // 时间的秒
+        int millisecond = (int)leave - minute * 60 * 1000 - second * 1000;     // 时间的毫秒
  
-        return NumberUtils.getCompletionNumber(second, 2)
-             + ":" + NumberUtils.getCompletionNumber(minute, 2)
-             + ":" + NumberUtils.getCompletionNumber(mim, 3);
+        return NumberUtils.getCompletionNumber(minute, 2)
+             + ":" + NumberUtils.getCompletionNumber(second, 2)
+             + ":" + NumberUtils.getCompletionNumber(millisecond, 3);
     }
 
     /// <summary>
     /// 返回 2014/12/26 12:21:44
     /// </summary>
-    public static string getStringTime3(long time)
+    public static string getStringDateTime(long time)
     {
         // Input is Unix seconds added to 1970-01-01 with no time zone shift, so the text shows
         // UTC.
@@ -59,21 +58,21 @@ public class TimeFormat
         string strDay = NumberUtils.getCompletionNumber(dt.Day, 2);
         string strMinute = NumberUtils.getCompletionNumber(dt.Minute, 2);
         string strSecond = NumberUtils.getCompletionNumber(dt.Second, 2);
-        string strHour = NumberUtils.getCompletionNumber(dt.Hour, 2); ;
+        string strHour = NumberUtils.getCompletionNumber(dt.Hour, 2);
         return strYear + "/" + strMonth + "/" + strDay + " " + strHour + ":" + strMinute + ":" + strSecond;
     }
 
     /// <summary>
     /// 返回 20:12
     /// </summary>
-    public static string getStringTime4(int time)
+    public static string getStringMinuteSecond(int time)
     {
         // Input is whole seconds with no wrap, so 4000 gives 66:40; the minute field grows past
         // two digits for long spans.
-        int second = (int)Mathf.Floor(time / 60);    // 时间的分
-        int minute = time - second * 60;                     // 时间的秒
+        int minute = (int)Mathf.Floor(time / 60);    // 时间的分
+        int second = time - minute * 60;                     // 时间的秒
 
-        return NumberUtils.getCompletionNumber(second, 2)
-               + ":" + NumberUtils.getCompletionNumber(minute, 2);
+        return NumberUtils.getCompletionNumber(minute, 2)
+               + ":" + NumberUtils.getCompletionNumber(second, 2);
     }
 }

@@ -151,8 +151,6 @@ public class TimeTick
     /// </summary>
     public void setClientTime()
     {
-        DateTime now = DateTime.Now;
-
         long ret = (long)((DateTime.Now - time1970).TotalSeconds);
         clientTime = ret;
         lastTime = ret;
@@ -161,9 +159,7 @@ public class TimeTick
 
     public long getClientTime()
     {
-        DateTime now = DateTime.Now;
-        long ret = (long)((DateTime.Now - time1970).TotalMilliseconds);
-        return ret;
+        return (long)((DateTime.Now - time1970).TotalMilliseconds);
     }
 
     /// <summary>
@@ -175,16 +171,16 @@ public class TimeTick
         // Time.time of the last setClientTime or setServerTime.
         long nowtime = (long)(Time.time * 1000);
         //流失时间
-        long serverRelease = nowtime - (long)(lastTick * 1000);
+        long elapsed = nowtime - (long)(lastTick * 1000);
         long result;
         // A server time greater than zero takes precedence over the client clock base.
         if (_serverTime > 0)
         {
-            result = serverRelease + _serverTime * 1000;
+            result = elapsed + _serverTime * 1000;
         }
         else
         {
-            result = serverRelease + clientTime * 1000;
+            result = elapsed + clientTime * 1000;
         }
         return result;
     }
@@ -192,26 +188,26 @@ public class TimeTick
     /// <summary>
     /// 获取当前时间戳，单位为秒
     /// </summary>
-    public long getCurrentTime2()
+    public long getCurrentSeconds()
     {
         long now = GetNowTimeStamp();
-        long serverRelease = now - lastTime;
+        long elapsed = now - lastTime;
         if (_serverTime > 0)
         {
             // The elapsed seconds are cast to uint before adding, so a negative difference wraps
             // to a large value.
-            return (uint)serverRelease + _serverTime;
+            return (uint)elapsed + _serverTime;
         }
         else
         {
-            return (uint)serverRelease + clientTime;
+            return (uint)elapsed + clientTime;
         }
     }
 
     /** 设置服务器端时间 */
     public void setServerTime(uint sTime)
     {
-        // Resets lastTime so elapsed time in getCurrentTime2 is measured from this call.
+        // Resets lastTime so elapsed time in getCurrentSeconds is measured from this call.
         this._serverTime = sTime;
         this.lastTime = GetNowTimeStamp();
         this.lastTick = Time.time;
@@ -284,8 +280,8 @@ public class TimeTick
         // Adding DAY_SECONDS before the modulo keeps the result non-negative; float precision
         // limits exactness on large timestamps.
         float cTime = (getCurrentTime() * 0.001f + DAY_SECONDS);
-        float thisValue = cTime % DAY_SECONDS;
-        uint result = Convert.ToUInt32(thisValue);
+        float secondOfDay = cTime % DAY_SECONDS;
+        uint result = Convert.ToUInt32(secondOfDay);
         return result;
     }
 
