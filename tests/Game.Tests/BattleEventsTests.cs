@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 9: the battle's events (J20-J24, J26, J28-J30, J34) against the server stand-in, then the rules behind
+// The battle's events against the server stand-in, then the rules behind
 // them: the kill radio, the revive timing, the skill limit and the command JSON.
 public class BattleEventsTests
 {

@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 8: matchmaking and battle (J6, J17-J19, J25, J27, J33) against the server stand-in; the rules under them.
+// Matchmaking and battle against the server stand-in; the rules under them.
 public class BattleTests
 {
     static GameObject Find(string path) { return Commands.Find(path); }

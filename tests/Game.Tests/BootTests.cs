@@ -1,6 +1,6 @@
 using Xunit;
 
-// J1: the boot scene through the example's scene table to the Login scene.
+// The boot scene through the example's scene table to the Login scene.
 public class BootTests
 {
     [Fact]

@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 7: the tutorial and the lobby (J4, J5, J7-J14) through the example's scene table against the server stand-in.
+// The tutorial and the lobby through the example's scene table against the server stand-in.
 public class LobbyTests
 {
     const uint Avatar2 = 1030002, ExpCard = 1040001;
@@ -84,13 +84,13 @@ public class LobbyTests
     {
         using (var h = Lobby())
         {
-            // J5: the home labels from CtxUser.
+            // The home labels from CtxUser.
             Assert.Equal(GameData.inst.CtxUser.UserName, Label("Navigator/main/userName"));
             Assert.StartsWith("player", Label("Navigator/main/userName"));
             Assert.Equal("1000", Label("Navigator/main/goldQty"));
             Assert.Equal("100", Label("Navigator/main/diamondQty"));
 
-            // J7: one page at a time.
+            // One page at a time.
             string[] pages = { "main", "store", "email", "detail" };
             Action<string> only = page =>
             {
@@ -110,7 +110,7 @@ public class LobbyTests
             Click(h, "Navigator/main/btnRank");
             Assert.True(TipShows(h, "功能尚未开启!"));
 
-            // J12: five mails; a mail opens the viewer.
+            // Five mails; a mail opens the viewer.
             Click(h, "Navigator/main/btnEmail");
             only("email");
             Transform mails = Find("Navigator/email/emailContainer").transform;
@@ -121,7 +121,7 @@ public class LobbyTests
             Click(h, "Navigator/email/back");
             only("main");
 
-            // J11: the toggles start from the defaults and write PlayerPrefs and Global's flags.
+            // The toggles start from the defaults and write PlayerPrefs and Global's flags.
             Click(h, "Navigator/main/btnSet");
             string w = "Navigator/gameSettingWindow/";
             Assert.True(Find(w + "sound").GetComponent<Toggle>().isOn && Find(w + "music").GetComponent<Toggle>().isOn);
@@ -155,7 +155,7 @@ public class LobbyTests
             record.Win = 3; record.Mvp = 2; record.MaxScore = 120; record.MaxKill = 4; record.TotalScore = 300; record.TotalBatlle = 7; record.TotalKill = 9;
             ServerUser(h, 99).Name = "Taken";
 
-            // J8: getUserLog fills the team record.
+            // getUserLog fills the team record.
             Click(h, "Navigator/main/btnDetail");
             string d = "Navigator/detail/";
             Assert.True(h.RunUntil(() => Label(d + "panel_team/twin") == "3"));
@@ -164,7 +164,7 @@ public class LobbyTests
             Assert.Equal("用户id:" + uid, Label(d + "userId"));
             Assert.Equal("1000", Label(d + "goldQuantity"));
 
-            // J9: empty, forbidden, taken, then a free name.
+            // Empty, forbidden, taken, then a free name.
             Click(h, d + "btnChangeName");
             string r = "Navigator/renameWindow/";
             Click(h, r + "sure");
@@ -184,7 +184,7 @@ public class LobbyTests
             Assert.Equal("Hero7", GameData.inst.CtxUser.UserName);
             Assert.Equal("Hero7", Label(d + "teamhead/userName"));
 
-            // J10: the third head of the grid.
+            // The third head of the grid.
             Click(h, d + "btnChangeIcon");
             Assert.Equal(4, Find("Navigator/myHeadWindow/scroll/content").transform.childCount);
             Click(h, "Navigator/myHeadWindow/scroll/content/#2");
@@ -300,7 +300,7 @@ public class LobbyTests
         }
     }
 
-    // J9's limit as typing meets it: letters and digits weigh 1, anything else 2, 14 in all.
+    // The rename limit as typing meets it: letters and digits weigh 1, anything else 2, 14 in all.
     [Theory]
     [InlineData("abcdefghij12345", "abcdefghij1234")]
     [InlineData("中文名字八个字呀", "中文名字八个字")]

@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading;
 using Xunit;
 
-// J2 log in, J3 clock sync, J15 reconnect: the game's own login chain against the server stand-in.
+// Log in, clock sync and reconnect: the game's own login chain against the server stand-in.
 public class LoginTests
 {
     [Fact]
