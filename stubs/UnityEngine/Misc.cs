@@ -226,19 +226,18 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            var type = systemTypeInstance;
-            var key = path + "|" + type.FullName;
+            var key = path + "|" + systemTypeInstance.FullName;
             Object found;
             if (loaded.TryGetValue(key, out found) && found) return found;
             string name = Path.GetFileName(path);
-            if (type == typeof(Object) || type == typeof(TextAsset))
+            if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(TextAsset))
                 foreach (var ext in textExtensions)
                 {
                     var file = Path.Combine(EngineHost.ResourcesPath, path + ext);
                     if (File.Exists(file)) return loaded[key] = new TextAsset(File.ReadAllBytes(file)) { name = name };
                 }
             Object asset;
-            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || typeof(Component).IsAssignableFrom(systemTypeInstance))
             {
                 // one prefab per path, whichever type asks
                 var gkey = path + "|" + typeof(GameObject).FullName;
@@ -249,10 +248,10 @@ namespace UnityEngine
                     Action<GameObject> build;
                     if (EngineHost.prefabs.TryGetValue(path, out build)) Engine.BuildAsset(prefab, build);
                 }
-                asset = type == typeof(Object) || type == typeof(GameObject) ? (Object)prefab : prefab.GetComponent(type);
+                asset = systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) ? (Object)prefab : prefab.GetComponent(systemTypeInstance);
             }
-            else if (type.IsAbstract) return null;
-            else asset = (Object)Activator.CreateInstance(type, true);
+            else if (systemTypeInstance.IsAbstract) return null;
+            else asset = (Object)Activator.CreateInstance(systemTypeInstance, true);
             if ((object)asset == null) return null;
             if (!(asset is Component)) asset.name = name;
             return loaded[key] = asset;
