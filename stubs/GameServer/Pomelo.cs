@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Google.Protobuf;
+using Pomelo.DotNetClient;
 
 namespace GameServer
 {
@@ -180,7 +181,7 @@ namespace GameServer
         void OnData(Conn c, byte[] b)
         {
             int type = (b[0] >> 1) & 7, n = 0;
-            uint id = type == 0 ? Pomelo.Protobuf.Decoder.decodeUInt32(1, b, out n) : 0;
+            uint id = type == (int)MessageType.MSG_REQUEST ? Pomelo.Protobuf.Decoder.decodeUInt32(1, b, out n) : 0;
             int p = 1 + n;
             string route = Encoding.UTF8.GetString(b, p + 1, b[p]);
             p += 1 + b[p];
@@ -197,10 +198,10 @@ namespace GameServer
                     reply = null;
                     err = 500;
                 }
-                if (type == 0)
+                if (type == (int)MessageType.MSG_REQUEST)
                 {
                     var m = new MemoryStream();
-                    m.WriteByte(2 << 1);
+                    m.WriteByte((int)MessageType.MSG_RESPONSE << 1);
                     for (uint v = id; ; v >>= 7)
                     {
                         if (v < 0x80) { m.WriteByte((byte)v); break; }
@@ -229,7 +230,7 @@ namespace GameServer
                 return;
             var m = new MemoryStream();
             byte[] r = Encoding.UTF8.GetBytes(route);
-            m.WriteByte(3 << 1);
+            m.WriteByte((int)MessageType.MSG_PUSH << 1);
             m.WriteByte((byte)r.Length);
             m.Write(r, 0, r.Length);
             byte[] env = Envelope(0, msg);
