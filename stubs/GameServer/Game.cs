@@ -215,8 +215,8 @@ namespace GameServer
                         }
                         c.User = u;
                         u.Conn = c;
-                        // 0 Inroom: still in a running battle (the client resyncs); 1 Ingame otherwise.
-                        return new SConn.reconnect { State = u.Room != null && !u.Room.Over ? 0u : 1u };
+                        // Inroom: still in a running battle (the client resyncs); Ingame otherwise.
+                        return new SConn.reconnect { State = (uint)(u.Room != null && !u.Room.Over ? ReconnectType.Inroom : ReconnectType.Ingame) };
                     }
                 case "connector.handler.syncTime":
                     return new SConn.syncTime { Time = Now };
