@@ -182,7 +182,7 @@ namespace GameServer
                             if (defaultAvatar != 0)
                             {
                                 u.Items[defaultAvatar] = 1;
-                                u.Avatars[1] = defaultAvatar;
+                                u.Avatars[(uint)AvatarSlot.Main] = defaultAvatar;
                             }
                             byDevice[u.DeviceId] = u;
                             byUid[u.Uid] = u;
@@ -310,7 +310,7 @@ namespace GameServer
                         if (row == null || Attr(row, "avatarId") == 0 || !u.Items.ContainsKey(id))
                             err = (uint)ERROR_CODE.NO_SUCH_ITEM;
                         else
-                            u.Avatars[1] = id;
+                            u.Avatars[(uint)AvatarSlot.Main] = id;
                         return null;
                     }
                 case "game.handler.match":

@@ -34,7 +34,7 @@ public class BattleEventsTests
     static BattlePlayer Rival(uint uid, uint team)
     {
         var info = new PRO_UserInfo { Uid = uid, UserName = "Rival", Team = team, HeadId = 1, Update = new PRO_UserUpdate { BallNum = 3, Level = 1 } };
-        info.Avatars[1] = 1030001;
+        info.Avatars[(uint)AvatarSlot.Main] = 1030001;
         return GameManager.inst.CreatePlayer(info);
     }
 

@@ -239,7 +239,7 @@ public class BattleTests
 
             // A rival who leaves: the server's onLeave takes his player and his minimap dot.
             var rival = new PRO_UserInfo { Uid = 77, UserName = "Rival", Team = 2, HeadId = 1, Update = new PRO_UserUpdate { BallNum = 3, Level = 1 } };
-            rival.Avatars[1] = 1030001;
+            rival.Avatars[(uint)AvatarSlot.Main] = 1030001;
             GameManager.inst.CreatePlayer(rival);
             Transform map = Find("BattleUI/miniMap").transform;
             Assert.Equal(2, map.childCount);
