@@ -84,11 +84,11 @@ public class PomeloTests : IDisposable
         Assert.Equal(new byte[] { 0x00, 1, (byte)route.Length }.Concat(route), first.Skip(4).Take(3 + route.Length));
         Assert.Equal(2, second[5]);
 
-        Write(Data(new byte[] { 0x04, 2 }, 5001, null));
+        Write(Data(new byte[] { 0x04, 2 }, (uint)ERROR_CODE.REPETED_NAME, null));
         var reply = new Server.Game.Handler.queryItem { Item = { new ShopItem { Item = { new ItemNum() } } } };
         foreach (byte b in Data(new byte[] { 0x04, 1 }, 0, reply)) { s.WriteByte(b); Thread.Sleep(1); }
         Assert.True(done.Wait(5000));
-        Assert.Equal(5001, rename.errcode);
+        Assert.Equal((int)ERROR_CODE.REPETED_NAME, rename.errcode);
         Assert.Null(rename.data);
         Assert.Equal(Route.QUERY_ITEM, items.route);
         Assert.Equal(0, items.errcode);
