@@ -672,32 +672,32 @@ namespace GameServer
         /// <summary>skip | kill KILLER DEAD | eat UID ITEMID | exp UID N | over | drop | quit</summary>
         public void Command(string line)
         {
-            string[] a = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            if (a.Length == 0)
+            string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
                 return;
-            if (a[0] == "quit")
+            if (words[0] == "quit")
             {
                 Stop();
                 return;
             }
-            if (a[0] == "drop")
+            if (words[0] == "drop")
             {
                 Drop();
                 return;
             }
             lock (this)
             {
-                Player p = a.Length > 1 ? PlayerOf(a[1]) : null, q = a.Length > 2 ? PlayerOf(a[2]) : null;
+                Player p = words.Length > 1 ? PlayerOf(words[1]) : null, q = words.Length > 2 ? PlayerOf(words[2]) : null;
                 uint n = 0;
-                if (a.Length > 2)
-                    uint.TryParse(a[2], out n);
-                switch (a[0])
+                if (words.Length > 2)
+                    uint.TryParse(words[2], out n);
+                switch (words[0])
                 {
                     case "skip":
                     case "over":
                         foreach (Room r in rooms)
                         {
-                            if (a[0] == "skip") r.Skip = true;
+                            if (words[0] == "skip") r.Skip = true;
                             else r.Over = true;
                         }
                         break;
