@@ -79,30 +79,30 @@ public static class Commands
 {
     public static string Run(string line)
     {
-        string[] w = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-        if (w.Length == 0 || w[0].StartsWith("#")) return null;
-        GameObject go = w.Length > 1 ? Find(w[1]) : null;
-        switch (w[0])
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return null;
+        GameObject go = words.Length > 1 ? Find(words[1]) : null;
+        switch (words[0])
         {
             case "click":
-                if (go == null) return "not found: " + Arg(w, 1);
-                return EngineHost.Click(go) ? null : "not clickable: " + w[1];
+                if (go == null) return "not found: " + Arg(words, 1);
+                return EngineHost.Click(go) ? null : "not clickable: " + words[1];
             case "type":
-                if (go == null) return "not found: " + Arg(w, 1);
-                return EngineHost.Type(go, Arg(w, 2)) ? null : "no InputField: " + w[1];
+                if (go == null) return "not found: " + Arg(words, 1);
+                return EngineHost.Type(go, Arg(words, 2)) ? null : "no InputField: " + words[1];
             case "send":
-                if (go == null || w.Length < 3) return "not found: " + Arg(w, 1);
-                string[] m = w[2].Split(new[] { ' ' }, 2);
+                if (go == null || words.Length < 3) return "not found: " + Arg(words, 1);
+                string[] call = words[2].Split(new[] { ' ' }, 2);
                 int n;
-                if (m.Length == 1) go.SendMessage(m[0]);
-                else if (int.TryParse(m[1], out n)) go.SendMessage(m[0], n);
-                else go.SendMessage(m[0], m[1]);
+                if (call.Length == 1) go.SendMessage(call[0]);
+                else if (int.TryParse(call[1], out n)) go.SendMessage(call[0], n);
+                else go.SendMessage(call[0], call[1]);
                 return null;
             case "tap":
-                EasyTouch.Tap(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+                EasyTouch.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
                 return null;
             case "wait":
-                EngineHost.RunUntil(() => false, float.Parse(Arg(w, 1), CultureInfo.InvariantCulture));
+                EngineHost.RunUntil(() => false, float.Parse(Arg(words, 1), CultureInfo.InvariantCulture));
                 return null;
             case "show":
                 return Show();
@@ -110,12 +110,12 @@ public static class Commands
                 Application.Quit();
                 return null;
         }
-        return "unknown command: " + w[0];
+        return "unknown command: " + words[0];
     }
 
-    static string Arg(string[] w, int i)
+    static string Arg(string[] words, int i)
     {
-        return i < w.Length ? w[i] : string.Empty;
+        return i < words.Length ? words[i] : string.Empty;
     }
 
     /// <summary>
