@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 9: the battle's events (J20-J24, J26, J28-J30, J34) against the server stand-in, then the rules behind
+// The battle's events against the server stand-in, then the rules behind
 // them: the kill radio, the revive timing, the skill limit and the command JSON.
 public class BattleEventsTests
 {
@@ -34,7 +34,7 @@ public class BattleEventsTests
     static BattlePlayer Rival(uint uid, uint team)
     {
         var info = new PRO_UserInfo { Uid = uid, UserName = "Rival", Team = team, HeadId = 1, Update = new PRO_UserUpdate { BallNum = 3, Level = 1 } };
-        info.Avatars[1] = 1030001;
+        info.Avatars[(uint)AvatarSlot.Main] = 1030001;
         return GameManager.inst.CreatePlayer(info);
     }
 

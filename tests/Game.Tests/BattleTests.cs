@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 8: matchmaking and battle (J6, J17-J19, J25, J27, J33) against the server stand-in; the rules under them.
+// Matchmaking and battle against the server stand-in; the rules under them.
 public class BattleTests
 {
     static GameObject Find(string path) { return Commands.Find(path); }
@@ -239,7 +239,7 @@ public class BattleTests
 
             // A rival who leaves: the server's onLeave takes his player and his minimap dot.
             var rival = new PRO_UserInfo { Uid = 77, UserName = "Rival", Team = 2, HeadId = 1, Update = new PRO_UserUpdate { BallNum = 3, Level = 1 } };
-            rival.Avatars[1] = 1030001;
+            rival.Avatars[(uint)AvatarSlot.Main] = 1030001;
             GameManager.inst.CreatePlayer(rival);
             Transform map = Find("BattleUI/miniMap").transform;
             Assert.Equal(2, map.childCount);
