@@ -150,10 +150,10 @@ public class BattleProxy
             // Only these two item ids update local package counts; any other id is ignored.
             switch (itemId)
             {
-                case 1020001:
+                case Entity.ContextUser.GOLD_ID:
                     GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;
-                case 1010001:
+                case Entity.ContextUser.DIAMOND_ID:
                     GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;
                 default:

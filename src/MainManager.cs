@@ -96,11 +96,11 @@ public class MainManager : MonoBehaviour
             var quantity = item.Value;
             switch (itemId)
             {
-                case 1020001u:
+                case Entity.ContextUser.GOLD_ID:
                     goldQty.text = quantity.ToString();
                     GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;
-                case 1010001u:
+                case Entity.ContextUser.DIAMOND_ID:
                     diamondQty.text = quantity.ToString();
                     GameData.inst.CtxUser.SetQuantity(itemId, quantity);
                     break;

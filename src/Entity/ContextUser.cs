@@ -7,8 +7,8 @@ namespace Entity
     /// </summary>
     public class ContextUser
     {
-        private const uint GOLD_ID = 1020001;
-        private const uint DIAMOND_ID = 1010001;
+        public const uint GOLD_ID = 1020001;
+        public const uint DIAMOND_ID = 1010001;
 
         public uint UserId { get; set; }
         public string UserName { get; set; }
