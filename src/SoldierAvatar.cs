@@ -414,7 +414,7 @@ public class SoldierAvatar : MonoBehaviour
                 }
                 // startRotation is in radians; the constant converts degrees. Example: 180 becomes
                 // about 3.1416.
-                main.startRotation = 0.0174532924F * angle;
+                main.startRotation = Mathf.Deg2Rad * angle;
                 ps.Play();
             }
         }

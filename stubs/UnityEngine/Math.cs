@@ -116,6 +116,7 @@ namespace UnityEngine
 
     public struct Mathf
     {
+        public const float Deg2Rad = 0.0174532924F;
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
