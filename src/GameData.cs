@@ -138,19 +138,19 @@ public class GameData
             third = new ItemValue(thirdBigger);
         }
 
-        // Checked highest first so the largest threshold reached wins. Below first.value1 the
+        // Checked highest first so the largest threshold reached wins. Below first.threshold the
         // scale stays 1.
-        if (score >= third.value1)
+        if (score >= third.threshold)
         {
-            res = third.value2;
+            res = third.scale;
         }
-        else if(score >= second.value1)
+        else if(score >= second.threshold)
         {
-            res = second.value2;
+            res = second.scale;
         }
-        else if (score >= first.value1)
+        else if (score >= first.threshold)
         {
-            res = first.value2;
+            res = first.scale;
         }
         
         return res;

@@ -3,13 +3,13 @@ using System;
 namespace cyrator
 {
     /// <summary>
-    /// A "threshold^scale" setting such as "300^1.2": value1 is the score threshold, value2 the scale.
+    /// A "threshold^scale" setting such as "300^1.2": a score threshold and the scale it gives.
     /// An empty string is a threshold never reached with scale 1.
     /// </summary>
     public class ItemValue
     {
-        public float value1 = float.MaxValue;
-        public float value2 = 1;
+        public float threshold = float.MaxValue;
+        public float scale = 1;
 
         public ItemValue(string value)
         {
@@ -18,8 +18,8 @@ namespace cyrator
                 return;
             }
             string[] arr = value.Split('^');
-            value1 = Convert.ToSingle(arr[0]);
-            value2 = Convert.ToSingle(arr[1]);
+            threshold = Convert.ToSingle(arr[0]);
+            scale = Convert.ToSingle(arr[1]);
         }
     }
 }
